@@ -1,6 +1,5 @@
 using DevDiaryControls.Common;
-using DevDiaryControls.GoogleApps.GSheetDocumentManagement;
-using DevDiaryControls.ModelManager;
+using static DevDiaryControls.GoogleApps.GSheetDocumentManagement;
 using DevDiaryControls.Properties;
 using System;
 using System.Data;
@@ -1874,9 +1873,10 @@ namespace DevDiaryControls
                 SQLiteConnection m_dbConnection;
                 m_dbConnection = new SQLiteConnection("data source = " + dbPath);
                 m_dbConnection.Open();
-                SQLiteCommand command = new SQLiteCommand("update urls set UrlName =@urlName, Notes=@notes, PojectID= @projID, ProjectName=@projName" +
+                SQLiteCommand command = new SQLiteCommand("update urls set UrlName =@urlName, Url=@url, Notes=@notes, PojectID= @projID, ProjectName=@projName" +
                     ", Category = @category where UrlID  = @urlID", m_dbConnection);
                 command.Parameters.AddWithValue("@urlName", urlName);
+                command.Parameters.AddWithValue("@url", url);
                 command.Parameters.AddWithValue("@notes", notes);
                 command.Parameters.AddWithValue("@projID", projID);
                 command.Parameters.AddWithValue("@projName", projName);
@@ -3840,7 +3840,7 @@ namespace DevDiaryControls
                 gencon = " where date(DateTime) = date(@startDate)";
 
             }
-            if (endDate != null && endDate != null)
+            if (startDate != null && endDate != null)
             {
                 gencon = " where date(DateTime) >= date(@startDate)" + " and" + " date(DateTime) <=  date(@endDate) ";
 
