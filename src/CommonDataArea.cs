@@ -10,5 +10,12 @@ namespace DevDiaryControls
     {
         // Set by DataManager when tasks or code change; DataManager.IsReloadTask reads and clears it.
         public static bool reLoadTask;
+
+        // Temp-file processing: GDocumentsSync.CollectGDriveFiles sets the trigger and waits for
+        // DevDiaryManager.TempFileProcessingThread to signal that a pass is complete.
+        public static AutoResetEvent TempFileProcessingTrigger = new AutoResetEvent(false);
+        public static ManualResetEvent TempFileProcessingComplted = new ManualResetEvent(false);
+        public static AutoResetEvent AllDocEmbeddingTrigger = new AutoResetEvent(false);
+        public static System.Action<int, string> progressCallback;
     }
 }

@@ -17,7 +17,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using DevDiaryControls;
 using DevDiaryControls.Properties;
-using DevDiaryControls.ExcelRelated;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Google.Apis.Docs.v1.Data;
@@ -51,6 +50,16 @@ namespace DevDiaryControls.Common
 
 
         static string ApplicationName = "YourDesktopApp";
+
+        /// <summary>
+        /// The services' address under the GoogleApiBaseUrl setting; null (Google's own address)
+        /// when the setting is empty.
+        /// </summary>
+        private static string ApiBaseUri(string servicePath)
+        {
+            string baseUrl = Settings.Default.GoogleApiBaseUrl;
+            return string.IsNullOrEmpty(baseUrl) ? null : baseUrl.TrimEnd('/') + "/" + servicePath;
+        }
         public enum CredToUse { Backup, Calendar, Recent }
         /// <summary>
         /// Returns true only when the backup credential is usable; every failure, including a
@@ -85,17 +94,14 @@ namespace DevDiaryControls.Common
                     {
                         LogWrite.WriteLogGCE("Path-->" + credPath + "Error->" + ex.Message);
                     }
-                    // This branch assigns CredentialCalendar, not Credential, so a fresh backup
-                    // sign-in leaves Credential unchanged in memory until the next call without
-                    // createNew reloads it from disk.
-                    CredentialCalendar = null;
+                    Credential = null;
                     LogWrite.WriteLogGCE("in AuthenticateDefaultCred");
                     using (var stream = new FileStream("gdrivecred.json", FileMode.Open, FileAccess.Read))
                     {
                         // Result blocks the calling thread until the user finishes the browser
                         // flow; exceptions arrive wrapped in AggregateException and land in the
                         // outer catch.
-                        CredentialCalendar = GoogleWebAuthorizationBroker.AuthorizeAsync(
+                        Credential = GoogleWebAuthorizationBroker.AuthorizeAsync(
                             GoogleClientSecrets.Load(stream).Secrets,
                             Scopes,
                             "user",
@@ -103,7 +109,7 @@ namespace DevDiaryControls.Common
                             new FileDataStore(credPath, fullPath: true)).Result;
 
                         Console.WriteLine("Credential file saved to: " + credPath);
-                        if (CredentialCalendar != null)
+                        if (Credential != null)
                             return true;
                         else
                             return false;
@@ -124,6 +130,7 @@ namespace DevDiaryControls.Common
                         Console.WriteLine("Credential file saved to: " + credPath);
                         var service = new GmailService(new BaseClientService.Initializer()
                         {
+                            BaseUri = ApiBaseUri(""),
                             HttpClientInitializer = Credential,
                             ApplicationName = "App name"
                         });
@@ -660,6 +667,7 @@ namespace DevDiaryControls.Common
             // Create Drive API service.
             return new DriveService(new BaseClientService.Initializer()
             {
+                BaseUri = ApiBaseUri("drive/v3/"),
                 HttpClientInitializer = Credential,
                 ApplicationName = ApplicationName,
             });
@@ -670,6 +678,7 @@ namespace DevDiaryControls.Common
             AuthenticateRecentFilesCollect(false);
             return new DriveService(new BaseClientService.Initializer()
             {
+                BaseUri = ApiBaseUri("drive/v3/"),
                 HttpClientInitializer = CredentialRecentFiles,
                 ApplicationName = ApplicationName,
             });
@@ -681,6 +690,7 @@ namespace DevDiaryControls.Common
             AuthenticateDefaultCred(false);
             return new SheetsService(new BaseClientService.Initializer()
             {
+                BaseUri = ApiBaseUri(""),
                 HttpClientInitializer = Credential,
                 ApplicationName = ApplicationName,
             });
@@ -695,6 +705,7 @@ namespace DevDiaryControls.Common
             UserCredential CredRecent = GetRecentFileCred();
             return new SheetsService(new BaseClientService.Initializer()
             {
+                BaseUri = ApiBaseUri(""),
                 HttpClientInitializer = CredRecent,
                 ApplicationName = ApplicationName
             });
@@ -705,6 +716,7 @@ namespace DevDiaryControls.Common
             AuthenticateCalendar(false);
             return new CalendarService(new BaseClientService.Initializer()
             {
+                BaseUri = ApiBaseUri("calendar/v3/"),
                 HttpClientInitializer = CredentialCalendar,
                 ApplicationName = ApplicationName,
             });
@@ -728,6 +740,7 @@ namespace DevDiaryControls.Common
 
             return new DocsService(new BaseClientService.Initializer()
             {
+                BaseUri = ApiBaseUri(""),
                 HttpClientInitializer = UsedCred,
                 ApplicationName = ApplicationName,
             });
@@ -746,6 +759,7 @@ namespace DevDiaryControls.Common
             AuthenticateRecentFilesCollect(false);
             return new DriveService(new BaseClientService.Initializer()
             {
+                BaseUri = ApiBaseUri("drive/v3/"),
                 HttpClientInitializer = CredentialRecentFiles,
                 ApplicationName = ApplicationName,
             });

@@ -1265,7 +1265,7 @@ namespace DevDiaryControls.GoogleApps
 
                                 // The flag is cleared only when the sheet update succeeds. A
                                 // failed update leaves the row flagged for the next call.
-                                if (sheet.UpdateRowBySecretGUID(sheetID, secretID.ToString(), secretData))
+                                if (sheet.UpdateRowBySecretGUID(sheetID, gUid, secretData))
                                 {
                                     dataManager.SetSecretUpdateFlag(secretID, 0, gUid);
                                 }

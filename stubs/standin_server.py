@@ -1,0 +1,315 @@
+#!/usr/bin/env python3
+"""Stand-in server for the outside services Digital Brain calls (see README: stand-ins).
+
+Loopback only. Usage: standin_server.py PORT DATA_DIR
+Answers the Google Drive v3, Sheets v4, Docs v1, Calendar v3 and Gmail v1 requests the program
+sends, keeping Drive files and spreadsheets in memory; calendar events are read from
+DATA_DIR/calendar.json ([{"summary": ..., "start": "2026-01-01T10:00:00Z"}]) on each request.
+Every answer is computed from the request and the stored state.
+"""
+import gzip, json, re, sys, threading, uuid
+from datetime import datetime, timezone
+from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+from pathlib import Path
+from urllib.parse import urlparse, parse_qs, unquote
+
+DATA_DIR = Path(sys.argv[2] if len(sys.argv) > 2 else ".")
+lock = threading.Lock()
+files = {}        # Drive: id -> metadata dict (+ "_content" bytes)
+sheets = {}       # Sheets: id -> {"title": str, "tabs": {name: [[values]]}}
+uploads = {}      # resumable uploads: upload id -> {"meta": dict, "data": bytearray}
+
+
+def now_iso():
+    return datetime.now(timezone.utc).strftime("%Y-%m-%dT%H:%M:%S.%f")[:-3] + "Z"
+
+
+def new_file(meta, content=b""):
+    fid = uuid.uuid4().hex
+    f = {"id": fid, "name": meta.get("name", "Untitled"), "mimeType": meta.get("mimeType", "application/octet-stream"),
+         "parents": meta.get("parents") or [], "trashed": False, "modifiedTime": meta.get("modifiedTime") or now_iso(),
+         "owners": [{"me": True, "displayName": "Stand-in User"}], "_content": content}
+    if not f["mimeType"].startswith("application/vnd.google-apps"):
+        f["webContentLink"] = f"https://drive.google.com/uc?id={fid}&export=download"
+    files[fid] = f
+    return f
+
+
+def public(f):
+    return {k: v for k, v in f.items() if not k.startswith("_")}
+
+
+# ---- Drive query language (the forms the program builds) ----
+TOKEN = re.compile(r"\s*(?:(\()|(\))|'((?:\\.|[^'\\])*)'|(>=|<=|!=|=|<|>)|([A-Za-z_]+))")
+
+
+def tokens(q):
+    pos, out = 0, []
+    while pos < len(q.rstrip()):
+        m = TOKEN.match(q, pos)
+        if not m:
+            raise ValueError("bad query at " + q[pos:])
+        pos = m.end()
+        lp, rp, s, op, word = m.groups()
+        out.append(("(" if lp else ")" if rp else "str" if s is not None else "op" if op else "word",
+                    re.sub(r"\\(.)", r"\1", s) if s is not None else (lp or rp or op or word)))
+    return out
+
+
+def matches(q, f):
+    toks = tokens(q)
+    pos = 0
+
+    def peek():
+        return toks[pos] if pos < len(toks) else (None, None)
+
+    def take():
+        nonlocal pos
+        pos += 1
+        return toks[pos - 1]
+
+    def expr():
+        value = term()
+        while peek() == ("word", "or"):
+            take()
+            value = term() or value
+        return value
+
+    def term():
+        value = factor()
+        while peek() == ("word", "and"):
+            take()
+            value = factor() and value
+        return value
+
+    def factor():
+        kind, val = take()
+        if kind == "(":
+            value = expr()
+            take()
+            return value
+        if kind == "str":              # 'ID' in parents
+            take()
+            field = take()[1]
+            return val in (f.get(field) or [])
+        field = val
+        op = take()[1]
+        kind2, operand = take()
+        actual = f.get(field)
+        if kind2 == "word":
+            operand = operand == "true"
+        return {"=": actual == operand, "!=": actual != operand, "<": actual < operand, "<=": actual <= operand,
+                ">": actual > operand, ">=": actual >= operand}[op]
+
+    return expr()
+
+
+# ---- Sheets ranges ----
+def parse_range(text):
+    tab, _, cells = unquote(text).partition("!")
+    tab = tab.strip("'")
+    m = re.match(r"([A-Z]+)(\d+)", cells or "")
+    col = row = 0
+    if m:
+        for ch in m.group(1):
+            col = col * 26 + ord(ch) - 64
+        col, row = col - 1, int(m.group(2)) - 1
+    return tab, row, col
+
+
+class Handler(BaseHTTPRequestHandler):
+    protocol_version = "HTTP/1.1"
+
+    def log_message(self, *args):
+        pass
+
+    def send(self, code, body=b"", content_type="application/json", headers=None):
+        if not isinstance(body, (bytes, bytearray)):
+            body = json.dumps(body).encode()
+        self.send_response(code)
+        self.send_header("Content-Type", content_type)
+        self.send_header("Content-Length", str(len(body)))
+        for k, v in (headers or {}).items():
+            self.send_header(k, v)
+        self.end_headers()
+        self.wfile.write(body)
+
+    def error(self, code, message):
+        self.send(code, {"error": {"code": code, "message": message, "errors": [{"message": message}]}})
+
+    def body(self):
+        n = int(self.headers.get("Content-Length") or 0)
+        data = self.rfile.read(n) if n else b""
+        return gzip.decompress(data) if self.headers.get("Content-Encoding") == "gzip" else data
+
+    def route(self, method):
+        url = urlparse(self.path)
+        self.query = {k: v[0] for k, v in parse_qs(url.query).items()}
+        raw = self.body()
+        for pattern, handler in ROUTES.get(method, []):
+            m = re.fullmatch(pattern, url.path)
+            if m:
+                if handler.__name__.startswith("g_") and not self.headers.get("Authorization", "").startswith("Bearer "):
+                    return self.error(401, "Request is missing a valid access token.")
+                try:
+                    with lock:
+                        return handler(self, raw, *[unquote(g) for g in m.groups()])
+                except Exception as ex:  # a request the stand-in can't read
+                    return self.error(400, str(ex))
+        self.error(404, "No such endpoint: " + method + " " + url.path)
+
+    def do_GET(self):
+        self.route("GET")
+
+    def do_POST(self):
+        self.route("POST")
+
+    def do_PUT(self):
+        self.route("PUT")
+
+
+# ---- Drive v3 ----
+def g_files_list(h, raw):
+    found = [public(f) for f in files.values() if not h.query.get("q") or matches(h.query["q"], f)]
+    h.send(200, {"kind": "drive#fileList", "files": found})
+
+
+def g_files_get(h, raw, fid):
+    f = files.get(fid)
+    if f is None:
+        return h.error(404, "File not found: " + fid)
+    if h.query.get("alt") == "media":
+        return h.send(200, f["_content"], f["mimeType"])
+    h.send(200, public(f))
+
+
+def g_files_create(h, raw):
+    h.send(200, public(new_file(json.loads(raw or b"{}"))))
+
+
+def g_upload_start(h, raw):
+    if h.query.get("upload_id"):
+        return h.error(400, "missing data")
+    uid = uuid.uuid4().hex
+    uploads[uid] = {"meta": json.loads(raw or b"{}"), "data": bytearray()}
+    host = h.headers.get("Host")
+    h.send(200, b"", headers={"Location": f"http://{host}/upload/drive/v3/files?uploadType=resumable&upload_id={uid}"})
+
+
+def g_upload_data(h, raw):
+    up = uploads.get(h.query.get("upload_id"))
+    if up is None:
+        return h.error(404, "Unknown upload")
+    up["data"] += raw
+    total = (h.headers.get("Content-Range") or "").rpartition("/")[2]
+    if total.isdigit() and len(up["data"]) < int(total):
+        return h.send(308, b"", headers={"Range": f"bytes=0-{len(up['data']) - 1}"})
+    del uploads[h.query["upload_id"]]
+    h.send(200, public(new_file(up["meta"], bytes(up["data"]))))
+
+
+# ---- Sheets v4 ----
+def sheet_json(sid):
+    s = sheets[sid]
+    return {"spreadsheetId": sid, "properties": {"title": s["title"]},
+            "sheets": [{"properties": {"title": t}} for t in s["tabs"]]}
+
+
+def g_sheet_create(h, raw):
+    body = json.loads(raw or b"{}")
+    title = (body.get("properties") or {}).get("title", "Untitled spreadsheet")
+    f = new_file({"name": title, "mimeType": "application/vnd.google-apps.spreadsheet"})
+    tabs = [s["properties"]["title"] for s in body.get("sheets") or []] or ["Sheet1"]
+    sheets[f["id"]] = {"title": title, "tabs": {t: [] for t in tabs}}
+    h.send(200, sheet_json(f["id"]))
+
+
+def g_sheet_get(h, raw, sid):
+    if sid not in sheets:
+        return h.error(404, "Requested entity was not found.")
+    h.send(200, sheet_json(sid))
+
+
+def tab_rows(sid, tab):
+    if sid not in sheets or tab not in sheets[sid]["tabs"]:
+        raise KeyError("Unable to parse range: " + tab)
+    return sheets[sid]["tabs"][tab]
+
+
+def g_values_get(h, raw, sid, rng):
+    tab, row, _ = parse_range(rng)
+    rows = tab_rows(sid, tab)[row:]
+    answer = {"range": rng, "majorDimension": "ROWS"}
+    if rows:
+        answer["values"] = rows
+    h.send(200, answer)
+
+
+def write_rows(rows, start_row, start_col, values):
+    for i, values_row in enumerate(values):
+        while len(rows) <= start_row + i:
+            rows.append([])
+        target = rows[start_row + i]
+        while len(target) < start_col + len(values_row):
+            target.append("")
+        target[start_col:start_col + len(values_row)] = [str(v) if v is not None else "" for v in values_row]
+
+
+def g_values_append(h, raw, sid, rng):
+    tab, _, _ = parse_range(rng)
+    rows = tab_rows(sid, tab)
+    values = json.loads(raw).get("values") or []
+    start = len(rows)
+    write_rows(rows, start, 0, values)
+    h.send(200, {"spreadsheetId": sid, "updates": {"updatedRange": f"{tab}!A{start + 1}", "updatedRows": len(values)}})
+
+
+def g_values_update(h, raw, sid, rng):
+    tab, row, col = parse_range(rng)
+    values = json.loads(raw).get("values") or []
+    write_rows(tab_rows(sid, tab), row, col, values)
+    h.send(200, {"spreadsheetId": sid, "updatedRange": rng, "updatedRows": len(values)})
+
+
+# ---- Docs v1, Gmail v1, Calendar v3 ----
+def g_document(h, raw, did):
+    f = files.get(did)
+    if f is None or f["mimeType"] != "application/vnd.google-apps.document":
+        return h.error(404, "Requested entity was not found.")
+    lines = f["_content"].decode("utf-8", "replace").splitlines(True)
+    content = [{"paragraph": {"elements": [{"textRun": {"content": line}}]}} for line in lines]
+    h.send(200, {"documentId": did, "title": f["name"], "body": {"content": [{"sectionBreak": {}}] + content}})
+
+
+def g_profile(h, raw, user):
+    h.send(200, {"emailAddress": "user@standin.test", "messagesTotal": 0})
+
+
+def parse_time(text):
+    return datetime.fromisoformat(text.replace("Z", "+00:00"))
+
+
+def g_events(h, raw, calendar):
+    path = DATA_DIR / "calendar.json"
+    events = json.loads(path.read_text()) if path.exists() else []
+    low, high = parse_time(h.query["timeMin"]), parse_time(h.query["timeMax"])
+    items = sorted((e for e in events if low <= parse_time(e["start"]) <= high), key=lambda e: parse_time(e["start"]))
+    h.send(200, {"items": [{"summary": e["summary"], "start": {"dateTime": e["start"]},
+                            "htmlLink": "https://calendar.google.com/event?eid=" + uuid.uuid5(uuid.NAMESPACE_URL, e["summary"] + e["start"]).hex}
+                           for e in items]})
+
+
+ROUTES = {
+    "GET": [(r"/drive/v3/files", g_files_list), (r"/drive/v3/files/([^/]+)", g_files_get),
+            (r"/v4/spreadsheets/([^/]+)", g_sheet_get), (r"/v4/spreadsheets/([^/]+)/values/([^/]+)", g_values_get),
+            (r"/v1/documents/([^/]+)", g_document), (r"/gmail/v1/users/([^/]+)/profile", g_profile),
+            (r"/calendar/v3/calendars/([^/]+)/events", g_events)],
+    "POST": [(r"/drive/v3/files", g_files_create), (r"/upload/drive/v3/files", g_upload_start),
+             (r"/v4/spreadsheets", g_sheet_create), (r"/v4/spreadsheets/([^/]+)/values/([^/]+):append", g_values_append)],
+    "PUT": [(r"/upload/drive/v3/files", g_upload_data), (r"/v4/spreadsheets/([^/]+)/values/([^/:]+)", g_values_update)],
+}
+
+if __name__ == "__main__":
+    server = ThreadingHTTPServer(("127.0.0.1", int(sys.argv[1])), Handler)
+    print("listening on port", server.server_address[1], flush=True)
+    server.serve_forever()
