@@ -17,5 +17,13 @@ namespace DevDiaryControls
         public static ManualResetEvent TempFileProcessingComplted = new ManualResetEvent(false);
         public static AutoResetEvent AllDocEmbeddingTrigger = new AutoResetEvent(false);
         public static System.Action<int, string> progressCallback;
+
+        // Status of the running transcription (shown by TranscribeForm and MinutesList) and the
+        // audio file it works on.
+        public static string fileTransProcessInProgress = "";
+        public static string fileTranscribing = "";
+
+        // Transcript style chosen in TranscribeForm and passed to Gemini.
+        public enum TransciptMode { Summary, Regular, Enhnaced }
     }
 }

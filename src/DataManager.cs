@@ -890,7 +890,7 @@ namespace DevDiaryControls
                         command.Parameters.AddWithValue("@embedding", embedding);
                         command.Parameters.AddWithValue("@textPointer", textPointer);
                         command.Parameters.AddWithValue("@date", DateTime.Now.ToString("yyyy-MM-dd")); // Add current date
-                        command.Parameters.AddWithValue("@projectID", projectID);
+                        command.Parameters.AddWithValue("@ProjectID", projectID);
                         command.Parameters.AddWithValue("@documentID", documentID);
 
                         command.ExecuteNonQuery();

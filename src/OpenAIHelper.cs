@@ -26,6 +26,7 @@ using iText.Kernel.Pdf.Canvas.Parser.Listener;
 using System.Text;
 using System.Text.RegularExpressions;
 using Tiktoken;
+using ChatMessage = OpenAI_API.Chat.ChatMessage;
 using System.Linq;
 using System;
 using System.Collections.Generic;
@@ -250,6 +251,13 @@ namespace DevDiaryControls
         {
             return Properties.Settings.Default.OpenAIKey;
         }
+        /// <summary>
+        /// An address under the OpenAIBaseUrl setting.
+        /// </summary>
+        private static string OpenAIUrl(string path)
+        {
+            return Properties.Settings.Default.OpenAIBaseUrl.TrimEnd('/') + "/" + path;
+        }
         public static string GetOpenAIModel()
         {
             return Properties.Settings.Default.OpenAIKeyModel;
@@ -349,7 +357,7 @@ namespace DevDiaryControls
                     return false;
                 }
 
-                var api = new OpenAI_API.OpenAIAPI(GetLicenseKey());
+                var api = new OpenAI_API.OpenAIAPI(GetLicenseKey()) { ApiUrlFormat = OpenAIUrl("{0}/{1}") };
 
                 var chunks = SplitTextIntoChunks(text, 7000);
 
@@ -393,7 +401,7 @@ namespace DevDiaryControls
                 string embeddingsFolder = Path.GetDirectoryName(filePath);
 
 
-                var api = new OpenAI_API.OpenAIAPI(GetLicenseKey());
+                var api = new OpenAI_API.OpenAIAPI(GetLicenseKey()) { ApiUrlFormat = OpenAIUrl("{0}/{1}") };
 
                 string documentText = ReadDocument(filePath);
 
@@ -403,7 +411,7 @@ namespace DevDiaryControls
                     return false;
                 }
 
-                var encoding = Tiktoken.Encoding.ForModel("gpt-4");
+                var encoding = Tiktoken.ModelToEncoder.For("gpt-4");
                 int tokenCount = encoding.CountTokens(documentText);
                 int TOKEN_LIMIT = 5000;
 
@@ -447,8 +455,8 @@ namespace DevDiaryControls
         }
 
         /// <summary>
-        /// The list of formats differs from ExtractTextFromSupportedFile: .txt is rejected here
-        /// with a message box, so this method must run where UI is allowed.
+        /// An unsupported format is rejected with a message box, so this method must run where UI
+        /// is allowed.
         /// </summary>
         public static string ReadDocument(string filePath)
         {
@@ -471,6 +479,10 @@ namespace DevDiaryControls
                 else if (extension == ".rtf")
                 {
                     result = ReadRtf(filePath);
+                }
+                else if (extension == ".txt" || extension == ".text")
+                {
+                    result = File.ReadAllText(filePath);
                 }
                 else
                 {
@@ -563,9 +575,13 @@ namespace DevDiaryControls
 
         public static string ConvertRtfToText(string rtf)
         {
-            // Control words are removed before \par is replaced, so \par has already been stripped
-            // and no line breaks are produced.
-            return Regex.Replace(rtf, @"\\[^\\{}]+|{|}", "").Trim().Replace("\\par", Environment.NewLine);
+            // Table groups (fonts, colours, styles) are dropped and \par becomes a line break; then
+            // control words (with their number and one space), group braces and the source's own
+            // line breaks are removed, and escapes are resolved.
+            string text = Regex.Replace(rtf.Replace("\r", "").Replace("\n", ""), @"{\\(fonttbl|colortbl|stylesheet|\*)[^{}]*({[^{}]*}[^{}]*)*}", "");
+            text = Regex.Replace(text, @"\\par(?![a-z]) ?", Environment.NewLine);
+            text = Regex.Replace(text, @"\\u(-?\d+)\??", m => ((char)(short)int.Parse(m.Groups[1].Value)).ToString());
+            return Regex.Replace(text, @"\\([\\{}])|\\[a-zA-Z]+-?\d* ?|[{}]", m => m.Groups[1].Value).Trim();
         }
 
         /// <summary>
@@ -587,7 +603,7 @@ namespace DevDiaryControls
                 Directory.CreateDirectory(embeddingsFolderPath);
             }
 
-            var api = new OpenAI_API.OpenAIAPI(GetLicenseKey());
+            var api = new OpenAI_API.OpenAIAPI(GetLicenseKey()) { ApiUrlFormat = OpenAIUrl("{0}/{1}") };
 
             var chunks = SplitTextIntoChunks(text, 7000);
 
@@ -623,7 +639,7 @@ namespace DevDiaryControls
         public static async Task<double[]> ConvertQuestionToEmbedding(string vectorText)
         {
             var openAIKey = GetLicenseKey();
-            var api = new OpenAI_API.OpenAIAPI(openAIKey);
+            var api = new OpenAI_API.OpenAIAPI(openAIKey) { ApiUrlFormat = OpenAIUrl("{0}/{1}") };
             try
             {
                 var embeddingRequest = new EmbeddingRequest(Model.AdaTextEmbedding, vectorText);
@@ -821,7 +837,7 @@ namespace DevDiaryControls
             try
             {
                 // Set up the OpenAI client
-                var api = new OpenAI_API.OpenAIAPI(GetLicenseKey());
+                var api = new OpenAI_API.OpenAIAPI(GetLicenseKey()) { ApiUrlFormat = OpenAIUrl("{0}/{1}") };
 
                 var model = Model.GPT4;
                 int maxToks = 2000;
@@ -868,7 +884,7 @@ namespace DevDiaryControls
                 conv = conv + "[Conversation=" + transcript + "]";
 
                 // Set up the OpenAI client
-                OpenAI_API.OpenAIAPI api = new OpenAI_API.OpenAIAPI(GetLicenseKey());
+                OpenAI_API.OpenAIAPI api = new OpenAI_API.OpenAIAPI(GetLicenseKey()) { ApiUrlFormat = OpenAIUrl("{0}/{1}") };
 
                 var chatRequest = new ChatRequest()
                 {
@@ -916,7 +932,7 @@ namespace DevDiaryControls
                 conv = conv + "[Conversation=" + transcript + "]";
 
                 // Set up the OpenAI client
-                OpenAI_API.OpenAIAPI api = new OpenAI_API.OpenAIAPI(GetLicenseKey());
+                OpenAI_API.OpenAIAPI api = new OpenAI_API.OpenAIAPI(GetLicenseKey()) { ApiUrlFormat = OpenAIUrl("{0}/{1}") };
 
                 var chatRequest = new ChatRequest()
                 {
@@ -950,7 +966,7 @@ namespace DevDiaryControls
                 conv = conv + "[Conversation=" + transcript + "]";
 
                 // Set up the OpenAI client
-                OpenAI_API.OpenAIAPI api = new OpenAI_API.OpenAIAPI(GetLicenseKey());
+                OpenAI_API.OpenAIAPI api = new OpenAI_API.OpenAIAPI(GetLicenseKey()) { ApiUrlFormat = OpenAIUrl("{0}/{1}") };
 
                 var chatRequest = new ChatRequest()
                 {
@@ -982,8 +998,8 @@ namespace DevDiaryControls
             string output = "";
             try
             {
-                var api = new OpenAI_API.OpenAIAPI(GetLicenseKey());
-                var encoding = Tiktoken.Encoding.ForModel("gpt-4");
+                var api = new OpenAI_API.OpenAIAPI(GetLicenseKey()) { ApiUrlFormat = OpenAIUrl("{0}/{1}") };
+                var encoding = Tiktoken.ModelToEncoder.For("gpt-4");
                 int tokenCount = encoding.CountTokens(transcript);
                 int TOKEN_LIMIT = 4000;
 
@@ -1055,8 +1071,8 @@ namespace DevDiaryControls
             string output = "";
             try
             {
-                var api = new OpenAI_API.OpenAIAPI(GetLicenseKey());
-                var encoding = Tiktoken.Encoding.ForModel("gpt-4");
+                var api = new OpenAI_API.OpenAIAPI(GetLicenseKey()) { ApiUrlFormat = OpenAIUrl("{0}/{1}") };
+                var encoding = Tiktoken.ModelToEncoder.For("gpt-4");
                 int tokenCount = encoding.CountTokens(transcript);
                 int TOKEN_LIMIT = 4000;
 
@@ -1097,8 +1113,8 @@ namespace DevDiaryControls
             string output = "";
             try
             {
-                var api = new OpenAI_API.OpenAIAPI(GetLicenseKey());
-                var encoding = Tiktoken.Encoding.ForModel("gpt-4");
+                var api = new OpenAI_API.OpenAIAPI(GetLicenseKey()) { ApiUrlFormat = OpenAIUrl("{0}/{1}") };
+                var encoding = Tiktoken.ModelToEncoder.For("gpt-4");
                 int tokenCount = encoding.CountTokens(transcript);
                 int TOKEN_LIMIT = 4000;
 
@@ -1150,7 +1166,7 @@ namespace DevDiaryControls
 
                         // There is no timeout apart from HttpClient's default of 100 seconds, and
                         // a failure status yields null without setting error.
-                        var response = client.PostAsync("https://api.openai.com/v1/audio/transcriptions", content).Result;
+                        var response = client.PostAsync(OpenAIUrl("v1/audio/transcriptions"), content).Result;
 
                         if (response.IsSuccessStatusCode)
                         {
@@ -1190,7 +1206,7 @@ namespace DevDiaryControls
                             // HttpClient requires; changing it after sending throws.
                             client.Timeout = HttpClientTimeout;
                             LogWrite.WriteLogTranscribe("sending to whisper");
-                            var response = client.PostAsync("https://api.openai.com/v1/audio/transcriptions", content).Result;// Wait for the upload and response
+                            var response = client.PostAsync(OpenAIUrl("v1/audio/transcriptions"), content).Result;// Wait for the upload and response
                             if (response.IsSuccessStatusCode)
                             {
                                 return response.Content.ReadAsStringAsync().Result;
@@ -1232,7 +1248,7 @@ namespace DevDiaryControls
                         };
                         content.Add(audioContent);
 
-                        var response = await client.PostAsync("https://api.openai.com/v1/audio/transcriptions", content);
+                        var response = await client.PostAsync(OpenAIUrl("v1/audio/transcriptions"), content);
 
                         if (response.IsSuccessStatusCode)
                         {

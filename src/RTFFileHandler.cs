@@ -21,6 +21,7 @@ namespace DevDiaryControls
 
         public void SaveRTFFile(string path)
         {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, body + "}", Encoding.ASCII);
         }
 

@@ -5,9 +5,15 @@ Loopback only. Usage: standin_server.py PORT DATA_DIR
 Answers the Google Drive v3, Sheets v4, Docs v1, Calendar v3 and Gmail v1 requests the program
 sends, keeping Drive files and spreadsheets in memory; calendar events are read from
 DATA_DIR/calendar.json ([{"summary": ..., "start": "2026-01-01T10:00:00Z"}]) on each request.
-Every answer is computed from the request and the stored state.
+It also answers the OpenAI (v1/models, embeddings, chat/completions, audio/transcriptions) and
+Gemini (v1beta models, embedContent, generateContent, Files API upload) requests. No model runs
+here: embeddings are word-hash vectors, answers are the context sentences sharing most words with
+the question, project matches the project sharing most words with the file, and minutes are
+computed from the uploaded audio (format, duration, loudness). An OpenAI key must start with
+"sk-" and a Gemini key with "AIza". Every answer is computed from the request and stored state.
 """
-import gzip, json, re, sys, threading, uuid
+import base64, gzip, hashlib, io, json, math, re, struct, sys, threading, uuid, wave
+from email.parser import BytesParser
 from datetime import datetime, timezone
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from pathlib import Path
@@ -18,6 +24,7 @@ lock = threading.Lock()
 files = {}        # Drive: id -> metadata dict (+ "_content" bytes)
 sheets = {}       # Sheets: id -> {"title": str, "tabs": {name: [[values]]}}
 uploads = {}      # resumable uploads: upload id -> {"meta": dict, "data": bytearray}
+gemini_files = {} # Gemini Files API: uri -> {"mimeType": str, "data": bytes}
 
 
 def now_iso():
@@ -299,13 +306,175 @@ def g_events(h, raw, calendar):
                            for e in items]})
 
 
+# ---- AI stand-ins ----
+STOP_WORDS = set("the and for are was were with that this from what when where does which who how why you your have has not but all any can its into our out".split())
+
+
+def words(text):
+    return [w for w in re.findall(r"[a-z0-9]+", text.lower()) if len(w) > 2 and w not in STOP_WORDS]
+
+
+def embed(text, size=256):
+    vec = [0.0] * size
+    for w in words(text):
+        vec[int(hashlib.md5(w.encode()).hexdigest(), 16) % size] += 1.0
+    norm = math.sqrt(sum(v * v for v in vec)) or 1.0
+    return [round(v / norm, 6) for v in vec]
+
+
+def section(prompt, name, stop):
+    m = re.search(re.escape(name) + r"\s*(.*?)(?:" + stop + r"|$)", prompt, re.S)
+    return m.group(1).strip() if m else ""
+
+
+def answer(context, question):
+    asked = set(words(question))
+    sentences = [x.strip() for x in re.split(r"(?<=[.!?])\s+|\n+", context) if x.strip()]
+    scored = [(len(asked & set(words(x))), i, x) for i, x in enumerate(sentences)]
+    best = [x for x in sorted(scored, reverse=True)[:2] if x[0] > 0]
+    return " ".join(x for _, _, x in sorted(best, key=lambda t: t[1])) or "I could not find that in the documents."
+
+
+def match_projects(prompt, text):
+    have = set(words(text))
+    projects = re.findall(r"ProjectID: (\S+) \| ProjectName: (.*?) \| Desc: (.*)", prompt)
+    ranked = sorted(projects, key=lambda p: -len(have & set(words(p[1] + " " + p[2]))))
+    matches = [{"ProjectID": pid, "ProjectName": name, "DocumentDesc": " ".join(text.split()[:12]), "Category": "General"}
+               for pid, name, _ in ranked[:1]]
+    return "```json\n" + json.dumps(matches) + "\n```"
+
+
+def audio_facts(data):
+    with wave.open(io.BytesIO(data)) as w:
+        rate, channels, width, frames = w.getframerate(), w.getnchannels(), w.getsampwidth(), w.readframes(w.getnframes())
+    samples = struct.unpack("<%dh" % (len(frames) // 2), frames[:len(frames) // 2 * 2]) if width == 2 else [(b - 128) * 256 for b in frames]
+    per_second = rate * channels
+    seconds = [samples[i:i + per_second] for i in range(0, len(samples), per_second)] or [[0]]
+    rms = [math.sqrt(sum(x * x for x in sec) / len(sec)) if sec else 0 for sec in seconds]
+    level = lambda r: 20 * math.log10(r / 32768) if r > 0 else -96.0
+    overall = math.sqrt(sum(r * r for r in rms) / len(rms))
+    return {"duration": len(samples) / per_second, "rate": rate, "channels": channels, "level": level(overall),
+            "loudest": max(range(len(rms)), key=lambda i: rms[i]), "quiet": sum(1 for r in rms if level(r) < -50)}
+
+
+def minutes(data, prompt):
+    f = audio_facts(data)
+    text = (f"**Subject: Recording of {f['duration']:.0f} seconds**\n"
+            f"## Summary\nThe recording lasts {f['duration']:.1f} seconds ({f['rate']} Hz, {f['channels']} channel(s)) "
+            f"at an average level of {f['level']:.1f} dBFS; {f['quiet']} second(s) are near silence.\n")
+    if "**Highlights**" in prompt:
+        text += f"**Highlights**\n- The loudest passage starts at {f['loudest']} s.\n"
+    if "**Tasks**" in prompt:
+        text += f"**Tasks**\n- Review the passage at {f['loudest']} s.\n"
+    return text
+
+
+def gemini_key_ok(h):
+    if not h.query.get("key", "").startswith("AIza"):
+        h.send(400, {"error": {"code": 400, "message": "API key not valid. Please pass a valid API key.", "status": "INVALID_ARGUMENT"}})
+        return False
+    return True
+
+
+def openai_key_ok(h):
+    if not h.headers.get("Authorization", "").startswith("Bearer sk-"):
+        h.send(401, {"error": {"message": "Incorrect API key provided.", "type": "invalid_request_error", "code": "invalid_api_key"}})
+        return False
+    return True
+
+
+def gm_models(h, raw):
+    if gemini_key_ok(h):
+        h.send(200, {"models": [{"name": "models/gemini-1.5-flash"}, {"name": "models/text-embedding-004"}]})
+
+
+def gm_embed(h, raw, model):
+    if gemini_key_ok(h):
+        parts = json.loads(raw)["content"]["parts"]
+        h.send(200, {"embedding": {"values": embed(" ".join(p.get("text", "") for p in parts))}})
+
+
+def gm_generate(h, raw, model):
+    if not gemini_key_ok(h):
+        return
+    parts = json.loads(raw)["contents"][-1]["parts"]
+    prompt = parts[0].get("text", "")
+    audio = next((p["file_data"]["file_uri"] for p in parts if "file_data" in p), None)
+    if audio:
+        if audio not in gemini_files:
+            return h.send(400, {"error": {"code": 400, "message": "File not found: " + audio}})
+        text = minutes(gemini_files[audio]["data"], prompt)
+    elif "Projects:" in prompt:
+        content = " ".join(p.get("text", "") for p in parts[1:])
+        content += " ".join(base64.b64decode(p["inline_data"]["data"]).decode("latin-1") for p in parts[1:] if "inline_data" in p)
+        text = match_projects(prompt, content)
+    else:
+        text = answer(section(prompt, "Context:", r"Conversation history:|Question:"), section(prompt, "Question:", r"$^"))
+    h.send(200, {"candidates": [{"content": {"role": "model", "parts": [{"text": text}]}, "finishReason": "STOP"}]})
+
+
+def gm_upload(h, raw):
+    if "upload_id" not in h.query:
+        if not gemini_key_ok(h):
+            return
+        uid = uuid.uuid4().hex
+        uploads[uid] = {"meta": {"mimeType": h.headers.get("X-Goog-Upload-Header-Content-Type")}, "data": bytearray()}
+        return h.send(200, json.loads(raw or b"{}"), headers={"X-Goog-Upload-URL": f"http://{h.headers.get('Host')}/upload/v1beta/files?upload_id={uid}"})
+    up = uploads.pop(h.query["upload_id"], None)
+    if up is None:
+        return h.send(404, {"error": {"code": 404, "message": "Unknown upload"}})
+    uri = f"http://{h.headers.get('Host')}/v1beta/files/{h.query['upload_id']}"
+    gemini_files[uri] = {"mimeType": up["meta"]["mimeType"], "data": bytes(raw)}
+    h.send(200, {"file": {"name": "files/" + h.query["upload_id"], "uri": uri, "mimeType": up["meta"]["mimeType"], "sizeBytes": str(len(raw))}})
+
+
+def oa_models(h, raw):
+    if openai_key_ok(h):
+        h.send(200, {"object": "list", "data": [{"id": "gpt-4", "object": "model"}, {"id": "text-embedding-ada-002", "object": "model"}]})
+
+
+def oa_embeddings(h, raw):
+    if openai_key_ok(h):
+        body = json.loads(raw)
+        h.send(200, {"object": "list", "model": body.get("model"), "usage": {"prompt_tokens": 0, "total_tokens": 0},
+                     "data": [{"object": "embedding", "index": 0, "embedding": embed(str(body["input"]))}]})
+
+
+def oa_chat(h, raw):
+    if not openai_key_ok(h):
+        return
+    body = json.loads(raw)
+    content = body["messages"][-1]["content"]
+    prompt = content if isinstance(content, str) else " ".join(p.get("text", "") for p in content)
+    if "[Question=" in prompt:
+        text = answer(section(prompt, "[Embeddings=", r"\]"), section(prompt, "[Question=", r"\]"))
+    else:
+        text = prompt.split("-->", 1)[-1].strip()
+    h.send(200, {"id": "chatcmpl-" + uuid.uuid4().hex, "object": "chat.completion", "model": body.get("model"),
+                 "choices": [{"index": 0, "message": {"role": "assistant", "content": text}, "finish_reason": "stop"}],
+                 "usage": {"prompt_tokens": 0, "completion_tokens": 0, "total_tokens": 0}})
+
+
+def oa_transcribe(h, raw):
+    if not openai_key_ok(h):
+        return
+    form = BytesParser().parsebytes(b"Content-Type: " + h.headers["Content-Type"].encode() + b"\r\n\r\n" + raw)
+    audio = next(p.get_payload(decode=True) for p in form.get_payload() if p.get_param("name", header="content-disposition") == "file")
+    f = audio_facts(audio)
+    h.send(200, {"text": f"Audio of {f['duration']:.1f} seconds at {f['rate']} Hz with an average level of {f['level']:.1f} dBFS."})
+
+
 ROUTES = {
     "GET": [(r"/drive/v3/files", g_files_list), (r"/drive/v3/files/([^/]+)", g_files_get),
             (r"/v4/spreadsheets/([^/]+)", g_sheet_get), (r"/v4/spreadsheets/([^/]+)/values/([^/]+)", g_values_get),
             (r"/v1/documents/([^/]+)", g_document), (r"/gmail/v1/users/([^/]+)/profile", g_profile),
-            (r"/calendar/v3/calendars/([^/]+)/events", g_events)],
+            (r"/calendar/v3/calendars/([^/]+)/events", g_events),
+            (r"/v1beta/models", gm_models), (r"/v1/models", oa_models)],
     "POST": [(r"/drive/v3/files", g_files_create), (r"/upload/drive/v3/files", g_upload_start),
-             (r"/v4/spreadsheets", g_sheet_create), (r"/v4/spreadsheets/([^/]+)/values/([^/]+):append", g_values_append)],
+             (r"/v4/spreadsheets", g_sheet_create), (r"/v4/spreadsheets/([^/]+)/values/([^/]+):append", g_values_append),
+             (r"/v1beta/models/([^/:]+):embedContent", gm_embed), (r"/v1beta/models/([^/:]+):generateContent", gm_generate),
+             (r"/upload/v1beta/files", gm_upload), (r"/v1/embeddings", oa_embeddings), (r"/v1/chat/completions", oa_chat),
+             (r"/v1/audio/transcriptions", oa_transcribe)],
     "PUT": [(r"/upload/drive/v3/files", g_upload_data), (r"/v4/spreadsheets/([^/]+)/values/([^/:]+)", g_values_update)],
 }
 

@@ -177,14 +177,13 @@ namespace DevDiaryControls.Tests
             UploadToDrive("photo.png", "image/png", "png");
             Assert.Equal("report.pdf", GDocumentsSync.GetGDriveFilesByTimeStamp5(DateTime.UtcNow.AddDays(-2), null).Single().Name);
 
-            // The temp-file pass answers the trigger, as DevDiaryManager's thread does.
-            var pass = new Thread(() => { CommonDataArea.TempFileProcessingTrigger.WaitOne(); CommonDataArea.TempFileProcessingComplted.Set(); });
-            pass.Start();
+            // Added files wait for the program's temp-file pass.
+            DevDiaryControls.Controllers.DevDiaryManager.StartTempFileProcessingThread();
             var progress = new List<string>();
             GDocumentsSync.CollectGDriveFiles(DateTime.UtcNow.AddDays(-2), (p, m) => progress.Add(m));
-            Assert.True(pass.Join(5000));
             Assert.Equal("report.pdf", Rows(dm.getTempList(null, null)).Single()["DocumentName"]);
-            Assert.StartsWith("Completed", progress.Last());
+            Assert.Contains(progress, m => m.StartsWith("Completed"));
+            Assert.StartsWith("Step 3", progress.Last());
 
             GDocumentsSync.CollectGDriveFiles(DateTime.UtcNow.AddDays(-2), (p, m) => progress.Add(m));
             Assert.Single(Rows(dm.getTempList(null, null)));

@@ -62,6 +62,46 @@ namespace DevDiaryControls.Tests
             return shown;
         }
 
+        /// <summary>Pumps this thread's messages until the condition holds; false after the timeout.</summary>
+        public static bool WaitUntil(Func<bool> condition, int seconds = 30)
+        {
+            var until = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > until)
+                    return false;
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        /// <summary>Waits for a task on this thread, pumping messages so continuations posted to it run.</summary>
+        public static T Await<T>(System.Threading.Tasks.Task<T> task)
+        {
+            if (!WaitUntil(() => task.IsCompleted, 120))
+                throw new TimeoutException();
+            return task.Result;
+        }
+
+        /// <summary>A 16-bit mono WAV file: a tone of the given length, then as much silence.</summary>
+        public static string WriteWav(string path, int seconds, int rate = 8000)
+        {
+            using (var writer = new BinaryWriter(File.Create(path)))
+            {
+                int samples = rate * seconds * 2;
+                writer.Write(System.Text.Encoding.ASCII.GetBytes("RIFF"));
+                writer.Write(36 + samples * 2);
+                writer.Write(System.Text.Encoding.ASCII.GetBytes("WAVEfmt "));
+                writer.Write(16); writer.Write((short)1); writer.Write((short)1); writer.Write(rate); writer.Write(rate * 2); writer.Write((short)2); writer.Write((short)16);
+                writer.Write(System.Text.Encoding.ASCII.GetBytes("data"));
+                writer.Write(samples * 2);
+                for (int i = 0; i < samples; i++)
+                    writer.Write(i < samples / 2 ? (short)(8000 * Math.Sin(i * 2 * Math.PI * 440 / rate)) : (short)0);
+            }
+            return path;
+        }
+
         public static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

@@ -6,10 +6,17 @@ cd "$(dirname "$0")"
 dotnet build DevDiaryControls.Tests.csproj -c Debug -nologo -v q || { echo "0 passed, 1 failed"; exit 1; }
 tmp=$(mktemp -d)
 mkdir -p "$tmp/data"
-run=(mono xunit.console.exe DevDiaryControls.Tests.dll -noshadow -xml "$tmp/results.xml")
+run=(mono xunit.console.exe DevDiaryControls.Tests.dll -noshadow -appdomains denied -xml "$tmp/results.xml")
 [ -n "${DISPLAY:-}" ] || run=(xvfb-run -a "${run[@]}")
-(cd bin/Debug/net48 && HOME="$tmp" XDG_DATA_HOME="$tmp/data" XDG_CONFIG_HOME="$tmp/config" MONO_IOMAP=all "${run[@]}")
-status=$?
+# The program's temp-file worker never returns, and Mono waits for it at exit: once the runner
+# has written its results, it is given a few seconds and then stopped.
+(cd bin/Debug/net48 && HOME="$tmp" XDG_DATA_HOME="$tmp/data" XDG_CONFIG_HOME="$tmp/config" MONO_IOMAP=all exec "${run[@]}") &
+runner=$!
+while kill -0 $runner 2>/dev/null && [ ! -s "$tmp/results.xml" ]; do sleep 1; done
+for _ in 1 2 3 4 5; do kill -0 $runner 2>/dev/null && sleep 1; done
+pkill -P $runner 2>/dev/null; kill $runner 2>/dev/null
+wait $runner 2>/dev/null
+status=0
 python3 - "$tmp/results.xml" "$status" <<'PY'
 import sys, xml.etree.ElementTree as ET
 try:

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Linq;
 using DevDiaryControls.Common;
 using DevDiaryControls.Properties;
-using DevDiaryControls.Models;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Net.Http;
@@ -13,8 +12,6 @@ using Newtonsoft.Json.Linq;
 using System.Data;
 using Newtonsoft.Json;
 using OpenAI_API.Models;
-using DevDiary.Common;
-using AudioRecordingPlayback;
 using System.Collections.Concurrent;
 
 namespace DevDiaryControls.Controllers
@@ -323,7 +320,7 @@ namespace DevDiaryControls.Controllers
                 }
                 else
                 {
-                    destpath = docPath;
+                    destFileName = docPath;
                 }
                 manager.AddCodeSnippet(
                             projID,
@@ -453,10 +450,10 @@ namespace DevDiaryControls.Controllers
                 }
                 else
                 {
-                    destpath = docPath;
+                    filePath = docPath;
                 }
                 // The original file name and the relative stored path are passed separately. For
-                // URLs, filePath stays empty.
+                // URLs, filePath is the address.
                 manager.AddTempFile(projID, projName, docName,
                     docFileName, filePath, Desc, "", "", docCatogory,
                     DataManager.DocumentTypes.TempFiles
@@ -470,7 +467,7 @@ namespace DevDiaryControls.Controllers
         }
 
         public static bool AddMinutes(int projID, string projName, string minutesName, string minutesFileName,
-            string docPath, string attendees, string version, string tags, string docCatogory, bool url, DevDiaryControls.Controllers.DataManager.DocumentTypes docType)
+            string docPath, string attendees, string version, string tags, string docCatogory, bool url, DataManager.DocumentTypes docType)
         {
             try
             {
@@ -510,7 +507,7 @@ namespace DevDiaryControls.Controllers
                 }
                 else
                 {
-                    destpath = docPath;
+                    filePath = docPath;
                 }
                 manager.AddDocument(projID, projName, minutesName,
                     filePath, attendees, "", "", docCatogory,
@@ -749,14 +746,13 @@ namespace DevDiaryControls.Controllers
         {
             try
             {
-                string appFolder = "DigitalBrainEx";
-                string sourcePath = Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + @"\" +
-                          appFolder;
+                // TakeDBBackup writes the backups to the document folder.
+                string sourcePath = Settings.Default.DocFolder;
                 var files = Directory.GetFiles(sourcePath, "DevDiary*.*");
                 foreach (var file in files)
                 {
                     var fi = new FileInfo(file);
-                    // Any file in the app data folder matching DevDiary* that is more than 5 days
+                    // Any file in the backup folder matching DevDiary* that is more than 5 days
                     // old, by creation time, is deleted. A single file that fails to delete is
                     // ignored, so the rest are still removed.
                     if ((DateTime.Now - fi.CreationTime).TotalDays > 5)
@@ -840,6 +836,7 @@ namespace DevDiaryControls.Controllers
                         // Released by hand here because this path leaves before the try/finally
                         // that normally releases it.
                         semaphore.Release();
+                        CommonDataArea.TempFileProcessingComplted.Set();
                         continue;
                     }
                     CommonDataArea.progressCallback?.Invoke(0, "Step 3: Start processing files to attach to projects");
@@ -855,6 +852,7 @@ namespace DevDiaryControls.Controllers
                         {
                             Console.WriteLine("No temporary files to process.");
                             CommonDataArea.progressCallback?.Invoke(0, "Step 3: No files to process");
+                            CommonDataArea.TempFileProcessingComplted.Set();
                             // The finally block below still releases the semaphore on this early
                             // continue.
                             continue;
@@ -878,8 +876,7 @@ namespace DevDiaryControls.Controllers
 
                         string results = $"Step 3: Processing completed. {successfulFiles} files successfully processed, {skippedFiles} files skipped.";
                         CommonDataArea.progressCallback?.Invoke(0, results);
-                        // These events are set only after a pass with at least one row. An empty
-                        // list or a missing key does not signal the listeners.
+                        // A pass that ends early (no valid key, no rows) signals completion too.
                         CommonDataArea.TempFileProcessingComplted.Set();
                         CommonDataArea.AllDocEmbeddingTrigger.Set();
                     }
