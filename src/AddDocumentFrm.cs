@@ -49,15 +49,6 @@ namespace DevDiaryControls
             InitializeComponent();
             dm = new DataManager();
             selectedItemTextProj = "General";
-            if (documentType == DocType.AudioMinutes)
-            {
-                groupBox1.Visible = false;
-                label1.Text = "Audio to Add";
-                radioButtonEnc.Visible = false;
-                groupBoxEnc.Visible = false;
-
-            }
-
         }
 
         public void setDisableEnc()
@@ -76,7 +67,7 @@ namespace DevDiaryControls
         {
             textDocName.Text = documentName;
             comboProjects.SelectedText = projName;
-            comboDocType.SelectedText = docType.ToString();
+            comboDocType.SelectedText = catogory;
 
             textDocDesc.Text = Notes;
             this.docType = docType;
@@ -85,7 +76,7 @@ namespace DevDiaryControls
             this.projID = projID;
             this.selectedItemTextProj = projName;
 
-            this.selectedItemTextCatogory = docType.ToString();
+            this.selectedItemTextCatogory = catogory;
             btnAddDocument.Text = "Update";
             this.documentPath = documentPath;
         }
@@ -94,7 +85,7 @@ namespace DevDiaryControls
         {
             textDocName.Text = documentName;
             comboProjects.SelectedText = projName;
-            comboDocType.SelectedText = docType.ToString();
+            comboDocType.SelectedText = catogory;
 
             textDocDesc.Text = Notes;
             this.docType = docType;
@@ -103,7 +94,7 @@ namespace DevDiaryControls
             this.projID = projID;
             this.selectedItemTextProj = projName;
 
-            this.selectedItemTextCatogory = docType.ToString();
+            this.selectedItemTextCatogory = catogory;
             btnAddDocument.Text = "Update";
             this.documentPaths = documentPaths;
         }
@@ -569,6 +560,15 @@ namespace DevDiaryControls
 
         private void AddDocumentFrm_Load(object sender, EventArgs e)
         {
+            // The caller sets documentType after construction, so the audio layout is applied here.
+            if (documentType == DocType.AudioMinutes)
+            {
+                groupBox1.Visible = false;
+                label1.Text = "Audio to Add";
+                radioButtonEnc.Visible = false;
+                groupBoxEnc.Visible = false;
+                selectedItemTextCatogory = "Minutes";
+            }
             if (!addDocument)
             {
                 textDocPath.Enabled = false;

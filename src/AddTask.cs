@@ -119,12 +119,12 @@ namespace DevDiaryControls
                 reminderType,       // Reminder Type
                 reminderWhichday,   // Reminder Which Day
                 reminderTime,       // Reminder Time
-                intStatus: 0,        // Task Status
-                intTimeGiven: "",    // Time Given
+                interValMinutes: 0,        // Task Status
+                month: "",    // Time Given
                 taskID: taskID,       // Task ID
-                addToTodays: addToTodays,
+                todays: addToTodays,
                 earlyRem: checkBoxEarlyRem.Checked,
-                Prior:Prioirty
+                priority:Prioirty
             );
 
             if (isTaskAdded)
@@ -158,7 +158,7 @@ namespace DevDiaryControls
             try
             {
                 DataManager dm = new DataManager();
-                DataSet ds = dm.getProjectsList(null, showOnlyOpenProjects:true);
+                DataSet ds = dm.getProjectsList(null, true);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     allItems.Clear(); // Clear previous items

@@ -188,7 +188,7 @@ namespace DevDiaryControls
                         int writeSize = spkOutBuf.Length - spkOutWritePtr;
                         Array.Copy(a.Buffer, 0, spkOutBuf, spkOutWritePtr, writeSize);
                         writeSize = a.BytesRecorded - writeSize;
-                        Array.Copy(a.Buffer, 0, spkOutBuf, 0, writeSize);
+                        Array.Copy(a.Buffer, a.BytesRecorded - writeSize, spkOutBuf, 0, writeSize);
                         spkOutWritePtr = writeSize;
                     }
                 }
@@ -204,7 +204,7 @@ namespace DevDiaryControls
                         int writeSize = spkOutBuf.Length - spkOutWritePtr;
                         Array.Copy(a.Buffer, 0, spkOutBuf, spkOutWritePtr, writeSize);
                         writeSize = a.BytesRecorded - writeSize;
-                        Array.Copy(a.Buffer, 0, spkOutBuf, 0, writeSize);
+                        Array.Copy(a.Buffer, a.BytesRecorded - writeSize, spkOutBuf, 0, writeSize);
                         spkOutWritePtr = writeSize;
                     }
                     // The null check covers the window before StartRecording creates the writer
@@ -300,7 +300,7 @@ namespace DevDiaryControls
                         int writeSize = micOutBuf.Length - micOutWritePtr;
                         Array.Copy(e.Buffer, 0, micOutBuf, micOutWritePtr, writeSize);
                         writeSize = e.BytesRecorded - writeSize;
-                        Array.Copy(e.Buffer, 0, micOutBuf, 0, writeSize);
+                        Array.Copy(e.Buffer, e.BytesRecorded - writeSize, micOutBuf, 0, writeSize);
                         micOutWritePtr = writeSize;
                     }
                 }
@@ -340,7 +340,7 @@ namespace DevDiaryControls
             startTime = System.DateTime.Now;
             return StartRecording(fileName, 0);
         }
-        public bool StartRecording(string fileName, int includeElapsedSecs)
+        public bool StartRecording(string fileName, int includeElapsedSecs = 0)
         {
             try
             {
@@ -397,7 +397,7 @@ namespace DevDiaryControls
             StopSilenceDetectionTimer();// Stop silence detection when paused
         }
 
-        public long ResumeRecording(int includeElapsedSecs)
+        public long ResumeRecording(int includeElapsedSecs = 0)
         {
             try
             {

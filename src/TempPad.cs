@@ -1,6 +1,5 @@
 using DevDiaryControls.Common;
 using DevDiaryControls.Controllers;
-using DevDiaryControls.Data;
 using DevDiaryControls.Properties;
 using System;
 using System.Collections.Generic;
@@ -89,7 +88,7 @@ namespace DevDiaryControls
 
                 // A Link entry is launched exactly as stored. Every other type is resolved against
                 // DocFolder unless DataManager.isURL says it is already a URL.
-                if (type == ((int)DataManager.DocumentTypes.Link).ToString())
+                if (type == ((int)DataManager.DocumentTypes.URL).ToString())
                 {
                     Process.Start(fileName);
                     return;

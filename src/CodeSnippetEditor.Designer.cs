@@ -1,0 +1,100 @@
+namespace DevDiaryControls
+{
+    partial class CodeSnippetEditor
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.label1 = new System.Windows.Forms.Label();
+            this.comboBoxLang = new System.Windows.Forms.ComboBox();
+            this.richTextBoxCode = new System.Windows.Forms.RichTextBox();
+            this.buttonSave = new System.Windows.Forms.Button();
+            this.buttonBack = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            //
+            // label1
+            //
+            this.label1.Location = new System.Drawing.Point(12, 15);
+            this.label1.Name = "label1";
+            this.label1.Text = "Language";
+            this.label1.AutoSize = true;
+            //
+            // comboBoxLang
+            //
+            this.comboBoxLang.Location = new System.Drawing.Point(90, 12);
+            this.comboBoxLang.Name = "comboBoxLang";
+            this.comboBoxLang.Size = new System.Drawing.Size(200, 21);
+            //
+            // richTextBoxCode
+            //
+            this.richTextBoxCode.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
+            this.richTextBoxCode.Location = new System.Drawing.Point(12, 40);
+            this.richTextBoxCode.Name = "richTextBoxCode";
+            this.richTextBoxCode.Size = new System.Drawing.Size(1000, 530);
+            this.richTextBoxCode.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 10F);
+            this.richTextBoxCode.WordWrap = false;
+            //
+            // buttonSave
+            //
+            this.buttonSave.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
+            this.buttonSave.Location = new System.Drawing.Point(12, 585);
+            this.buttonSave.Name = "buttonSave";
+            this.buttonSave.Size = new System.Drawing.Size(100, 25);
+            this.buttonSave.Text = "Save";
+            this.buttonSave.Click += new System.EventHandler(this.buttonSave_Click);
+            //
+            // buttonBack
+            //
+            this.buttonBack.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
+            this.buttonBack.Location = new System.Drawing.Point(122, 585);
+            this.buttonBack.Name = "buttonBack";
+            this.buttonBack.Size = new System.Drawing.Size(100, 25);
+            this.buttonBack.Text = "Back to list";
+            this.buttonBack.Click += new System.EventHandler(this.buttonBack_Click);
+            //
+            // CodeSnippetEditor
+            //
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.comboBoxLang);
+            this.Controls.Add(this.richTextBoxCode);
+            this.Controls.Add(this.buttonSave);
+            this.Controls.Add(this.buttonBack);
+            this.Name = "CodeSnippetEditor";
+            this.Size = new System.Drawing.Size(1030, 630);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.ComboBox comboBoxLang;
+        private System.Windows.Forms.RichTextBox richTextBoxCode;
+        private System.Windows.Forms.Button buttonSave;
+        private System.Windows.Forms.Button buttonBack;
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Forms;
+using DevDiaryControls.Controllers;
+
+namespace DevDiaryControls
+{
+    static class Program
+    {
+        /// <summary>
+        /// Prepares the database, checks the AI key, starts the background work and opens the
+        /// main window. The program ends when the main window is closed and no notification
+        /// blinker is up (the blinker can open the window again).
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            DataManager.CreateTables();
+            new DataManager().CheckAndAddDocumentFields();
+            DevDiaryManager.DbUpdate();
+            DevDiaryManager.TakeDBBackup();
+            DevDiaryManager.RemoveOldDBBackups();
+
+            DBXCloudAccess.EnsureValidAPIKey().Wait();
+            DevDiaryManager.StartTempFileProcessingThread();
+
+            MainForm.OpenMainForm();
+            Timer exitCheck = new Timer { Interval = 1000 };
+            exitCheck.Tick += (s, e) =>
+            {
+                if (CommonDataArea.mainFormClosed && (CommonDataArea.notificationBlinker == null || !CommonDataArea.notificationBlinker.Visible))
+                    Application.ExitThread();
+            };
+            exitCheck.Start();
+            Application.Run();
+            // The background workers never return; end the process with the message loop.
+            Environment.Exit(0);
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Windows.Forms;
+using DevDiaryControls.Common;
+
+namespace DevDiaryControls
+{
+    /// <summary>
+    /// Time per window and application for a date range (DataManager.getTrackMeList).
+    /// </summary>
+    public partial class TrackMe : UserControl
+    {
+        public TrackMe()
+        {
+            InitializeComponent();
+            RefreshGrid();
+        }
+
+        private void RefreshGrid()
+        {
+            try
+            {
+                dataGridViewTrack.DataSource = new DataManager().getTrackMeList(dateTimePickerFrom.Value.ToString("yyyy-MM-dd"), dateTimePickerTo.Value.ToString("yyyy-MM-dd")).Tables[0];
+            }
+            catch (Exception ee)
+            {
+                LogWrite.WriteLog("TrackMe" + ee.Message);
+            }
+        }
+
+        private void buttonShow_Click(object sender, EventArgs e)
+        {
+            RefreshGrid();
+        }
+
+        private void TrackMe_VisibleChanged(object sender, EventArgs e)
+        {
+            if (Visible)
+                RefreshGrid();
+        }
+    }
+}
