@@ -191,7 +191,7 @@ namespace DevDiaryControls
 
 
                 LogWrite.WriteLogTranscribe("Searching for embeddings");
-                OpenAIHelper.error = null;
+                GoogleGeminiHelper.error = null;
 
                 string relevantContext = null;
                 string promptSearch = "";
@@ -246,7 +246,7 @@ namespace DevDiaryControls
                     conversationHistory = richTextBoxConversation.Text;
                 }
                 LogWrite.WriteLogTranscribe("Asking GPT");
-                OpenAIHelper.error = null;
+                GoogleGeminiHelper.error = null;
                 var answer = await GoogleGeminiHelper.AskGeminiAsync(question, relevantContext, conversationHistory);
                 if (answer == null && !GoogleGeminiHelper.CheckForError())
                 {

@@ -450,9 +450,6 @@ namespace DevDiaryControls
                             settingsCtrl = new SettingsCtrl();
                         }
                         panelControlHolder.Controls.Add(settingsCtrl);
-                        // Settings is recorded as the notes view here. Pressing Notes afterwards
-                        // therefore shows Settings.
-                        activeNoteControl = settingsCtrl;
                         activeControl = settingsCtrl;
                         break;
 

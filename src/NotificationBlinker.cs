@@ -156,7 +156,7 @@ namespace DevDiaryControls
             catch(Exception ex)
             {
                 LogWrite.WriteLog("loading Blinker failed->"+ex.Message);
-                System.Windows.MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 

@@ -492,13 +492,12 @@ namespace DevDiaryControls
             if (filesToTranscribe != null && filesToTranscribe.Rows.Count > 0)
             {
                 string s = filesToTranscribe.Rows[0]["DocumentURI"].ToString();
-                s = s.Substring(s.LastIndexOf('\\') + 1);
 
-                transcript = DevDiaryControls.Properties.Settings.Default.DocFolder + "\\Minutes\\" + s;
-                transcript = Path.ChangeExtension(transcript, ".txt");
+                // The raw transcript is written beside the minutes RTF as "<uri>.txt".
+                transcript = DevDiaryControls.Properties.Settings.Default.DocFolder + s + ".txt";
 
-                // The option to reuse a transcript is shown and pre-checked only when a .txt with
-                // the first row's file name is already in the Minutes folder.
+                // The option to reuse a transcript is shown and pre-checked only when that .txt
+                // of the first row is already there.
                 if (File.Exists(transcript))
                 {
                     this.checkBoxUseExistingTranscript.Visible = true;

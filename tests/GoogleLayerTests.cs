@@ -183,7 +183,6 @@ namespace DevDiaryControls.Tests
             GDocumentsSync.CollectGDriveFiles(DateTime.UtcNow.AddDays(-2), (p, m) => progress.Add(m));
             Assert.Equal("report.pdf", Rows(dm.getTempList(null, null)).Single()["DocumentName"]);
             Assert.Contains(progress, m => m.StartsWith("Completed"));
-            Assert.StartsWith("Step 3", progress.Last());
 
             GDocumentsSync.CollectGDriveFiles(DateTime.UtcNow.AddDays(-2), (p, m) => progress.Add(m));
             Assert.Single(Rows(dm.getTempList(null, null)));

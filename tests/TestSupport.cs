@@ -22,8 +22,16 @@ namespace DevDiaryControls.Tests
 
         public static void FreshDatabase()
         {
-            if (File.Exists(DbPath))
-                File.Delete(DbPath);
+            // Work the previous test left queued (screens refreshing) runs first, so it can't
+            // open the database while it is being replaced.
+            WaitUntil(() => false, 1);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            foreach (string file in new[] { DbPath, DbPath + "-journal", DbPath + "-wal", DbPath + "-shm" })
+            {
+                if (File.Exists(file))
+                    File.Delete(file);
+            }
             Dialogs(() => DataManager.CreateTables());
             new DataManager().CheckAndAddDocumentFields();
         }
@@ -39,14 +47,19 @@ namespace DevDiaryControls.Tests
         public static List<string> Dialogs(Action action, Func<Form, bool> answer = null)
         {
             var shown = new List<string>();
+            var handled = new HashSet<Form>();
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && handled.Add(f)).ToList())
                 {
                     shown.Add(form.Text + ": " + string.Join(" ", AllControls(form).Select(c => c.Text)));
-                    if (answer == null || !answer(form))
-                        form.Close();
+                    // Answered after this tick returns, so dialogs the answer opens are handled too.
+                    form.BeginInvoke(new Action(() =>
+                    {
+                        if (answer == null || !answer(form))
+                            form.Close();
+                    }));
                 }
             };
             timer.Start();
@@ -100,6 +113,18 @@ namespace DevDiaryControls.Tests
                     writer.Write(i < samples / 2 ? (short)(8000 * Math.Sin(i * 2 * Math.PI * 440 / rate)) : (short)0);
             }
             return path;
+        }
+
+        public static T Find<T>(Control root, string name) where T : Control
+        {
+            return AllControls(root).OfType<T>().First(c => c.Name == name);
+        }
+
+        /// <summary>Clicks the named button as a user does (its Click handler runs).</summary>
+        public static void Click(Control root, string name)
+        {
+            Button button = Find<Button>(root, name);
+            typeof(Button).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
         }
 
         public static IEnumerable<Control> AllControls(Control parent)

@@ -1,0 +1,207 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevDiaryControls.Common;
+using DevDiaryControls.Controllers;
+using DevDiaryControls.Properties;
+using Xunit;
+using static DevDiaryControls.DataManager;
+using static DevDiaryControls.Tests.TestSupport;
+
+namespace DevDiaryControls.Tests
+{
+    public class ScreenTests : IDisposable
+    {
+        private readonly DataManager dm;
+        private readonly Form form = new Form { Width = 1400, Height = 900 };
+        private readonly MainControl main;
+
+        public ScreenTests()
+        {
+            FreshDatabase();
+            dm = new DataManager();
+            Settings.Default.DocFolder = NewFolder();
+            Settings.Default.User = "ann";
+            Settings.Default.EnableOpenAI = false;
+            Settings.Default.EnableGeminiAI = false;
+            CommonDataArea.selectedProject = null;
+            main = new MainControl();
+            form.Controls.Add(main);
+            form.Show();
+        }
+
+        public void Dispose() => form.Dispose();
+
+        private Control Screen => Find<Panel>(main, "panelControlHolder").Controls.Cast<Control>().Single();
+
+        private static DataRow[] Rows(DataSet ds) => ds.Tables[0].Rows.Cast<DataRow>().ToArray();
+
+        private static DataGridView Grid(Control screen) => AllControls(screen).OfType<DataGridView>().First();
+
+        private static void SelectRow(DataGridView grid, string column, string value)
+        {
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells[column].Value.ToString() == value);
+            grid.CurrentCell = row.Cells[column];
+            row.Selected = true;
+        }
+
+        [Fact]
+        public void AddingAProjectShowsItInTheMainProjectList()
+        {
+            Click(main, "Projects");
+            Find<TextBox>(Screen, "textBoxName").Text = "Apollo";
+            Find<TextBox>(Screen, "textBoxDesc").Text = "moon";
+            Click(Screen, "buttonAdd");
+            Assert.Contains(Grid(Screen).Rows.Cast<DataGridViewRow>(), r => r.Cells["ProjectName"].Value.ToString() == "Apollo");
+
+            Click(main, "Documents");
+            Assert.Contains(Find<ComboBox>(main, "comboBoxProjects").Items.Cast<ComboBoxItem>(), i => i.Name == "Apollo");
+
+            Click(main, "Projects");
+            SelectRow(Grid(Screen), "ProjectName", "Apollo");
+            typeof(Projects).GetMethod("dataGridViewProjects_CellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(Screen, new object[] { Grid(Screen), new DataGridViewCellEventArgs(0, Grid(Screen).CurrentRow.Index) });
+            Click(Screen, "buttonClose");
+            Assert.Empty(Rows(dm.getProjectsList("Apollo", true)));
+        }
+
+        [Fact]
+        public void NoteSavedInTheEditorIsListedInNotes()
+        {
+            CommonController.SwitchControl(CommonController.DevDiaryControlTypes.NotesList, false);
+            Click(Screen, "buttonNew");
+            Assert.IsType<NoteEditor>(Screen);
+            Find<TextBox>(Screen, "textBoxName").Text = "Standup";
+            Find<RichTextBox>(Screen, "richTextBoxNote").Text = "said hello";
+            Dialogs(() => Click(Screen, "buttonSave"));
+            Find<RichTextBox>(Screen, "richTextBoxNote").Text = "said hello twice";
+            Dialogs(() => Click(Screen, "buttonSave"));
+            Click(Screen, "buttonBack");
+            Assert.IsType<Notes>(Screen);
+            DataRow note = Rows(dm.getNotesList(null, null)).Single();
+            Assert.Equal("said hello twice", note["Desc"]);
+
+            Click(main, "buttonNotes");
+            Assert.IsType<Notes>(Screen);
+        }
+
+        [Fact]
+        public void UrlAddedEditedAndDeleted()
+        {
+            Click(main, "URLs");
+            Find<TextBox>(Screen, "textBoxName").Text = "Docs";
+            Find<TextBox>(Screen, "textBoxUrl").Text = "https://example.org/a";
+            Click(Screen, "buttonAdd");
+            DataGridView grid = Grid(Screen);
+            SelectRow(grid, "UrlName", "Docs");
+            typeof(URLs).GetMethod("dataGridViewUrls_CellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(Screen, new object[] { grid, new DataGridViewCellEventArgs(0, grid.CurrentRow.Index) });
+            Find<TextBox>(Screen, "textBoxUrl").Text = "https://example.org/b";
+            Click(Screen, "buttonSave");
+            Assert.Equal("https://example.org/b", Rows(dm.getURLList(null, null)).Single()["Url"]);
+        }
+
+        [Fact]
+        public void SecretAndSnippetSavedThroughTheirDialogs()
+        {
+            Click(main, "buttonSecrets");
+            Dialogs(() => Click(Screen, "buttonAdd"), dialog =>
+            {
+                if (!(dialog is AddSecretForm))
+                    return false;
+                Find<TextBox>(dialog, "textSecName").Text = "Mail";
+                Find<TextBox>(dialog, "textBoxUser").Text = "alice";
+                Find<TextBox>(dialog, "textBoxSecretKey").Text = "k1";
+                Dialogs(() => Click(dialog, "buttonEnc"), prompt =>
+                {
+                    AllControls(prompt).OfType<TextBox>().First().Text = "k1";
+                    prompt.DialogResult = DialogResult.OK;
+                    return false;
+                });
+                Dialogs(() => Click(dialog, "btnSaveSecret"));
+                return true;
+            });
+            DataRow secret = Rows(dm.getSecretByID(Rows(dm.getSecretsList("Mail")).Single()["SecretID"].ToString())).Single();
+            Assert.Equal("alice", CryptHelper.DecryptString("k1", (string)secret["Identity"]));
+
+            CommonController.SwitchControl(CommonController.DevDiaryControlTypes.CodeSnippets, false);
+            Click(Screen, "buttonNew");
+            Find<RichTextBox>(Screen, "richTextBoxCode").Text = "for(;;){}";
+            Dialogs(() => Click(Screen, "buttonSave"), dialog =>
+            {
+                if (!(dialog is AddCodeSnippet))
+                    return false;
+                Dialogs(() => Click(dialog, "btnAddDocument"));
+                return true;
+            });
+            DataRow snippet = Rows(dm.getCodeList(null, null)).Single();
+            Assert.Equal("for(;;){}", snippet["Desc"]);
+            Assert.Equal("C#", snippet["Language"]);
+        }
+
+        [Fact]
+        public void FirstRunSettingsDialogSavesDocFolderAndUser()
+        {
+            Settings.Default.User = "";
+            string folder = NewFolder();
+            Dialogs(() => new MainForm().Dispose(), dialog =>
+            {
+                if (!(dialog is SettingsForm))
+                    return false;
+                Assert.False(Find<GroupBox>(dialog, "groupBoxAI").Visible);
+                Find<TextBox>(dialog, "textBoxDocFolder").Text = folder;
+                Find<TextBox>(dialog, "textBoxUser").Text = "bob";
+                Dialogs(() => Click(dialog, "buttonSave"));
+                return true;
+            });
+            Assert.Equal(folder, Settings.Default.DocFolder);
+            Assert.Equal("bob", Settings.Default.User);
+            Assert.False(CommonDataArea.showOnlyDocTabInSettings);
+        }
+
+        [Fact]
+        public void TasksScreenFilters()
+        {
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            dm.AddTask(true, "1", "General", "Write report", "", today, TaskType.Task, ReminderType.No, "", "", 0, "", null, true, false, 2);
+            dm.AddTask(true, "1", "General", "Old task", "", "2020-01-01", TaskType.Task, ReminderType.No, "", "", 0, "", null, false, false, 2);
+            dm.AddTask(true, "1", "General", "Call Bob", "", today, TaskType.Reminder, ReminderType.Daily, "", "09:00 AM", 0, "", null, false, false, 2);
+            string callBob = Rows(dm.getTasksList(null, "Call", FilterBy.All)).Single()["TaskID"].ToString();
+            dm.UpdateTask(callBob, "AlertedOn", today);
+
+            CommonController.SwitchControl(CommonController.DevDiaryControlTypes.RemindersDue, false);
+            Assert.True(Find<RadioButton>(Screen, "radioRemindersDue").Checked);
+            Assert.Equal(new[] { "Call Bob" }, Grid(Screen).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["TaskName"].Value.ToString()));
+            Find<RadioButton>(Screen, "radioTodays").Checked = true;
+            Assert.Equal(new[] { "Call Bob", "Write report" }, Grid(Screen).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["TaskName"].Value.ToString()).OrderBy(n => n));
+            Find<RadioButton>(Screen, "radioAll").Checked = true;
+            Assert.Equal(3, Grid(Screen).Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+
+        }
+
+        [Fact]
+        public void SwitchingToEveryScreenWithOnlyTheMinutesEditorFailing()
+        {
+            foreach (CommonController.DevDiaryControlTypes type in Enum.GetValues(typeof(CommonController.DevDiaryControlTypes)))
+            {
+                CommonController.SwitchControl(type, true);
+                Control shown = Find<Panel>(main, "panelControlHolder").Controls.Cast<Control>().SingleOrDefault();
+                if (type == CommonController.DevDiaryControlTypes.MinutesEditor)
+                {
+                    Assert.Null(shown);
+                    continue;
+                }
+                Assert.Equal(type == CommonController.DevDiaryControlTypes.RemindersDue ? "Tasks" : type == CommonController.DevDiaryControlTypes.Settings ? "SettingsCtrl" : type == CommonController.DevDiaryControlTypes.NotesEditor ? "NoteEditor" : type == CommonController.DevDiaryControlTypes.NotesList ? "Notes" : type.ToString(), shown.GetType().Name);
+            }
+            foreach (string button in new[] { "Projects", "Documents", "URLs", "tempPad", "buttonTrackMe", "buttonSecrets", "Settings", "Minutes" })
+            {
+                Click(main, button);
+                Assert.Single(Find<Panel>(main, "panelControlHolder").Controls);
+            }
+            Click(main, "buttonNotes");
+            Assert.IsType<Notes>(Screen);
+        }
+    }
+}
