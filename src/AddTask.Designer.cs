@@ -216,7 +216,7 @@ namespace DevDiaryControls
             this.checkBoxWen.Name = "checkBoxWen";
             this.checkBoxWen.Size = new System.Drawing.Size(105, 21);
             this.checkBoxWen.TabIndex = 2;
-            this.checkBoxWen.Text = "Wendesday";
+            this.checkBoxWen.Text = "Wednesday";
             this.checkBoxWen.UseVisualStyleBackColor = true;
             // 
             // checkBoxTue

@@ -7,8 +7,8 @@ namespace DevDiaryControls
     static class Program
     {
         /// <summary>
-        /// Prepares the database, checks the AI key, starts the background work and opens the
-        /// main window. The program ends when the main window is closed and no notification
+        /// Prepares the database, checks the AI key, starts the background work (temp files,
+        /// Google sync, reminders and the notification blinker) and opens the main window. The program ends when the main window is closed and no notification
         /// blinker is up (the blinker can open the window again).
         /// </summary>
         [STAThread]
@@ -25,6 +25,17 @@ namespace DevDiaryControls
 
             DBXCloudAccess.EnsureValidAPIKey().Wait();
             DevDiaryManager.StartTempFileProcessingThread();
+            BackgroundSync.Start();
+
+            if (DataManager.isBlinkerOn())
+                new NotificationBlinker().Show();
+            Timer reminders = new Timer { Interval = 30 * 1000 };
+            reminders.Tick += (s, e) =>
+            {
+                if (DataManager.isReminderOn())
+                    TaskReminders.AlertDue(DateTime.Now);
+            };
+            reminders.Start();
 
             MainForm.OpenMainForm();
             Timer exitCheck = new Timer { Interval = 1000 };

@@ -508,7 +508,7 @@ namespace DevDiaryControls
         /// Parses "h:mm AM" or "h:mm PM" into minutes since midnight. Any other shape returns -1.
         /// For example, "2:30 PM" gives 720+120+30 = 870, and "12:15 PM" gives 735.
         /// </summary>
-        private static int TimmeInMinuteOfDay(string timeStr)
+        internal static int TimmeInMinuteOfDay(string timeStr)
         {
             string[] tsplit = timeStr.Split(new char[]{ ':', ' ' });
             if(tsplit.Length == 3)

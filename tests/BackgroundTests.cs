@@ -1,0 +1,108 @@
+using System;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using DevDiaryControls.GoogleApps;
+using DevDiaryControls.Properties;
+using Xunit;
+using static DevDiaryControls.DataManager;
+
+namespace DevDiaryControls.Tests
+{
+    public class BackgroundTests : IDisposable
+    {
+        private readonly DataManager dm;
+        private StandIn standIn;
+
+        public BackgroundTests()
+        {
+            TestSupport.FreshDatabase();
+            dm = new DataManager();
+            Settings.Default.DocFolder = TestSupport.NewFolder();
+            Settings.Default.EnableGDFileSync = false;
+            Settings.Default.EnableGDRecentFiles = false;
+            Settings.Default.EnableGDCalendarEvent = false;
+            CommonDataArea.notificationBlinker = null;
+        }
+
+        public void Dispose()
+        {
+            standIn?.Dispose();
+            CommonDataArea.notificationBlinker = null;
+        }
+
+        private static DataRow[] Rows(DataSet ds) => ds.Tables[0].Rows.Cast<DataRow>().ToArray();
+
+        private string AddReminder(string name, ReminderType type, string days, DateTime at, bool early = false)
+        {
+            dm.AddTask(true, "1", "General", name, "", at.ToString("yyyy-MM-dd"), TaskType.Reminder, type, days, at.ToString("h:mm tt", CultureInfo.InvariantCulture), 0, "", null, false, early, 2);
+            return Rows(dm.getTasksList(null, name, FilterBy.All)).Single()["TaskID"].ToString();
+        }
+
+        [Fact]
+        public void DueReminderIsAlertedOnceOnTheBlinker()
+        {
+            DateTime now = DateTime.Today.AddHours(10);
+            AddReminder("Call Bob", ReminderType.Daily, "", now.AddMinutes(-5));
+            AddReminder("Standup", ReminderType.Once, "", now.AddMinutes(10), early: true);
+            AddReminder("Later", ReminderType.Daily, "", now.AddMinutes(30));
+            AddReminder("Tomorrow", ReminderType.Once, "", now.AddDays(1).AddHours(-1));
+            using (var blinker = new NotificationBlinker())
+            {
+                blinker.Show();
+                blinker.Hide();
+                CommonDataArea.startWarningTimer = false;
+
+                Assert.Equal(new[] { "Call Bob", "Standup" }, TaskReminders.AlertDue(now).OrderBy(n => n));
+                Assert.True(CommonDataArea.startWarningTimer);
+                Assert.True(blinker.Visible);
+                Assert.Equal(new[] { "Call Bob", "Standup" }, Rows(dm.getTasksList(null, null, FilterBy.RemindersDue)).Select(r => (string)r["TaskName"]).OrderBy(n => n));
+                Assert.Empty(TaskReminders.AlertDue(now.AddMinutes(1)));
+            }
+        }
+
+        [Fact]
+        public void WeeklyReminderFiresOnItsDayOnly()
+        {
+            DateTime now = DateTime.Today.AddHours(10);
+            DateTime otherDay = now.AddDays(1);
+            AddReminder("Review", ReminderType.Weekly, now.DayOfWeek + ",", now.AddHours(-1));
+            Assert.Empty(TaskReminders.AlertDue(otherDay));
+            Assert.Equal("Review", TaskReminders.AlertDue(now).Single());
+        }
+
+        [Fact]
+        public void SyncRunUploadsLocalChangesAndDownloadsRemoteOnes()
+        {
+            standIn = new StandIn();
+            Settings.Default.EnableGDFileSync = true;
+            Settings.Default.LastProjectUpdatedTime = 0;
+            dm.AddProject("Apollo", "moon", "2026-01-01", 0);
+            BackgroundSync.RunOnce(true);
+            Assert.Empty(Rows(dm.GetProjectsToUpload()));
+
+            var sheet = new GSheetDocumentManagement();
+            sheet.InitDriveService();
+            sheet.initSheetsService();
+            string sheetID = sheet.GetDigitalBrainEXDBSheetID();
+            Assert.Contains(sheet.GetProjectCTRecords(sheetID, 0), r => sheet.GetProjectByProjectGUID(sheetID, r.ProjGUID).Value.ProjectName == "Apollo");
+            sheet.InsertRowIntoProjectsTab(sheetID, new GSheetDocumentManagement.ProjectData { PojectID = 99, ProjectName = "Gemini", Desc = "from another computer", Status = "Active", ProjGUID = Guid.NewGuid().ToString() });
+            BackgroundSync.RunOnce(true);
+            Assert.Single(Rows(dm.getProjectsList("Gemini", true)));
+        }
+
+        [Fact]
+        public void CalendarPartNamesTheNextEvent()
+        {
+            standIn = new StandIn();
+            Settings.Default.EnableGDCalendarEvent = true;
+            Settings.Default.CalendarReminderBefore = 2;
+            CommonDataArea.calendarEventName = "";
+            File.WriteAllText(Path.Combine(standIn.DataFolder, "calendar.json"),
+                "[{\"summary\":\"Design review\",\"start\":\"" + DateTime.UtcNow.AddMinutes(1).ToString("yyyy-MM-dd'T'HH:mm:ss'Z'") + "\"}]");
+            BackgroundSync.RunOnce(false);
+            Assert.Equal("Design review", CommonDataArea.calendarEventName);
+        }
+    }
+}
