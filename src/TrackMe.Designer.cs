@@ -33,6 +33,7 @@ namespace DevDiaryControls
             this.label2 = new System.Windows.Forms.Label();
             this.dateTimePickerTo = new System.Windows.Forms.DateTimePicker();
             this.buttonShow = new System.Windows.Forms.Button();
+            this.checkBoxTracking = new System.Windows.Forms.CheckBox();
             this.dataGridViewTrack = new System.Windows.Forms.DataGridView();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewTrack)).BeginInit();
             this.SuspendLayout();
@@ -71,6 +72,14 @@ namespace DevDiaryControls
             this.buttonShow.Text = "Show";
             this.buttonShow.Click += new System.EventHandler(this.buttonShow_Click);
             //
+            // checkBoxTracking
+            //
+            this.checkBoxTracking.Location = new System.Drawing.Point(660, 14);
+            this.checkBoxTracking.Name = "checkBoxTracking";
+            this.checkBoxTracking.Text = "Track me";
+            this.checkBoxTracking.AutoSize = true;
+            this.checkBoxTracking.CheckedChanged += new System.EventHandler(this.checkBoxTracking_CheckedChanged);
+            //
             // dataGridViewTrack
             //
             this.dataGridViewTrack.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
@@ -91,6 +100,7 @@ namespace DevDiaryControls
             this.Controls.Add(this.label2);
             this.Controls.Add(this.dateTimePickerTo);
             this.Controls.Add(this.buttonShow);
+            this.Controls.Add(this.checkBoxTracking);
             this.Controls.Add(this.dataGridViewTrack);
             this.Name = "TrackMe";
             this.Size = new System.Drawing.Size(1030, 630);
@@ -107,6 +117,7 @@ namespace DevDiaryControls
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.DateTimePicker dateTimePickerTo;
         private System.Windows.Forms.Button buttonShow;
+        private System.Windows.Forms.CheckBox checkBoxTracking;
         private System.Windows.Forms.DataGridView dataGridViewTrack;
     }
 }

@@ -12,7 +12,16 @@ namespace DevDiaryControls
         public TrackMe()
         {
             InitializeComponent();
+            checkBoxTracking.Checked = TrackMeSampler.IsRunning;
             RefreshGrid();
+        }
+
+        private void checkBoxTracking_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxTracking.Checked)
+                TrackMeSampler.Start();
+            else
+                TrackMeSampler.Stop();
         }
 
         private void RefreshGrid()

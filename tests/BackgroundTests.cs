@@ -104,5 +104,23 @@ namespace DevDiaryControls.Tests
             BackgroundSync.RunOnce(false);
             Assert.Equal("Design review", CommonDataArea.calendarEventName);
         }
+    
+        [Fact]
+        public void SamplerRecordsTheFocusedWindowAndTheReportSumsIt()
+        {
+            using (var form = new System.Windows.Forms.Form { Text = "Tracked window" })
+            {
+                form.Show();
+                form.Activate();
+                TestSupport.WaitUntil(() => false, 1);
+                Assert.True(TrackMeSampler.Sample());
+                Assert.True(TrackMeSampler.Sample());
+            }
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            DataRow row = Rows(dm.getTrackMeList(today, today)).Single();
+            Assert.Equal("Tracked window", row["WindowTitle"]);
+            Assert.Equal(System.Diagnostics.Process.GetCurrentProcess().ProcessName, row["Application"]);
+            Assert.Equal(2L * TrackMeSampler.IntervalSeconds, row["totsecs"]);
+        }
     }
 }

@@ -43,14 +43,20 @@ namespace DevDiaryControls.Tests
             return folder;
         }
 
+        private static int dialogsDepth;
+
         /// <summary>Runs the action on this thread and closes every modal dialog it shows; returns their texts.</summary>
         public static List<string> Dialogs(Action action, Func<Form, bool> answer = null)
         {
             var shown = new List<string>();
             var handled = new HashSet<Form>();
             var timer = new Timer { Interval = 100 };
+            int myDepth = ++dialogsDepth;
             timer.Tick += (s, e) =>
             {
+                // Dialogs opened inside an answer belong to the innermost call.
+                if (myDepth != dialogsDepth)
+                    return;
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && handled.Add(f)).ToList())
                 {
                     shown.Add(form.Text + ": " + string.Join(" ", AllControls(form).Select(c => c.Text)));
@@ -69,6 +75,7 @@ namespace DevDiaryControls.Tests
             }
             finally
             {
+                dialogsDepth--;
                 timer.Stop();
                 timer.Dispose();
             }
