@@ -28,7 +28,7 @@ namespace DevDiaryControls
                 {
                     if (string.IsNullOrWhiteSpace(settings.OpenAIKey))
                         return Fail(2, "No OpenAI API key. Go to Settings->GenAI.");
-                    var request = new HttpRequestMessage(HttpMethod.Get, settings.OpenAIBaseUrl.TrimEnd('/') + "/v1/models");
+                    var request = new HttpRequestMessage(HttpMethod.Get, OpenAIHelper.OpenAIUrl("v1/models"));
                     request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", settings.OpenAIKey);
                     var response = await client.SendAsync(request);
                     if (!response.IsSuccessStatusCode)

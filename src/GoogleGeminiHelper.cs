@@ -189,30 +189,19 @@ namespace DevDiaryControls
         {
             error = "";
             topMatches = new List<TopMatch>();
-            float[] questionVector = await EmbedText(question);
-            if (questionVector == null)
+            float[] question32 = await EmbedText(question);
+            if (question32 == null)
                 return null;
+            double[] questionVector = question32.Select(v => (double)v).ToArray();
             var ranked = rows.Select(r =>
             {
                 byte[] bytes = (byte[])r["Embedding"];
                 float[] vector = new float[bytes.Length / sizeof(float)];
                 Buffer.BlockCopy(bytes, 0, vector, 0, bytes.Length);
-                return new { Row = r, Similarity = CosineSimilarity(questionVector, vector) };
+                return new { Row = r, Similarity = OpenAIHelper.CalculateCosineSimilarity(questionVector, vector.Select(v => (double)v).ToArray()) };
             }).OrderByDescending(m => m.Similarity).Take(3).ToList();
             topMatches = ranked.Select(m => new TopMatch { fileName = m.Row["FileFullPath"].ToString(), similarity = m.Similarity }).ToList();
             return string.Join("\n\n", ranked.Select(m => File.Exists(m.Row["TextFilePath"].ToString()) ? File.ReadAllText(m.Row["TextFilePath"].ToString()) : ""));
-        }
-
-        public static double CosineSimilarity(float[] a, float[] b)
-        {
-            double dot = 0, normA = 0, normB = 0;
-            for (int i = 0; i < Math.Min(a.Length, b.Length); i++)
-            {
-                dot += a[i] * b[i];
-                normA += a[i] * a[i];
-                normB += b[i] * b[i];
-            }
-            return normA == 0 || normB == 0 ? 0 : dot / Math.Sqrt(normA * normB);
         }
 
         public static async Task<string> AskGeminiAsync(string question, string context, string conversationHistory)

@@ -254,7 +254,7 @@ namespace DevDiaryControls
         /// <summary>
         /// An address under the OpenAIBaseUrl setting.
         /// </summary>
-        private static string OpenAIUrl(string path)
+        internal static string OpenAIUrl(string path)
         {
             return Properties.Settings.Default.OpenAIBaseUrl.TrimEnd('/') + "/" + path;
         }
@@ -755,7 +755,7 @@ namespace DevDiaryControls
             }
         }
 
-        private static double CalculateCosineSimilarity(double[] vector1, double[] vector2)
+        internal static double CalculateCosineSimilarity(double[] vector1, double[] vector2)
         {
             // A mismatch throws rather than returning null; the callers do not catch it, so
             // vectors from a different embedding model abort the whole search.

@@ -199,16 +199,13 @@ namespace DevDiaryControls.Tests
             string folder = TestSupport.NewFolder();
             string plain = Path.Combine(folder, "plain.txt"), enc = Path.Combine(folder, "enc.bin"), back = Path.Combine(folder, "back.txt");
             File.WriteAllText(plain, "top secret minutes");
-            string password = DevDiaryManagerPassword("abc");
+            string password = DevDiaryControls.Controllers.DevDiaryManager.PasswordAdjust("abc");
             EncryptDecryptFile.EncryptFile(plain, enc, password);
             Assert.DoesNotContain("secret", File.ReadAllText(enc));
             EncryptDecryptFile.DecryptFile(enc, back, password);
             Assert.Equal("top secret minutes", File.ReadAllText(back));
             Assert.ThrowsAny<CryptographicException>(() => EncryptDecryptFile.DecryptFile(enc, back, "abd*****"));
         }
-
-        // The 8 character form DevDiaryManager.PasswordAdjust gives "abc".
-        private static string DevDiaryManagerPassword(string input) => input.PadRight(8, '*');
 
         [Fact]
         public void RtfFileLoadsInRichTextBox()
