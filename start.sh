@@ -16,14 +16,14 @@ python3 - "$bin/DevDiaryControls.exe.config" "http://127.0.0.1:$port/" <<'PY'
 import re, sys
 path, url = sys.argv[1], sys.argv[2]
 text = open(path).read()
-text = re.sub(r"\s*<configSections>.*?</configSections>|\s*<userSettings>.*?</userSettings>", "", text, flags=re.S)
+text = re.sub(r"\s*<configSections>.*?</configSections>|\s*<applicationSettings>.*?</applicationSettings>", "", text, flags=re.S)
 system = "System, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089"
 settings = "".join(f'<setting name="{n}" serializeAs="String"><value>{url}</value></setting>' for n in ("GoogleApiBaseUrl", "OpenAIBaseUrl", "GeminiBaseUrl"))
 text = text.replace("<configuration>", f"""<configuration>
-  <configSections><sectionGroup name="userSettings" type="System.Configuration.UserSettingsGroup, {system}">
-    <section name="DevDiaryControls.Properties.Settings" type="System.Configuration.ClientSettingsSection, {system}" allowExeDefinition="MachineToLocalUser" requirePermission="false" />
+  <configSections><sectionGroup name="applicationSettings" type="System.Configuration.ApplicationSettingsGroup, {system}">
+    <section name="DevDiaryControls.Properties.Settings" type="System.Configuration.ClientSettingsSection, {system}" requirePermission="false" />
   </sectionGroup></configSections>
-  <userSettings><DevDiaryControls.Properties.Settings>{settings}</DevDiaryControls.Properties.Settings></userSettings>""", 1)
+  <applicationSettings><DevDiaryControls.Properties.Settings>{settings}</DevDiaryControls.Properties.Settings></applicationSettings>""", 1)
 open(path, "w").write(text)
 PY
 run=(mono DevDiaryControls.exe)

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using static DevDiaryControls.DataManager;
@@ -41,19 +42,19 @@ namespace DevDiaryControls
                 if (radioButtonOnce.Checked)
                 {
                     reminderType = ReminderType.Once;
-                    // ToShortTimeString follows the current culture. AddTask_Load reads the time
-                    // back with DateTime.Parse, so both sides need the same culture.
-                    reminderTime = dateTimePickerOnce.Value.ToShortTimeString();
+                    // Stored as "h:mm AM" in every culture, the form Tasks.TimmeInMinuteOfDay
+                    // reads; AddTask_Load parses it back with the invariant culture.
+                    reminderTime = dateTimePickerOnce.Value.ToString("h:mm tt", CultureInfo.InvariantCulture);
                 }
                 else if (radioButtonDaily.Checked)
                 {
                     reminderType = ReminderType.Daily;
-                    reminderTime = dateTimePickerDaily.Value.ToShortTimeString();
+                    reminderTime = dateTimePickerDaily.Value.ToString("h:mm tt", CultureInfo.InvariantCulture);
                 }
                 else if (radioButtonWeekly.Checked)
                 {
                     reminderType = ReminderType.Weekly;
-                    reminderTime = dateTimePickerWeekly.Value.ToShortTimeString();
+                    reminderTime = dateTimePickerWeekly.Value.ToString("h:mm tt", CultureInfo.InvariantCulture);
 
                     bool isFirst = false;
                     // Only CheckBox children count. Days join in groupDay.Controls order, which
@@ -287,17 +288,17 @@ namespace DevDiaryControls
                 }
                 else if (remType == ReminderType.Once.ToString())
                 {
-                    dateTimePickerOnce.Value = DateTime.Parse(remTime);
+                    dateTimePickerOnce.Value = DateTime.Parse(remTime, CultureInfo.InvariantCulture);
                     radioButtonOnce.Checked = true;
                 }
                 else if (remType == ReminderType.Daily.ToString())
                 {
-                    dateTimePickerDaily.Value = DateTime.Parse(remTime);
+                    dateTimePickerDaily.Value = DateTime.Parse(remTime, CultureInfo.InvariantCulture);
                     radioButtonDaily.Checked = true;
                 }
                 else if (remType == ReminderType.Weekly.ToString())
                 {
-                    dateTimePickerWeekly.Value = DateTime.Parse(remTime);
+                    dateTimePickerWeekly.Value = DateTime.Parse(remTime, CultureInfo.InvariantCulture);
                     radioButtonWeekly.Checked = true;
                     // The string is stored as ":Day:Day", so the first entry after Split is empty
                     // and checks no box.

@@ -101,7 +101,8 @@ namespace DevDiaryControls
             this.Controls.Add(this.buttonAddFile);
             this.Name = "CodeSnippets";
             this.Size = new System.Drawing.Size(1030, 630);
-            this.VisibleChanged += new System.EventHandler(this.CodeSnippets_VisibleChanged);
+            this.ParentChanged += new System.EventHandler(this.CodeSnippets_ParentChanged);
+            this.Validated += new System.EventHandler(this.CodeSnippets_Validated);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewCode)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

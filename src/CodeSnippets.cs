@@ -64,10 +64,17 @@ namespace DevDiaryControls
             RefreshGrid();
         }
 
-        private void CodeSnippets_VisibleChanged(object sender, EventArgs e)
+        // Shown again: under Mono a list put back on the panel gets ParentChanged, not VisibleChanged.
+        private void CodeSnippets_ParentChanged(object sender, EventArgs e)
         {
-            if (Visible)
+            if (Parent != null)
                 RefreshGrid();
+        }
+
+        // MainControl validates its children when another project is picked.
+        private void CodeSnippets_Validated(object sender, EventArgs e)
+        {
+            RefreshGrid();
         }
     }
 }

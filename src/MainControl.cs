@@ -581,8 +581,8 @@ namespace DevDiaryControls
         }
 
         /// <summary>
-        /// Docking Fill makes the view take the whole holder panel. It is applied on every show,
-        /// before the control is added.
+        /// The view sizes itself to its content, which the auto-sized holder panel then takes.
+        /// It is applied on every show, before the control is added.
         /// </summary>
         private void setControlProperties(UserControl ctrl)
         {
@@ -590,7 +590,6 @@ namespace DevDiaryControls
             {
                 ctrl.AutoSize = true;
                 ctrl.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-                ctrl.Dock = DockStyle.Fill;
             }
             catch (Exception ee)
             {

@@ -101,7 +101,8 @@ namespace DevDiaryControls
             this.Controls.Add(this.buttonDelete);
             this.Name = "Notes";
             this.Size = new System.Drawing.Size(1030, 630);
-            this.VisibleChanged += new System.EventHandler(this.Notes_VisibleChanged);
+            this.ParentChanged += new System.EventHandler(this.Notes_ParentChanged);
+            this.Validated += new System.EventHandler(this.Notes_Validated);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewNotes)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

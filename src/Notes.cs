@@ -62,10 +62,17 @@ namespace DevDiaryControls
             RefreshGrid();
         }
 
-        private void Notes_VisibleChanged(object sender, EventArgs e)
+        // Shown again: under Mono a list put back on the panel gets ParentChanged, not VisibleChanged.
+        private void Notes_ParentChanged(object sender, EventArgs e)
         {
-            if (Visible)
+            if (Parent != null)
                 RefreshGrid();
+        }
+
+        // MainControl validates its children when another project is picked.
+        private void Notes_Validated(object sender, EventArgs e)
+        {
+            RefreshGrid();
         }
     }
 }

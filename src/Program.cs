@@ -20,8 +20,6 @@ namespace DevDiaryControls
             DataManager.CreateTables();
             new DataManager().CheckAndAddDocumentFields();
             DevDiaryManager.DbUpdate();
-            DevDiaryManager.TakeDBBackup();
-            DevDiaryManager.RemoveOldDBBackups();
 
             DBXCloudAccess.EnsureValidAPIKey().Wait();
             DevDiaryManager.StartTempFileProcessingThread();
@@ -37,7 +35,7 @@ namespace DevDiaryControls
             };
             reminders.Start();
 
-            MainForm.OpenMainForm();
+            OpenMainFormAndBackUp();
             Timer exitCheck = new Timer { Interval = 1000 };
             exitCheck.Tick += (s, e) =>
             {
@@ -48,6 +46,17 @@ namespace DevDiaryControls
             Application.Run();
             // The background workers never return; end the process with the message loop.
             Environment.Exit(0);
+        }
+
+        /// <summary>
+        /// Opens the main window (on first run it asks for the document folder first), then backs
+        /// the database up into the document folder and removes the old backups there.
+        /// </summary>
+        internal static void OpenMainFormAndBackUp()
+        {
+            MainForm.OpenMainForm();
+            DevDiaryManager.TakeDBBackup();
+            DevDiaryManager.RemoveOldDBBackups();
         }
     }
 }

@@ -12,11 +12,13 @@ namespace DevDiaryControls
     /// </summary>
     public partial class SettingsCtrl : UserControl
     {
+        private readonly bool onlyDocuments;
+
         public SettingsCtrl()
         {
             InitializeComponent();
             comboBoxModel.Items.AddRange(new object[] { "gpt-4o-mini", "gpt-4o", "gpt-4", "gpt-3.5-turbo" });
-            bool onlyDocuments = CommonDataArea.showOnlyDocTabInSettings;
+            onlyDocuments = CommonDataArea.showOnlyDocTabInSettings;
             groupBoxAI.Visible = !onlyDocuments;
             groupBoxGoogle.Visible = !onlyDocuments;
             groupBoxReminders.Visible = !onlyDocuments;
@@ -74,20 +76,24 @@ namespace DevDiaryControls
             s.DocFolder = textBoxDocFolder.Text.Trim();
             s.User = textBoxUser.Text;
             s.UserName = textBoxUserName.Text;
-            s.EnableOpenAI = checkBoxOpenAI.Checked;
-            s.OpenAIKeyModel = comboBoxModel.Text;
-            s.EnableGeminiAI = checkBoxGemini.Checked;
-            s.GeminiAIKey = textBoxGeminiKey.Text.Trim();
-            s.AutoAddToLLM = checkBoxAutoAddToLLM.Checked;
-            s.EnableGDFileSync = checkBoxFileSync.Checked;
-            s.EnableGDRecentFiles = checkBoxRecentFiles.Checked;
-            s.EnableGDCalendarEvent = checkBoxCalendar.Checked;
-            s.CalendarReminderBefore = (int)numericUpDownReminderBefore.Value;
-            s.CalendarAuthDifferent = checkBoxCalendarAuth.Checked;
-            s.RecentFilesAuthDifferent = checkBoxRecentAuth.Checked;
-            s.TaskReminder = checkBoxTaskReminder.Checked;
-            s.ShowBlinker = checkBoxBlinker.Checked;
-            OpenAIHelper.SetLicenseKey(textBoxOpenAIKey.Text.Trim());
+            // The groups the first-run dialog hides keep their values.
+            if (!onlyDocuments)
+            {
+                s.EnableOpenAI = checkBoxOpenAI.Checked;
+                s.OpenAIKeyModel = comboBoxModel.Text;
+                s.EnableGeminiAI = checkBoxGemini.Checked;
+                s.GeminiAIKey = textBoxGeminiKey.Text.Trim();
+                s.AutoAddToLLM = checkBoxAutoAddToLLM.Checked;
+                s.EnableGDFileSync = checkBoxFileSync.Checked;
+                s.EnableGDRecentFiles = checkBoxRecentFiles.Checked;
+                s.EnableGDCalendarEvent = checkBoxCalendar.Checked;
+                s.CalendarReminderBefore = (int)numericUpDownReminderBefore.Value;
+                s.CalendarAuthDifferent = checkBoxCalendarAuth.Checked;
+                s.RecentFilesAuthDifferent = checkBoxRecentAuth.Checked;
+                s.TaskReminder = checkBoxTaskReminder.Checked;
+                s.ShowBlinker = checkBoxBlinker.Checked;
+                OpenAIHelper.SetLicenseKey(textBoxOpenAIKey.Text.Trim());
+            }
             s.Save();
             MessageBox.Show("Settings saved");
             if (ParentForm is SettingsForm)

@@ -506,7 +506,7 @@ namespace DevDiaryControls
         }
         /// <summary>
         /// Parses "h:mm AM" or "h:mm PM" into minutes since midnight. Any other shape returns -1.
-        /// For example, "2:30 PM" gives 720+120+30 = 870, and "12:15 PM" gives 735.
+        /// For example, "2:30 PM" gives 720+120+30 = 870, "12:15 PM" gives 735 and "12:15 AM" 15.
         /// </summary>
         internal static int TimmeInMinuteOfDay(string timeStr)
         {
@@ -515,11 +515,10 @@ namespace DevDiaryControls
             {
                 _ = int.TryParse(tsplit[0], out int hh);
                 _ = int.TryParse(tsplit[1], out int mm);
-                // "12:xx AM" falls into this branch and yields 720+xx, not the minutes just after
-                // midnight.
+                // "12:xx AM" is the hour after midnight.
                 if(tsplit[2] == "AM")
                 {
-                    return hh * 60 + mm;
+                    return hh % 12 * 60 + mm;
                 }
                 else
                 {

@@ -60,7 +60,6 @@ namespace DevDiaryControls
             //
             // dataGridViewUrls
             //
-            this.dataGridViewUrls.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
             this.dataGridViewUrls.Location = new System.Drawing.Point(12, 40);
             this.dataGridViewUrls.Name = "dataGridViewUrls";
             this.dataGridViewUrls.Size = new System.Drawing.Size(1000, 450);
@@ -73,7 +72,6 @@ namespace DevDiaryControls
             //
             // label2
             //
-            this.label2.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
             this.label2.Location = new System.Drawing.Point(12, 505);
             this.label2.Name = "label2";
             this.label2.Text = "Name";
@@ -81,14 +79,12 @@ namespace DevDiaryControls
             //
             // textBoxName
             //
-            this.textBoxName.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
             this.textBoxName.Location = new System.Drawing.Point(80, 502);
             this.textBoxName.Name = "textBoxName";
             this.textBoxName.Size = new System.Drawing.Size(300, 20);
             //
             // label3
             //
-            this.label3.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
             this.label3.Location = new System.Drawing.Point(12, 535);
             this.label3.Name = "label3";
             this.label3.Text = "Address";
@@ -96,14 +92,12 @@ namespace DevDiaryControls
             //
             // textBoxUrl
             //
-            this.textBoxUrl.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
             this.textBoxUrl.Location = new System.Drawing.Point(80, 532);
             this.textBoxUrl.Name = "textBoxUrl";
             this.textBoxUrl.Size = new System.Drawing.Size(600, 20);
             //
             // label4
             //
-            this.label4.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
             this.label4.Location = new System.Drawing.Point(12, 565);
             this.label4.Name = "label4";
             this.label4.Text = "Notes";
@@ -111,14 +105,12 @@ namespace DevDiaryControls
             //
             // textBoxNotes
             //
-            this.textBoxNotes.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
             this.textBoxNotes.Location = new System.Drawing.Point(80, 562);
             this.textBoxNotes.Name = "textBoxNotes";
             this.textBoxNotes.Size = new System.Drawing.Size(600, 20);
             //
             // buttonAdd
             //
-            this.buttonAdd.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
             this.buttonAdd.Location = new System.Drawing.Point(12, 595);
             this.buttonAdd.Name = "buttonAdd";
             this.buttonAdd.Size = new System.Drawing.Size(100, 25);
@@ -127,7 +119,6 @@ namespace DevDiaryControls
             //
             // buttonSave
             //
-            this.buttonSave.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
             this.buttonSave.Location = new System.Drawing.Point(122, 595);
             this.buttonSave.Name = "buttonSave";
             this.buttonSave.Size = new System.Drawing.Size(100, 25);
@@ -136,7 +127,6 @@ namespace DevDiaryControls
             //
             // buttonDelete
             //
-            this.buttonDelete.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
             this.buttonDelete.Location = new System.Drawing.Point(232, 595);
             this.buttonDelete.Name = "buttonDelete";
             this.buttonDelete.Size = new System.Drawing.Size(100, 25);
@@ -145,7 +135,6 @@ namespace DevDiaryControls
             //
             // buttonOpen
             //
-            this.buttonOpen.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
             this.buttonOpen.Location = new System.Drawing.Point(342, 595);
             this.buttonOpen.Name = "buttonOpen";
             this.buttonOpen.Size = new System.Drawing.Size(100, 25);
@@ -170,7 +159,8 @@ namespace DevDiaryControls
             this.Controls.Add(this.buttonOpen);
             this.Name = "URLs";
             this.Size = new System.Drawing.Size(1030, 630);
-            this.VisibleChanged += new System.EventHandler(this.URLs_VisibleChanged);
+            this.ParentChanged += new System.EventHandler(this.URLs_ParentChanged);
+            this.Validated += new System.EventHandler(this.URLs_Validated);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewUrls)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -11,6 +11,7 @@ here: embeddings are word-hash vectors, answers are the context sentences sharin
 the question, project matches the project sharing most words with the file, and minutes are
 computed from the uploaded audio (format, duration, loudness). An OpenAI key must start with
 "sk-" and a Gemini key with "AIza". Every answer is computed from the request and stored state.
+Each request is logged to DATA_DIR/requests.log.
 """
 import base64, gzip, hashlib, io, json, math, re, struct, sys, threading, uuid, wave
 from email.parser import BytesParser
@@ -127,8 +128,9 @@ def parse_range(text):
 class Handler(BaseHTTPRequestHandler):
     protocol_version = "HTTP/1.1"
 
-    def log_message(self, *args):
-        pass
+    def log_message(self, fmt, *args):
+        with open(DATA_DIR / "requests.log", "a") as log:
+            log.write(f"{self.log_date_time_string()} {fmt % args}\n")
 
     def send(self, code, body=b"", content_type="application/json", headers=None):
         if not isinstance(body, (bytes, bytearray)):

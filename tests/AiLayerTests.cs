@@ -62,6 +62,31 @@ namespace DevDiaryControls.Tests
 
         private long AddToLLM(string id) => (long)Rows(dm.getDocumentsList("1", null)).Single(r => r["DocumentID"].ToString() == id)["AddToLLM"];
 
+        // As start.sh runs the program: the stand-in's address is in the program's .config.
+        [Fact]
+        public void KeyCheckReachesTheAddressInTheProgramConfig()
+        {
+            string system = "System, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089";
+            string config = Path.Combine(TestSupport.NewFolder(), "DevDiaryControls.exe.config");
+            File.WriteAllText(config, $@"<configuration><configSections><sectionGroup name=""applicationSettings"" type=""System.Configuration.ApplicationSettingsGroup, {system}"">
+<section name=""DevDiaryControls.Properties.Settings"" type=""System.Configuration.ClientSettingsSection, {system}"" /></sectionGroup></configSections>
+<applicationSettings><DevDiaryControls.Properties.Settings><setting name=""OpenAIBaseUrl"" serializeAs=""String""><value>{standIn.BaseUrl}</value></setting>
+</DevDiaryControls.Properties.Settings></applicationSettings></configuration>");
+            AppDomain program = AppDomain.CreateDomain("program", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            program.DoCallBack(CheckOpenAIKey);
+            Assert.Equal(0, program.GetData("error"));
+            AppDomain.Unload(program);
+        }
+
+        private static void CheckOpenAIKey()
+        {
+            Settings.Default.EnableOpenAI = true;
+            Settings.Default.EnableGeminiAI = false;
+            Settings.Default.OpenAIKey = "sk-standin";
+            DBXCloudAccess.EnsureValidAPIKey().Wait();
+            AppDomain.CurrentDomain.SetData("error", DBXCloudAccess.LastErrorCode);
+        }
+
         [Fact]
         public void KeyCheckAcceptsGoodKeysAndReportsWhy()
         {
@@ -80,7 +105,7 @@ namespace DevDiaryControls.Tests
             Settings.Default.EnableGeminiAI = false;
             Settings.Default.EnableOpenAI = true;
             Assert.True(TestSupport.Await(DBXCloudAccess.EnsureValidAPIKey()));
-            Settings.Default.OpenAIBaseUrl = "http://127.0.0.1:1/";
+            Settings.Default["OpenAIBaseUrl"] = "http://127.0.0.1:1/";
             Assert.False(TestSupport.Await(DBXCloudAccess.EnsureValidAPIKey()));
             Assert.Contains("can't be reached", DBXCloudAccess.LastError);
         }

@@ -26,6 +26,8 @@ namespace DevDiaryControls.Tests
             Settings.Default.User = "ann";
             Settings.Default.EnableOpenAI = false;
             Settings.Default.EnableGeminiAI = false;
+            // Saved as the settings dialog does: Documents reloads the settings.
+            Settings.Default.Save();
             CommonDataArea.selectedProject = null;
             main = new MainControl();
             form.Controls.Add(main);
@@ -82,6 +84,14 @@ namespace DevDiaryControls.Tests
             Assert.IsType<Notes>(Screen);
             DataRow note = Rows(dm.getNotesList(null, null)).Single();
             Assert.Equal("said hello twice", note["Desc"]);
+            Assert.Equal(new[] { "Standup" }, Grid(Screen).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["DocumentName"].Value.ToString()));
+
+            // Another project picked in the header: the list shows that project's notes.
+            dm.AddProject("Apollo", "moon", "", 0);
+            Click(main, "buttonNotes");
+            ComboBox projects = Find<ComboBox>(main, "comboBoxProjects");
+            projects.SelectedItem = projects.Items.Cast<ComboBoxItem>().Single(i => i.Name == "Apollo");
+            Assert.Empty(Grid(Screen).Rows);
 
             Click(main, "buttonNotes");
             Assert.IsType<Notes>(Screen);
@@ -142,11 +152,14 @@ namespace DevDiaryControls.Tests
         }
 
         [Fact]
-        public void FirstRunSettingsDialogSavesDocFolderAndUser()
+        public void FirstRunSettingsDialogSavesDocFolderAndUserThenTheBackupGoesThere()
         {
             Settings.Default.User = "";
+            Settings.Default.DocFolder = "";
+            Settings.Default.OpenAIKeyModel = "gpt-4o";
+            Settings.Default.OpenAIKey = "sk-kept";
             string folder = NewFolder();
-            Dialogs(() => new MainForm().Dispose(), dialog =>
+            Dialogs(() => Program.OpenMainFormAndBackUp(), dialog =>
             {
                 if (!(dialog is SettingsForm))
                     return false;
@@ -156,9 +169,24 @@ namespace DevDiaryControls.Tests
                 Dialogs(() => Click(dialog, "buttonSave"));
                 return true;
             });
+            CommonDataArea.mainForm.Close();
             Assert.Equal(folder, Settings.Default.DocFolder);
             Assert.Equal("bob", Settings.Default.User);
             Assert.False(CommonDataArea.showOnlyDocTabInSettings);
+            // The settings the dialog hides keep their values.
+            Assert.Equal("gpt-4o", Settings.Default.OpenAIKeyModel);
+            Assert.Equal("sk-kept", Settings.Default.OpenAIKey);
+            Assert.True(File.Exists(Path.Combine(folder, "DevDiary-" + DateTime.Now.ToString("dd-MM-yyyy") + ".db3")));
+        }
+
+        [Fact]
+        public void TasksAndUrlsScreensShowWhole()
+        {
+            foreach (string button in new[] { "buttonTasks", "URLs" })
+            {
+                Click(main, button);
+                Assert.True(Screen.Width > 1000 && Screen.Height > 600, button + " is " + Screen.Size);
+            }
         }
 
         [Fact]

@@ -41,9 +41,9 @@ namespace DevDiaryControls.Tests
             });
             server.StandardOutput.ReadLine();
             BaseUrl = $"http://127.0.0.1:{port}/";
-            Settings.Default.GoogleApiBaseUrl = BaseUrl;
-            Settings.Default.OpenAIBaseUrl = BaseUrl;
-            Settings.Default.GeminiBaseUrl = BaseUrl;
+            Settings.Default["GoogleApiBaseUrl"] = BaseUrl;
+            Settings.Default["OpenAIBaseUrl"] = BaseUrl;
+            Settings.Default["GeminiBaseUrl"] = BaseUrl;
             SignIn();
         }
 

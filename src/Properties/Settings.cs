@@ -1,13 +1,23 @@
 namespace DevDiaryControls.Properties
 {
     /// <summary>
-    /// The program's user settings (persisted per user by ApplicationSettingsBase).
+    /// The program's user settings (persisted per user by ApplicationSettingsBase), and the
+    /// services' base addresses (application-scoped: read from the program's .config only).
     /// </summary>
     internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
     {
         private static Settings defaultInstance = (Settings)Synchronized(new Settings());
 
         public static Settings Default => defaultInstance;
+
+        // Mono's provider writes a setting that was not set as an empty value, which then reads
+        // back as "" (a string's default is lost): every value is saved as set.
+        protected override void OnSettingsSaving(object sender, global::System.ComponentModel.CancelEventArgs e)
+        {
+            foreach (global::System.Configuration.SettingsPropertyValue value in PropertyValues)
+                value.PropertyValue = value.PropertyValue;
+            base.OnSettingsSaving(sender, e);
+        }
 
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("")]
@@ -209,28 +219,25 @@ namespace DevDiaryControls.Properties
             set => this["GeminiAIKey"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("https://api.openai.com/")]
         public string OpenAIBaseUrl
         {
             get => (string)this["OpenAIBaseUrl"];
-            set => this["OpenAIBaseUrl"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("https://generativelanguage.googleapis.com/")]
         public string GeminiBaseUrl
         {
             get => (string)this["GeminiBaseUrl"];
-            set => this["GeminiBaseUrl"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("")]
         public string GoogleApiBaseUrl
         {
             get => (string)this["GoogleApiBaseUrl"];
-            set => this["GoogleApiBaseUrl"] = value;
         }
     }
 }
