@@ -1,7 +1,9 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevDiaryControls.Common;
@@ -62,29 +64,38 @@ namespace DevDiaryControls.Tests
 
         private long AddToLLM(string id) => (long)Rows(dm.getDocumentsList("1", null)).Single(r => r["DocumentID"].ToString() == id)["AddToLLM"];
 
-        // As start.sh runs the program: the stand-in's address is in the program's .config.
+        // As start.sh runs the program: its writer puts the stand-in's address into the program's
+        // .config (here the runner's), and a key saved in Settings on a first start is read back
+        // on the next.
         [Fact]
-        public void KeyCheckReachesTheAddressInTheProgramConfig()
+        public void KeyCheckAfterARestartReachesTheAddressStartShWrites()
         {
-            string system = "System, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089";
-            string config = Path.Combine(TestSupport.NewFolder(), "DevDiaryControls.exe.config");
-            File.WriteAllText(config, $@"<configuration><configSections><sectionGroup name=""applicationSettings"" type=""System.Configuration.ApplicationSettingsGroup, {system}"">
-<section name=""DevDiaryControls.Properties.Settings"" type=""System.Configuration.ClientSettingsSection, {system}"" /></sectionGroup></configSections>
-<applicationSettings><DevDiaryControls.Properties.Settings><setting name=""OpenAIBaseUrl"" serializeAs=""String""><value>{standIn.BaseUrl}</value></setting>
-</DevDiaryControls.Properties.Settings></applicationSettings></configuration>");
-            AppDomain program = AppDomain.CreateDomain("program", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
-            program.DoCallBack(CheckOpenAIKey);
-            Assert.Equal(0, program.GetData("error"));
-            AppDomain.Unload(program);
-        }
-
-        private static void CheckOpenAIKey()
-        {
-            Settings.Default.EnableOpenAI = true;
-            Settings.Default.EnableGeminiAI = false;
-            Settings.Default.OpenAIKey = "sk-standin";
-            DBXCloudAccess.EnsureValidAPIKey().Wait();
-            AppDomain.CurrentDomain.SetData("error", DBXCloudAccess.LastErrorCode);
+            string config = System.Reflection.Assembly.GetEntryAssembly().Location + ".config";
+            string original = File.ReadAllText(config);
+            string startSh = File.ReadAllText(Path.Combine(Path.GetDirectoryName(StandIn.StubsFolder), "start.sh"));
+            try
+            {
+                Process writer = Process.Start(new ProcessStartInfo("python3", $"- \"{config}\" {standIn.BaseUrl}") { UseShellExecute = false, RedirectStandardInput = true });
+                writer.StandardInput.Write(Regex.Match(startSh, "<<'PY'\n(.*?)\nPY\n", RegexOptions.Singleline).Groups[1].Value);
+                writer.StandardInput.Close();
+                writer.WaitForExit();
+                foreach (string saved in Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config", SearchOption.AllDirectories))
+                    File.Delete(saved);
+                Settings.Default.Reload();
+                Settings.Default.EnableOpenAI = true;
+                Settings.Default.EnableGeminiAI = false;
+                Settings.Default.OpenAIKey = "sk-standin";
+                Settings.Default.Save();
+                Settings.Default.Reload();
+                Assert.True(TestSupport.Await(DBXCloudAccess.EnsureValidAPIKey()), DBXCloudAccess.LastError);
+                // A setting nobody set keeps its default through the save.
+                Assert.Equal("gpt-4o-mini", Settings.Default.OpenAIKeyModel);
+            }
+            finally
+            {
+                File.WriteAllText(config, original);
+                Settings.Default.Reload();
+            }
         }
 
         [Fact]

@@ -1,8 +1,8 @@
 using System;
 using System.Data;
-using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using DevDiaryControls.GoogleApps;
 using DevDiaryControls.Properties;
 using Xunit;
@@ -34,20 +34,37 @@ namespace DevDiaryControls.Tests
 
         private static DataRow[] Rows(DataSet ds) => ds.Tables[0].Rows.Cast<DataRow>().ToArray();
 
-        private string AddReminder(string name, ReminderType type, string days, DateTime at, bool early = false)
+        // Added through the AddTask dialog, as the Tasks screen's New button does.
+        private static void AddReminder(string name, ReminderType type, DateTime at, bool early = false)
         {
-            dm.AddTask(true, "1", "General", name, "", at.ToString("yyyy-MM-dd"), TaskType.Reminder, type, days, at.ToString("h:mm tt", CultureInfo.InvariantCulture), 0, "", null, false, early, 2);
-            return Rows(dm.getTasksList(null, name, FilterBy.All)).Single()["TaskID"].ToString();
+            TestSupport.Dialogs(() => new AddTask().ShowDialog(), dialog =>
+            {
+                if (!(dialog is AddTask))
+                    return false;
+                TestSupport.Find<TextBox>(dialog, "textBoxTaskName").Text = name;
+                TestSupport.Find<DateTimePicker>(dialog, "dateTimePickerDueDate").Value = at;
+                TestSupport.Find<CheckBox>(dialog, "checkEnableReminder").Checked = true;
+                TestSupport.Find<CheckBox>(dialog, "checkBoxEarlyRem").Checked = early;
+                TestSupport.Find<RadioButton>(dialog, "radioButton" + type).Checked = true;
+                TestSupport.Find<DateTimePicker>(dialog, "dateTimePicker" + type).Value = at;
+                if (type == ReminderType.Weekly)
+                    TestSupport.AllControls(dialog).OfType<CheckBox>().Single(c => c.Text == at.DayOfWeek.ToString()).Checked = true;
+                TestSupport.Dialogs(() => TestSupport.Click(dialog, "button1"));
+                return true;
+            });
         }
 
         [Fact]
         public void DueReminderIsAlertedOnceOnTheBlinker()
         {
             DateTime now = DateTime.Today.AddHours(10);
-            AddReminder("Call Bob", ReminderType.Daily, "", now.AddMinutes(-5));
-            AddReminder("Standup", ReminderType.Once, "", now.AddMinutes(10), early: true);
-            AddReminder("Later", ReminderType.Daily, "", now.AddMinutes(30));
-            AddReminder("Tomorrow", ReminderType.Once, "", now.AddDays(1).AddHours(-1));
+            AddReminder("Night", ReminderType.Daily, DateTime.Today.AddMinutes(5));
+            AddReminder("Call Bob", ReminderType.Daily, now.AddMinutes(-5));
+            AddReminder("Standup", ReminderType.Once, now.AddMinutes(10), early: true);
+            AddReminder("Later", ReminderType.Daily, now.AddMinutes(30));
+            AddReminder("Tomorrow", ReminderType.Once, now.AddDays(1).AddHours(-1));
+            // 12:05 AM is just after midnight.
+            Assert.Equal(new[] { "Night" }, TaskReminders.AlertDue(DateTime.Today.AddMinutes(6)));
             using (var blinker = new NotificationBlinker())
             {
                 blinker.Show();
@@ -57,7 +74,7 @@ namespace DevDiaryControls.Tests
                 Assert.Equal(new[] { "Call Bob", "Standup" }, TaskReminders.AlertDue(now).OrderBy(n => n));
                 Assert.True(CommonDataArea.startWarningTimer);
                 Assert.True(blinker.Visible);
-                Assert.Equal(new[] { "Call Bob", "Standup" }, Rows(dm.getTasksList(null, null, FilterBy.RemindersDue)).Select(r => (string)r["TaskName"]).OrderBy(n => n));
+                Assert.Equal(new[] { "Call Bob", "Night", "Standup" }, Rows(dm.getTasksList(null, null, FilterBy.RemindersDue)).Select(r => (string)r["TaskName"]).OrderBy(n => n));
                 Assert.Empty(TaskReminders.AlertDue(now.AddMinutes(1)));
             }
         }
@@ -67,7 +84,7 @@ namespace DevDiaryControls.Tests
         {
             DateTime now = DateTime.Today.AddHours(10);
             DateTime otherDay = now.AddDays(1);
-            AddReminder("Review", ReminderType.Weekly, now.DayOfWeek + ",", now.AddHours(-1));
+            AddReminder("Review", ReminderType.Weekly, now.AddHours(-1));
             Assert.Empty(TaskReminders.AlertDue(otherDay));
             Assert.Equal("Review", TaskReminders.AlertDue(now).Single());
         }
