@@ -525,7 +525,7 @@ namespace DevDiaryControls
         private void UpdateGeneralDocument(string documentID, ComboBoxItem proj, string docName, string docDesc, string docCatogory)
         {
             DataManager.DocumentTypes type;
-            if (docCatogory == "TempFiles" || docCatogory == "AutoCollectedFiles")
+            if (docCatogory == "TempFiles" || docCatogory == "AutoCollectedFiles" || docCatogory == "Minutes")
             {
                 type = docType;
             }

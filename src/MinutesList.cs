@@ -276,7 +276,9 @@ namespace DevDiaryControls
             desc = (String)(dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["Desc"].Value);
             AddDocumentFrm a = new AddDocumentFrm();
 
-            a.FillDocumentDetails(docName, "", docID, projName, "", DataManager.DocumentTypes.Minutes, docType, desc);
+            // The row's own type (plain, audio or video minutes) is kept through the update.
+            DataManager.DocumentTypes type = (DataManager.DocumentTypes)Convert.ToInt32(dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["Type"].Value);
+            a.FillDocumentDetails(docName, "", docID, projName, "", type, docType, desc);
             a.addDocument = false;
             a.ShowDialog();
             refreshList();
@@ -305,13 +307,14 @@ namespace DevDiaryControls
 
             strDocID = dataGridViewProjects.Rows[nRow].Cells["DocumentID"].Value.ToString();
             docType = dataGridViewProjects.Rows[nRow].Cells["DocumentURI"].Value.ToString();
-            // For local files, only the file name is kept and it is rebased under
-            // DocFolder\Minutes before deletion. URLs are passed through unchanged.
+            // For local files, only the file name is kept and it is rebased to \Minutes\, the
+            // path relative to DocFolder that DeleteDocument expects. URLs are passed through
+            // unchanged.
             if (DataManager.isURL(docType) == false)
             {
                 docType = docType.Substring(docType.LastIndexOf('\\') + 1);
 
-                docType = Settings.Default.DocFolder + "\\Minutes\\" + docType;
+                docType = "\\Minutes\\" + docType;
             }
             DevDiaryManager.DeleteDocument(strDocID, docType);
             refreshList();

@@ -179,6 +179,46 @@ namespace DevDiaryControls.Tests
             Assert.True(File.Exists(Path.Combine(folder, "DevDiary-" + DateTime.Now.ToString("dd-MM-yyyy") + ".db3")));
         }
 
+        // Audio minutes added as the Minutes screen adds them, then the list's row selected.
+        private void AudioMinutesOnTheMinutesScreen()
+        {
+            string wav = WriteWav(Path.Combine(NewFolder(), "sync.wav"), 1);
+            DevDiaryManager.AddAudioMinutes(1, "General", "Sync", "sync.wav", wav, "weekly", "Minutes");
+            Click(main, "Minutes");
+            SelectRow(Grid(Screen), "DocumentName", "Sync");
+        }
+
+        private void MenuClick(string handler) =>
+            typeof(MinutesList).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Screen, new object[] { null, EventArgs.Empty });
+
+        [Fact]
+        public void EditedAudioMinutesStayAudioMinutes()
+        {
+            AudioMinutesOnTheMinutesScreen();
+            Dialogs(() => MenuClick("editToolStripMenuItem_Click"), dialog =>
+            {
+                if (!(dialog is AddDocumentFrm))
+                    return false;
+                Find<TextBox>(dialog, "textDocDesc").Text = "weekly sync";
+                Dialogs(() => Click(dialog, "btnAddDocument"));
+                return true;
+            });
+            DataRow minutes = Rows(dm.getMinutesList(null, null)).Single();
+            Assert.Equal("weekly sync", minutes["Desc"]);
+            Assert.Equal((long)DocumentTypes.MinutesWithAudio, minutes["Type"]);
+        }
+
+        [Fact]
+        public void DeletedMinutesTakeTheirFilesInTheMinutesFolder()
+        {
+            AudioMinutesOnTheMinutesScreen();
+            string minutesFolder = Path.Combine(Settings.Default.DocFolder, "Minutes");
+            Assert.Single(Directory.GetFiles(minutesFolder));
+            MenuClick("deleteToolStripMenuItem_Click");
+            Assert.Empty(Rows(dm.getMinutesList(null, null)));
+            Assert.Empty(Directory.GetFiles(minutesFolder));
+        }
+
         [Fact]
         public void TasksAndUrlsScreensShowWhole()
         {
