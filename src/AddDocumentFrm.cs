@@ -535,6 +535,8 @@ namespace DevDiaryControls
             }
             if (DevDiaryManager.UpdateDocument(documentID, proj.Value.ToString(), proj.Name, docName, docDesc, docCatogory, type))
             {
+                // Marked changed, so the sync sends the edit to the sheet.
+                new DataManager().SetDocumentUpdateFlag(Convert.ToInt32(documentID), 2);
                 MessageBox.Show("Document Updated");
             }
             else

@@ -169,6 +169,8 @@ namespace DevDiaryControls
             {
                 this.dm.AddSecret(false, selectedProject.Value.ToString(), selectedProject.Name, secName, desc, "",
                 appName, userName, passWord, this.secretID);
+                // Marked changed, so the sync sends the edit to the sheet.
+                this.dm.SetSecretUpdateFlag(Convert.ToInt32(this.secretID), 2);
             }
             MessageBox.Show("Successfully saved!!");
             this.Close();

@@ -128,6 +128,12 @@ namespace DevDiaryControls
                 priority:Prioirty
             );
 
+            if (isTaskAdded && taskEdit)
+            {
+                // Marked for upload, so the sync sends the edit to the sheet (the tasks' upload
+                // query takes DirtyFlag 1 only).
+                dataManager.SetTaskUpdateFlag(Convert.ToInt32(taskID), 1);
+            }
             if (isTaskAdded)
             {
                 // The id comes from getLastTaskId rather than from taskID. The today's-list

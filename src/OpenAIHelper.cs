@@ -626,11 +626,10 @@ namespace DevDiaryControls
 
         public static string[] SplitTextIntoChunks(string text, int chunkSize)
         {
-            //Remove \r, \n and \t chars from the text 
-            text = text.Replace("\r", "").Replace("\n", "").Replace("\t", "");
-            // Chunks are fixed runs of 7000 characters after line breaks and tabs are removed;
-            // e.g. 15,000 characters give chunks of 7000, 7000 and 1000. Words that were separated
-            // only by a newline get joined.
+            // \r, \n and \t become spaces, so words and sheet cells stay apart.
+            text = text.Replace("\r", " ").Replace("\n", " ").Replace("\t", " ");
+            // Chunks are fixed runs of 7000 characters after line breaks and tabs are replaced;
+            // e.g. 15,000 characters give chunks of 7000, 7000 and 1000.
             return Enumerable.Range(0, (int)Math.Ceiling((double)text.Length / chunkSize))
                 .Select(i => text.Substring(i * chunkSize, Math.Min(chunkSize, text.Length - i * chunkSize)))
                 .ToArray();

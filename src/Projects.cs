@@ -60,7 +60,10 @@ namespace DevDiaryControls
                 MessageBox.Show("Select a project first");
                 return;
             }
-            new DataManager().UpdateProject(selectedProjectID, textBoxName.Text.Trim(), textBoxDesc.Text, status);
+            DataManager dm = new DataManager();
+            dm.UpdateProject(selectedProjectID, textBoxName.Text.Trim(), textBoxDesc.Text, status);
+            // Marked changed, so the sync sends the edit to the sheet.
+            dm.SetProjectUpdateFlag(Convert.ToInt32(selectedProjectID), 2);
             ClearFields();
         }
 

@@ -162,7 +162,7 @@ namespace DevDiaryControls.Tests
         [Fact]
         public void GeminiPathEmbedsThenAnswersFromTheBestChunk()
         {
-            string launch = AddMarkedDocument("launch", Source("launch.txt", "The launch window opens on Friday at noon. The crew is ready."));
+            string launch = AddMarkedDocument("launch", Source("launch.txt", "The launch window opens on Friday at noon.\nThe crew is ready."));
             string budget = AddMarkedDocument("budget", Source("budget.txt", "The budget for the quarter is ten thousand dollars."));
             string empty = AddMarkedDocument("empty", Source("empty.txt", ""));
             GoogleGeminiHelper.StartEmbeddingThreadFromUI(progressBar);
@@ -175,6 +175,8 @@ namespace DevDiaryControls.Tests
             Assert.EndsWith("launch.txt", GoogleGeminiHelper.topMatches[0].fileName);
             Assert.True(GoogleGeminiHelper.topMatches[0].similarity > GoogleGeminiHelper.topMatches[1].similarity);
             Assert.StartsWith("The launch window", context);
+            // Words on either side of a line break stay apart in the chunk.
+            Assert.Contains("at noon. The crew", context);
             Assert.Equal("The launch window opens on Friday at noon.", TestSupport.Await(GoogleGeminiHelper.AskGeminiAsync("When does the launch window open?", context, null)));
 
             Settings.Default.GeminiAIKey = "bad";

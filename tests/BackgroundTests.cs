@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using DevDiaryControls.Common;
 using DevDiaryControls.GoogleApps;
 using DevDiaryControls.Properties;
 using Xunit;
@@ -107,6 +108,70 @@ namespace DevDiaryControls.Tests
             sheet.InsertRowIntoProjectsTab(sheetID, new GSheetDocumentManagement.ProjectData { PojectID = 99, ProjectName = "Gemini", Desc = "from another computer", Status = "Active", ProjGUID = Guid.NewGuid().ToString() });
             BackgroundSync.RunOnce(true);
             Assert.Single(Rows(dm.getProjectsList("Gemini", true)));
+        }
+
+        [Fact]
+        public void EditsOnOneComputerReachTheOther()
+        {
+            standIn = new StandIn();
+            Settings.Default.EnableGDFileSync = true;
+            string[] watermarks = { "LastProjectUpdatedTime", "LastSecretUpdatedTime", "LastTaskUpdatedTime", "LastDocumentDownloadedTime" };
+            foreach (string watermark in watermarks)
+                Settings.Default[watermark] = 0L;
+            dm.AddProject("Apollo", "moon", "2026-01-01", 0);
+            dm.AddSecret(true, "1", "General", "Mail", "login", "", "https://mail", CryptHelper.EncryptString("k1", "u"), CryptHelper.EncryptString("k1", "p"), null);
+            BackgroundSync.RunOnce(true);
+            string firstComputer = TestSupport.DbPath + ".first";
+            File.Copy(TestSupport.DbPath, firstComputer, true);
+            object[] firstWatermarks = watermarks.Select(w => Settings.Default[w]).ToArray();
+
+            // The second computer downloads both, then edits them on the Projects screen and in
+            // the secret dialog, as Secrets' Edit opens it.
+            TestSupport.FreshDatabase();
+            foreach (string watermark in watermarks)
+                Settings.Default[watermark] = 0L;
+            BackgroundSync.RunOnce(true);
+            using (var form = new Form())
+            {
+                var projects = new Projects();
+                form.Controls.Add(projects);
+                form.Show();
+                DataGridView grid = TestSupport.AllControls(projects).OfType<DataGridView>().First();
+                int row = grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["ProjectName"].Value.ToString() == "Apollo").Index;
+                typeof(Projects).GetMethod("dataGridViewProjects_CellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(projects, new object[] { grid, new DataGridViewCellEventArgs(0, row) });
+                TestSupport.Find<TextBox>(projects, "textBoxName").Text = "Apollo 11";
+                TestSupport.Click(projects, "buttonSave");
+            }
+            string secretID = Rows(dm.getSecretsList(null)).Single()["SecretID"].ToString();
+            TestSupport.Dialogs(() => new AddSecretForm { openMode = AddSecretForm.OpenMode.edit, secretID = secretID }.ShowDialog(), dialog =>
+            {
+                if (!(dialog is AddSecretForm))
+                    return false;
+                TestSupport.Find<TextBox>(dialog, "textSecName").Text = "Mail 2";
+                TestSupport.Find<TextBox>(dialog, "textBoxSecretKey").Text = "k1";
+                TestSupport.Click(dialog, "buttonApply");
+                TestSupport.Dialogs(() => TestSupport.Click(dialog, "buttonEnc"), prompt =>
+                {
+                    TestSupport.AllControls(prompt).OfType<TextBox>().First().Text = "k1";
+                    prompt.DialogResult = DialogResult.OK;
+                    return false;
+                });
+                TestSupport.Dialogs(() => TestSupport.Click(dialog, "btnSaveSecret"));
+                return true;
+            });
+            BackgroundSync.RunOnce(true);
+
+            // Back on the first computer, the next sync run brings the edits.
+            TestSupport.WaitUntil(() => false, 1);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            File.Copy(firstComputer, TestSupport.DbPath, true);
+            for (int i = 0; i < watermarks.Length; i++)
+                Settings.Default[watermarks[i]] = firstWatermarks[i];
+            BackgroundSync.RunOnce(true);
+            Assert.Equal("Apollo 11", Rows(dm.getProjectsList("Apollo", true)).Single()["ProjectName"]);
+            Assert.Equal("Mail 2", Rows(dm.getSecretsList(null)).Single()["SecretName"]);
         }
 
         [Fact]

@@ -165,6 +165,9 @@ namespace DevDiaryControls.Tests
             string text = new GSheetDocumentManagement().GetAllSheetsTextFromUrl($"https://docs.google.com/spreadsheets/d/{created.SpreadsheetId}/edit#gid=0");
             Assert.Equal("Q1\nQ2\nrent\t100\n", text.Replace("\r", ""));
 
+            string textId = UploadToDrive("todo.txt", "text/plain", "Buy fuel\nCheck pump\n");
+            Assert.Equal("Buy fuel\nCheck pump\n", OpenAIHelper.DownloadAndExtractTextFromGoogleDrive($"https://drive.google.com/file/d/{textId}/view"));
+
             string fileId = UploadToDrive("notes.rtf", "application/rtf", "{\\rtf1 hello}");
             string local = GDocumentManagement.DownloadFromGoogleDrive($"https://drive.google.com/file/d/{fileId}/view?usp=sharing");
             Assert.Equal("{\\rtf1 hello}", File.ReadAllText(local));

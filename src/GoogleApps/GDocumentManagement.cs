@@ -39,8 +39,9 @@ namespace DevDiaryControls.GoogleApps
             var file = request.Execute();
 
             // Substring tests on the MIME type, so any type containing "doc" (including "docx"
-            // types) passes. A type without these substrings returns null without downloading.
-            if (file.MimeType.Contains("pdf")||file.MimeType.Contains("rtf") || file.MimeType.Contains("doc")|| file.MimeType.Contains("docx") || file.MimeType.Contains("txt"))
+            // types) passes, and a text file is text/plain. A type without these substrings
+            // returns null without downloading.
+            if (file.MimeType.Contains("pdf")||file.MimeType.Contains("rtf") || file.MimeType.Contains("doc")|| file.MimeType.Contains("docx") || file.MimeType.Contains("text/plain"))
             {
                 // Specify your download path and create the directory if it doesn't exist
                 var tempDownloadPath = Path.Combine(Settings.Default.DocFolder, "tempEmb");
