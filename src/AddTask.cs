@@ -128,14 +128,12 @@ namespace DevDiaryControls
                 priority:Prioirty
             );
 
-            if (isTaskAdded && taskEdit)
-            {
-                // Marked for upload, so the sync sends the edit to the sheet (the tasks' upload
-                // query takes DirtyFlag 1 only).
-                dataManager.SetTaskUpdateFlag(Convert.ToInt32(taskID), 1);
-            }
             if (isTaskAdded)
             {
+                // An edit is marked for upload, so the sync sends it to the sheet (the tasks'
+                // upload query takes DirtyFlag 1 only).
+                if (taskEdit)
+                    dataManager.SetTaskUpdateFlag(Convert.ToInt32(taskID), 1);
                 // The id comes from getLastTaskId rather than from taskID. The today's-list
                 // updates go to the task the data manager saved last.
                 string lastId = dataManager.getLastTaskId();
