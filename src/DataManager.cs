@@ -1800,6 +1800,7 @@ namespace DevDiaryControls
               
 
                 m_dbConnection.Close();
+                SetTaskUpdateFlag(taskIDC, 1);
 
                 return true;
             }
@@ -2164,6 +2165,7 @@ namespace DevDiaryControls
 
 
                 m_dbConnection.Close();
+                SetDocumentUpdateFlag(Convert.ToInt32(documentID), 2);
 
                 return true;
             }

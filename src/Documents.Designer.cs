@@ -252,7 +252,7 @@ namespace DevDiaryControls
             this.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.Name = "Documents";
             this.Size = new System.Drawing.Size(1431, 718);
-            this.VisibleChanged += new System.EventHandler(this.Documents_VisibleChanged);
+            this.ParentChanged += new System.EventHandler(this.Documents_ParentChanged);
             this.Enter += new System.EventHandler(this.Documents_Enter);
             this.Validated += new System.EventHandler(this.Documents_Validated);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewProjects)).EndInit();

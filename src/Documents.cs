@@ -336,9 +336,11 @@ namespace DevDiaryControls
             RefreshGrisd();
         }
 
-        private void Documents_VisibleChanged(object sender, EventArgs e)
+        // Shown again: under Mono a list put back on the panel gets ParentChanged, not VisibleChanged.
+        private void Documents_ParentChanged(object sender, EventArgs e)
         {
-            RefreshGrisd();
+            if (Parent != null)
+                RefreshGrisd();
         }
 
         /// <summary>

@@ -298,7 +298,7 @@ namespace DevDiaryControls
             this.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.Name = "MinutesList";
             this.Size = new System.Drawing.Size(1429, 720);
-            this.VisibleChanged += new System.EventHandler(this.MinutesList_VisibleChanged);
+            this.ParentChanged += new System.EventHandler(this.MinutesList_ParentChanged);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.MinutesList_Paint);
             this.Enter += new System.EventHandler(this.Documents_Enter);
             this.Validated += new System.EventHandler(this.MinutesList_Validated);

@@ -362,7 +362,7 @@ namespace DevDiaryControls
         }
 
         /// <summary>
-        /// Refreshing on Paint, Validated, VisibleChanged and Enter requeries the data source each
+        /// Refreshing on Paint, Validated, ParentChanged and Enter requeries the data source each
         /// time. A rebind inside Paint causes further repaints.
         /// </summary>
         private void MinutesList_Paint(object sender, PaintEventArgs e)
@@ -375,9 +375,11 @@ namespace DevDiaryControls
             refreshList();
         }
 
-        private void MinutesList_VisibleChanged(object sender, EventArgs e)
+        // Shown again: under Mono a list put back on the panel gets ParentChanged, not VisibleChanged.
+        private void MinutesList_ParentChanged(object sender, EventArgs e)
         {
-            refreshList();
+            if (Parent != null)
+                refreshList();
         }
 
         private void toolStripPlayAudioOnly_Click(object sender, EventArgs e)

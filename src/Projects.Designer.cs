@@ -150,7 +150,7 @@ namespace DevDiaryControls
             this.Controls.Add(this.buttonClose);
             this.Name = "Projects";
             this.Size = new System.Drawing.Size(1030, 630);
-            this.VisibleChanged += new System.EventHandler(this.Projects_VisibleChanged);
+            this.ParentChanged += new System.EventHandler(this.Projects_ParentChanged);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewProjects)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

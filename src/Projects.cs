@@ -90,9 +90,10 @@ namespace DevDiaryControls
             RefreshGrid();
         }
 
-        private void Projects_VisibleChanged(object sender, EventArgs e)
+        // Shown again: under Mono a list put back on the panel gets ParentChanged, not VisibleChanged.
+        private void Projects_ParentChanged(object sender, EventArgs e)
         {
-            if (Visible)
+            if (Parent != null)
                 RefreshGrid();
         }
     }

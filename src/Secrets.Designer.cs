@@ -112,7 +112,7 @@ namespace DevDiaryControls
             this.Controls.Add(this.buttonDelete);
             this.Name = "Secrets";
             this.Size = new System.Drawing.Size(1030, 630);
-            this.VisibleChanged += new System.EventHandler(this.Secrets_VisibleChanged);
+            this.ParentChanged += new System.EventHandler(this.Secrets_ParentChanged);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewSecrets)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

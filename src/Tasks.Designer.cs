@@ -372,7 +372,7 @@ namespace DevDiaryControls
             this.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.Name = "Tasks";
             this.Size = new System.Drawing.Size(1431, 719);
-            this.VisibleChanged += new System.EventHandler(this.Tasks_VisibleChanged);
+            this.ParentChanged += new System.EventHandler(this.Tasks_ParentChanged);
             this.Enter += new System.EventHandler(this.Documents_Enter);
             this.Validated += new System.EventHandler(this.Tasks_Validated);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewProjects)).EndInit();

@@ -581,9 +581,11 @@ namespace DevDiaryControls
             refreshList();
         }
 
-        private void Tasks_VisibleChanged(object sender, EventArgs e)
+        // Shown again: under Mono a list put back on the panel gets ParentChanged, not VisibleChanged.
+        private void Tasks_ParentChanged(object sender, EventArgs e)
         {
-            refreshList();
+            if (Parent != null)
+                refreshList();
         }
 
         private void contextMenuStripDocuments_Opening(object sender, System.ComponentModel.CancelEventArgs e)

@@ -104,7 +104,7 @@ namespace DevDiaryControls
             this.Controls.Add(this.dataGridViewTrack);
             this.Name = "TrackMe";
             this.Size = new System.Drawing.Size(1030, 630);
-            this.VisibleChanged += new System.EventHandler(this.TrackMe_VisibleChanged);
+            this.ParentChanged += new System.EventHandler(this.TrackMe_ParentChanged);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewTrack)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

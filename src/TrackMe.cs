@@ -41,9 +41,10 @@ namespace DevDiaryControls
             RefreshGrid();
         }
 
-        private void TrackMe_VisibleChanged(object sender, EventArgs e)
+        // Shown again: under Mono a list put back on the panel gets ParentChanged, not VisibleChanged.
+        private void TrackMe_ParentChanged(object sender, EventArgs e)
         {
-            if (Visible)
+            if (Parent != null)
                 RefreshGrid();
         }
     }

@@ -120,6 +120,8 @@ namespace DevDiaryControls.Tests
                 Settings.Default[watermark] = 0L;
             dm.AddProject("Apollo", "moon", "2026-01-01", 0);
             dm.AddSecret(true, "1", "General", "Mail", "login", "", "https://mail", CryptHelper.EncryptString("k1", "u"), CryptHelper.EncryptString("k1", "p"), null);
+            dm.AddTask(true, "1", "General", "Write report", "", "2026-01-01", TaskType.Task, ReminderType.No, "", "", 0, "", null, false, false, 2);
+            Controllers.DevDiaryManager.AddNotes(1, "General", "Standup", "said hello", "PlainNotes");
             BackgroundSync.RunOnce(true);
             string firstComputer = TestSupport.DbPath + ".first";
             File.Copy(TestSupport.DbPath, firstComputer, true);
@@ -160,6 +162,24 @@ namespace DevDiaryControls.Tests
                 TestSupport.Dialogs(() => TestSupport.Click(dialog, "btnSaveSecret"));
                 return true;
             });
+            // The task closed from the Tasks screen's menu, the note edited in the note editor.
+            using (var form = new Form())
+            {
+                var tasks = new Tasks();
+                form.Controls.Add(tasks);
+                form.Show();
+                TestSupport.Find<RadioButton>(tasks, "radioAll").Checked = true;
+                DataGridView grid = TestSupport.AllControls(tasks).OfType<DataGridView>().First();
+                grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["TaskName"].Value?.ToString() == "Write report").Selected = true;
+                TestSupport.Dialogs(() => typeof(Tasks).GetMethod("closeStripMenuItem_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(tasks, new object[] { null, EventArgs.Empty }), dialog => { dialog.DialogResult = DialogResult.OK; return false; });
+                NoteEditor.openNoteID = Rows(dm.getNotesList(null, null)).Single()["DocumentID"].ToString();
+                var editor = new NoteEditor();
+                form.Controls.Add(editor);
+                editor.RefreshTextBox();
+                TestSupport.Find<RichTextBox>(editor, "richTextBoxNote").Text = "said hello twice";
+                TestSupport.Dialogs(() => TestSupport.Click(editor, "buttonSave"));
+            }
             BackgroundSync.RunOnce(true);
 
             // Back on the first computer, the next sync run brings the edits.
@@ -172,6 +192,8 @@ namespace DevDiaryControls.Tests
             BackgroundSync.RunOnce(true);
             Assert.Equal("Apollo 11", Rows(dm.getProjectsList("Apollo", true)).Single()["ProjectName"]);
             Assert.Equal("Mail 2", Rows(dm.getSecretsList(null)).Single()["SecretName"]);
+            Assert.Single(Rows(dm.getTasksList(null, "Write", FilterBy.Closed)));
+            Assert.Equal("said hello twice", Rows(dm.getNotesList(null, null)).Single()["Desc"]);
         }
 
         [Fact]

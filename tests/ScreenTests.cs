@@ -239,6 +239,8 @@ namespace DevDiaryControls.Tests
             string callBob = Rows(dm.getTasksList(null, "Call", FilterBy.All)).Single()["TaskID"].ToString();
             dm.UpdateTask(callBob, "AlertedOn", today);
 
+            // Tasks open on All before the blinker's button shows the due reminders.
+            Click(main, "buttonTasks");
             CommonController.SwitchControl(CommonController.DevDiaryControlTypes.RemindersDue, false);
             Assert.True(Find<RadioButton>(Screen, "radioRemindersDue").Checked);
             Assert.Equal(new[] { "Call Bob" }, Grid(Screen).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["TaskName"].Value.ToString()));
@@ -247,6 +249,30 @@ namespace DevDiaryControls.Tests
             Find<RadioButton>(Screen, "radioAll").Checked = true;
             Assert.Equal(3, Grid(Screen).Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
 
+        }
+
+        [Fact]
+        public void ScreensShownAgainListWhatChangedMeanwhile()
+        {
+            string source = Path.Combine(NewFolder(), "plan.txt");
+            File.WriteAllText(source, "plan");
+            var changes = new (string button, Action change)[]
+            {
+                ("Documents", () => DevDiaryManager.AddDocument(1, "General", "Plan", "plan.txt", source, "d", "1", "", "Design", false)),
+                ("Minutes", () => DevDiaryManager.AddMinutes(1, "General", "Kickoff", "", "https://docs.google.com/document/d/abc/edit", "Ann", "", "", "Minutes", true, DocumentTypes.Minutes)),
+                ("Projects", () => dm.AddProject("Apollo", "moon", "", 0)),
+                ("buttonSecrets", () => dm.AddSecret(true, "1", "General", "Mail", "login", "", "https://mail", "u", "p", null)),
+                ("buttonTrackMe", () => dm.AddTrackMeEntry(true, "1", "General", "editor", "main.cs", 5, null)),
+            };
+            foreach (var (button, change) in changes)
+            {
+                Click(main, button);
+                int before = Grid(Screen).Rows.Count;
+                Click(main, "URLs");
+                change();
+                Click(main, button);
+                Assert.True(Grid(Screen).Rows.Count > before, button);
+            }
         }
 
         [Fact]
