@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DevDiaryControls.Controllers;
 using DevDiaryControls.Properties;
@@ -70,7 +69,7 @@ namespace DevDiaryControls.Tests
             DataGridView grid = AllControls(Screen).OfType<DataGridView>().First();
             Assert.True(WaitUntil(() => grid.Rows.Count > 0));
             grid.Rows[0].Selected = true;
-            typeof(MinutesList).GetMethod("transcribeToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Screen, new object[] { null, EventArgs.Empty });
+            Handler(Screen, "transcribeToolStripMenuItem_Click", null, EventArgs.Empty);
             TranscribeForm transcribe = CommonDataArea.transcribeForm;
             Assert.True(WaitUntil(() => transcribe.Visible));
             Click(transcribe, "buttonStart");
@@ -86,7 +85,7 @@ namespace DevDiaryControls.Tests
 
             // Transcribing again offers the raw transcript kept beside the minutes.
             grid.Rows[0].Selected = true;
-            typeof(MinutesList).GetMethod("transcribeToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Screen, new object[] { null, EventArgs.Empty });
+            Handler(Screen, "transcribeToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.True(WaitUntil(() => CommonDataArea.transcribeForm.Visible));
             Assert.True(Find<CheckBox>(CommonDataArea.transcribeForm, "checkBoxUseExistingTranscript").Checked);
             CommonDataArea.transcribeForm.Close();

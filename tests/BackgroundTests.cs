@@ -140,8 +140,7 @@ namespace DevDiaryControls.Tests
                 form.Show();
                 DataGridView grid = TestSupport.AllControls(projects).OfType<DataGridView>().First();
                 int row = grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["ProjectName"].Value.ToString() == "Apollo").Index;
-                typeof(Projects).GetMethod("dataGridViewProjects_CellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(projects, new object[] { grid, new DataGridViewCellEventArgs(0, row) });
+                TestSupport.Handler(projects, "dataGridViewProjects_CellClick", grid, new DataGridViewCellEventArgs(0, row));
                 TestSupport.Find<TextBox>(projects, "textBoxName").Text = "Apollo 11";
                 TestSupport.Click(projects, "buttonSave");
             }
@@ -171,8 +170,7 @@ namespace DevDiaryControls.Tests
                 TestSupport.Find<RadioButton>(tasks, "radioAll").Checked = true;
                 DataGridView grid = TestSupport.AllControls(tasks).OfType<DataGridView>().First();
                 grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["TaskName"].Value?.ToString() == "Write report").Selected = true;
-                TestSupport.Dialogs(() => typeof(Tasks).GetMethod("closeStripMenuItem_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(tasks, new object[] { null, EventArgs.Empty }), dialog => { dialog.DialogResult = DialogResult.OK; return false; });
+                TestSupport.Dialogs(() => TestSupport.Handler(tasks, "closeStripMenuItem_Click", null, EventArgs.Empty), dialog => { dialog.DialogResult = DialogResult.OK; return false; });
                 NoteEditor.openNoteID = Rows(dm.getNotesList(null, null)).Single()["DocumentID"].ToString();
                 var editor = new NoteEditor();
                 form.Controls.Add(editor);

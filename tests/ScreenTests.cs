@@ -63,8 +63,7 @@ namespace DevDiaryControls.Tests
 
             Click(main, "Projects");
             SelectRow(Grid(Screen), "ProjectName", "Apollo");
-            typeof(Projects).GetMethod("dataGridViewProjects_CellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(Screen, new object[] { Grid(Screen), new DataGridViewCellEventArgs(0, Grid(Screen).CurrentRow.Index) });
+            Handler(Screen, "dataGridViewProjects_CellClick", Grid(Screen), new DataGridViewCellEventArgs(0, Grid(Screen).CurrentRow.Index));
             Click(Screen, "buttonClose");
             Assert.Empty(Rows(dm.getProjectsList("Apollo", true)));
         }
@@ -106,8 +105,7 @@ namespace DevDiaryControls.Tests
             Click(Screen, "buttonAdd");
             DataGridView grid = Grid(Screen);
             SelectRow(grid, "UrlName", "Docs");
-            typeof(URLs).GetMethod("dataGridViewUrls_CellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(Screen, new object[] { grid, new DataGridViewCellEventArgs(0, grid.CurrentRow.Index) });
+            Handler(Screen, "dataGridViewUrls_CellClick", grid, new DataGridViewCellEventArgs(0, grid.CurrentRow.Index));
             Find<TextBox>(Screen, "textBoxUrl").Text = "https://example.org/b";
             Click(Screen, "buttonSave");
             Assert.Equal("https://example.org/b", Rows(dm.getURLList(null, null)).Single()["Url"]);
@@ -189,7 +187,7 @@ namespace DevDiaryControls.Tests
         }
 
         private void MenuClick(string handler) =>
-            typeof(MinutesList).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Screen, new object[] { null, EventArgs.Empty });
+            Handler(Screen, handler, null, EventArgs.Empty);
 
         [Fact]
         public void EditedAudioMinutesStayAudioMinutes()

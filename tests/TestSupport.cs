@@ -130,8 +130,13 @@ namespace DevDiaryControls.Tests
         /// <summary>Clicks the named button as a user does (its Click handler runs).</summary>
         public static void Click(Control root, string name)
         {
-            Button button = Find<Button>(root, name);
-            typeof(Button).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+            Handler(Find<Button>(root, name), "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>Runs a control's non-public event handler (or On... method) with these arguments.</summary>
+        public static void Handler(Control target, string name, params object[] args)
+        {
+            target.GetType().GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(target, args);
         }
 
         public static IEnumerable<Control> AllControls(Control parent)
