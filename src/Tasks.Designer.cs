@@ -184,6 +184,7 @@ namespace DevDiaryControls
             this.setDueTimeToolStripMenuItem.Name = "setDueTimeToolStripMenuItem";
             this.setDueTimeToolStripMenuItem.Size = new System.Drawing.Size(238, 24);
             this.setDueTimeToolStripMenuItem.Text = "SetDueTime";
+            this.setDueTimeToolStripMenuItem.Click += new System.EventHandler(this.setDueTimeToolStripMenuItem_Click);
             // 
             // groupBox1
             // 

@@ -233,6 +233,11 @@ namespace DevDiaryControls
             refreshList();
         }
 
+        private void setDueTimeToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            dataGridViewProjects_CellDoubleClick(sender, new DataGridViewCellEventArgs(dataGridViewProjects.Columns["TodayDue"].Index, mouseLocation.RowIndex));
+        }
+
         private void buttonGo_Click(object sender, EventArgs e)
         {
             string Project = null;

@@ -135,7 +135,7 @@ namespace DevDiaryControls
 
         private void buttonDeleteDocument_Click(object sender, EventArgs e)
         {
-
+            deleteToolStripMenuItem_Click(sender, e);
         }
 
         private void dataGridViewProjects_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -591,6 +591,7 @@ namespace DevDiaryControls
             this.button2.TabIndex = 9;
             this.button2.Text = "Add to documents";
             this.button2.UseVisualStyleBackColor = true;
+            this.button2.Click += new System.EventHandler(this.editToolStripMenuItem_Click);
             // 
             // button1
             // 

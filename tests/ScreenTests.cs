@@ -250,6 +250,53 @@ namespace DevDiaryControls.Tests
         }
 
         [Fact]
+        public void FileManagerButtonsAndSetDueTimeDoWhatTheirMenusDo()
+        {
+            string folder = NewFolder();
+            foreach (string name in new[] { "a.txt", "b.txt" })
+            {
+                File.WriteAllText(Path.Combine(folder, name), name);
+                Assert.True(DevDiaryManager.AddTempFile(1, "General", name, name, Path.Combine(folder, name), name, "", "", "", "TempFiles", false));
+            }
+            Click(main, "tempPad");
+            DataGridView files = Grid(Screen);
+            files.ClearSelection();
+            Assert.Contains(Dialogs(() => Find<Button>(Screen, "buttonDeleteDocument").PerformClick()), t => t.Contains("Select a File"));
+            SelectRow(files, "DocumentName", "a.txt");
+            Dialogs(() => Find<Button>(Screen, "buttonDeleteDocument").PerformClick());
+            Assert.False(File.Exists(Path.Combine(Settings.Default.DocFolder, "1", "a.txt")));
+            SelectRow(files, "DocumentName", "b.txt");
+            Dialogs(() => Find<Button>(Screen, "button2").PerformClick(), dialog =>
+            {
+                if (!(dialog is AddDocumentFrm))
+                    return false;
+                Find<ComboBox>(dialog, "comboDocType").Text = "Design";
+                Dialogs(() => Click(dialog, "btnAddDocument"));
+                return true;
+            });
+            Assert.Empty(Rows(dm.getTempList(null, null)));
+            Assert.Equal("Design", Rows(dm.getDocumentsList(null, null)).Single()["Category"]);
+
+            dm.AddTask(true, "1", "General", "Call Carol", "", DateTime.Now.ToString("yyyy-MM-dd"), TaskType.Task, ReminderType.No, "", "", 0, "", null, true, false, 2);
+            Click(main, "buttonTasks");
+            foreach (string time in new[] { "16:45", "25:99" })
+            {
+                SelectRow(Grid(Screen), "TaskName", "Call Carol");
+                var shown = Dialogs(() => ((ContextMenuStrip)Grid(Screen).ContextMenuStrip).Items["setDueTimeToolStripMenuItem"].PerformClick(), dialog =>
+                {
+                    if (!(dialog is DevDiaryControls.Utilities.TodayDueEditor))
+                        return false;
+                    Find<TextBox>(dialog, "textBoxDue").Text = time;
+                    Click(dialog, "buttonOK");
+                    return true;
+                });
+                Assert.Equal(time == "25:99", shown.Any(t => t.Contains("Time not valid")));
+                Assert.Equal("16:45", Rows(dm.getTasksList(null, "Carol", FilterBy.Todays)).Single()["TodayDue"]);
+                Assert.Equal("16:45", Grid(Screen).Rows[0].Cells["TodayDue"].Value);
+            }
+        }
+
+        [Fact]
         public void ScreensShownAgainListWhatChangedMeanwhile()
         {
             string source = Path.Combine(NewFolder(), "plan.txt");

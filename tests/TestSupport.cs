@@ -59,7 +59,9 @@ namespace DevDiaryControls.Tests
                     return;
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && handled.Add(f)).ToList())
                 {
-                    shown.Add(form.Text + ": " + string.Join(" ", AllControls(form).Select(c => c.Text)));
+                    // Mono's message box draws its message itself rather than in a control.
+                    string message = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(form) as string;
+                    shown.Add(form.Text + ": " + message + string.Join(" ", AllControls(form).Select(c => c.Text)));
                     // Answered after this tick returns, so dialogs the answer opens are handled too.
                     form.BeginInvoke(new Action(() =>
                     {
