@@ -474,7 +474,7 @@ namespace DevDiaryControls
             }
             else
             {
-                if (DevDiaryManager.AddTempFile((int)proj.Value, proj.Name, docName, fileName, docSourcePath, destFileName, docDesc, "", "", "TempFiles", url))
+                if (DevDiaryManager.AddTempFile(1, "General", docName, fileName, docSourcePath, destFileName, docDesc, "", "", "TempFiles", url))
                 {
                     MessageBox.Show("File added");
                 }

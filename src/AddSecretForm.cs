@@ -158,8 +158,13 @@ namespace DevDiaryControls
             string appName = this.textBoxAppName.Text;
             string userName = this.textBoxUser.Text;
             string passWord = this.textBoxPass.Text;
-            // With no project selected, the cast yields null and the save call throws.
+            // With no project selected, the cast yields null: the user is asked to pick one.
             var selectedProject = (ComboBoxItem)comboProjects.SelectedItem;
+            if (selectedProject == null)
+            {
+                MessageBox.Show("Select a project");
+                return;
+            }
             if (this.openMode == OpenMode.add)
             {
                 this.dm.AddSecret(true, selectedProject.Value.ToString(), selectedProject.Name, secName, desc, "",
@@ -209,22 +214,17 @@ namespace DevDiaryControls
 
         private void AddSecretForm_Load(object sender, EventArgs e)
         {
-            FillProjectList();
             if (this.openMode == OpenMode.view)
             {
                 this.FillSecretDetails(this.secretID);
                 this.btnSaveSecret.Enabled = false;
-                return;
             }
             else if (this.openMode == OpenMode.edit)
             {
                 this.FillSecretDetails(this.secretID);
                 this.btnSaveSecret.Enabled = true;
-                return;
             }
-
-
-
+            FillProjectList();
         }
 
         /// <summary>

@@ -98,6 +98,12 @@ namespace DevDiaryControls
             string taskName = textBoxTaskName.Text;
             string taskDescription = textDocDesc.Text;
             ComboBoxItem selectedProject = (ComboBoxItem)comboProjects.SelectedItem;
+            // Typed text that matches no project leaves nothing selected.
+            if (selectedProject == null)
+            {
+                MessageBox.Show("Select a project");
+                return;
+            }
             string projectID = selectedProject.Value.ToString();
             string ProjectName = selectedProject.Name;
 
@@ -282,8 +288,7 @@ namespace DevDiaryControls
                 SelectedProject = ProjectName;
                 dateTimePickerDueDate.Value = DateTime.Parse(dueOn);
                 // This is checked first so its handler enables the group. In the No branch it is
-                // unchecked again, and that raises the handler, which writes RemType No to
-                // storage.
+                // unchecked again, which disables it.
                 checkEnableReminder.Checked = true;
                 if (remType == ReminderType.No.ToString())
                 {
@@ -355,10 +360,8 @@ namespace DevDiaryControls
             }
             else
             {
+                // The reminder is cleared in storage by Save, which stores RemType No.
                 groupBoxReminder.Enabled = false;
-                DataManager dataManager = new DataManager();
-                // Unchecking writes the change to storage right away, without waiting for Save.
-                dataManager.UpdateTask(taskID, "RemType", DataManager.ReminderType.No.ToString());
             }
             
             

@@ -21,8 +21,7 @@ namespace DevDiaryControls
         DataGridViewCellMouseEventArgs clickedItem;
         /// <summary>
         /// Last cell entered in the grid, set in dataGridViewProjects_CellEnter. Edit, Copy Path
-        /// and Copy Out use its row index, so they act on the focused row rather than on
-        /// SelectedRows[0], and they throw if no cell has been entered yet.
+        /// and Copy Out act on the grid's current row instead, which stays right after a refresh.
         /// </summary>
         DataGridViewCellEventArgs mouseLocation;
         /// <summary>
@@ -110,7 +109,7 @@ namespace DevDiaryControls
             else
                 buttonAddToLLM.Enabled = true;
             // Replacing DataSource regenerates rows, so the selection and the stored mouseLocation
-            // may no longer point to the same document.
+            // may no longer point to the same document; the menus read CurrentRow.
             dataGridViewProjects.DataSource = dataMgr.getDocumentsList(projId,queryText).Tables[0];
             dataGridViewProjects.Refresh();
         }
@@ -241,22 +240,21 @@ namespace DevDiaryControls
         }
 
         /// <summary>
-        /// The guard passes with zero selected rows, and the row edited is the one from
-        /// mouseLocation, not the selection.
+        /// Edits the grid's current row; more than one selected row, or no current row, is refused.
         /// </summary>
         private void editToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (dataGridViewProjects.SelectedRows.Count> 1)
+            if (dataGridViewProjects.SelectedRows.Count> 1 || dataGridViewProjects.CurrentRow == null)
             {
                 MessageBox.Show("Select a single row");
                 return;
             }
-            string DocumentID = dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["DocumentID"].Value.ToString();
-            string projectID = (string)dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["ProjectName"].Value;
-            string documentName = (string)dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["DocumentName"].Value;
+            string DocumentID = dataGridViewProjects.CurrentRow.Cells["DocumentID"].Value.ToString();
+            string projectID = (string)dataGridViewProjects.CurrentRow.Cells["ProjectName"].Value;
+            string documentName = (string)dataGridViewProjects.CurrentRow.Cells["DocumentName"].Value;
 
-            string category = (string)dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["Category"].Value;
-            string desc = (string)dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["Desc"].Value;
+            string category = (string)dataGridViewProjects.CurrentRow.Cells["Category"].Value;
+            string desc = (string)dataGridViewProjects.CurrentRow.Cells["Desc"].Value;
 
             AddDocumentFrm addDoc = new AddDocumentFrm();
             // The ProjectName cell is passed in the project-id argument position.
@@ -301,18 +299,17 @@ namespace DevDiaryControls
         }
 
         /// <summary>
-        /// Copies the absolute path, or the URL unchanged, of the row in mouseLocation to the
-        /// clipboard.
+        /// Copies the absolute path, or the URL unchanged, of the current row to the clipboard.
         /// </summary>
         private void copyPathToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (dataGridViewProjects.SelectedRows.Count > 1)
+            if (dataGridViewProjects.SelectedRows.Count > 1 || dataGridViewProjects.CurrentRow == null)
             {
                 MessageBox.Show("Select a single row");
                 return;
             }
 
-            string uri = dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["DocumentURI"].Value.ToString();
+            string uri = dataGridViewProjects.CurrentRow.Cells["DocumentURI"].Value.ToString();
             if (!isURL(uri))
                 uri = Properties.Settings.Default.DocFolder + uri;
             Clipboard.SetText(uri);
@@ -344,7 +341,7 @@ namespace DevDiaryControls
         }
 
         /// <summary>
-        /// Exports the file of the mouseLocation row to a folder the user picks, decrypting it when
+        /// Exports the file of the current row to a folder the user picks, decrypting it when
         /// the Version contains "Enc". Any exception only shows a generic failure message.
         /// </summary>
         private void copyOutMenuItem_Click(object sender, EventArgs e)
@@ -359,13 +356,13 @@ namespace DevDiaryControls
                     return;
                 }
 
-                string uri = dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["DocumentURI"].Value.ToString();
+                string uri = dataGridViewProjects.CurrentRow.Cells["DocumentURI"].Value.ToString();
                 if (isURL(uri))
                 {
                     MessageBox.Show("Copying not supported for URL/Google Docs in current app.");
                     return;
                 }
-                string version = dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["Version"].Value.ToString();
+                string version = dataGridViewProjects.CurrentRow.Cells["Version"].Value.ToString();
                 string fileName = System.IO.Path.GetFileName(uri);
                 bool isEncypted = false;
                 string enc_password = "";
@@ -379,9 +376,9 @@ namespace DevDiaryControls
                 uri = Properties.Settings.Default.DocFolder + uri;
 
                 FolderBrowserDialog path = new FolderBrowserDialog();
-                // The dialog result is ignored; if the user cancels, SelectedPath is empty and the
-                // target becomes "\" followed by the file name.
-                path.ShowDialog();
+                // A cancelled dialog ends the copy before anything is written.
+                if (path.ShowDialog() != DialogResult.OK)
+                    return;
                 if (isEncypted)
                 {
                     Prompt prmt = new Prompt("Enter Password", "Encrypted File", true);
@@ -575,10 +572,8 @@ namespace DevDiaryControls
                 if (MessageBox.Show("This will add all pending documents to the AI database to allow you to chat with those documents. Do you want to continue?", "Confirm Action", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     GoogleGeminiHelper.AllDocEmbeddingThreadFunctionWithProgressUpdate(progressBarLLM);
+                    buttonAddToLLM.Text = "Cancel Add Docs";
                 }
-                // The caption switches to Cancel even when the user answered No, so the next click
-                // cancels without anything having been started.
-                buttonAddToLLM.Text = "Cancel Add Docs";
             }
             else
             {
@@ -629,8 +624,9 @@ namespace DevDiaryControls
             if (!await DBXCloudAccess.EnsureValidAPIKey())
             {
                 MessageBox.Show("No valid API key found . Go to Settings->GenAI and fix t");
-                // This early return leaves the wait cursor on and the progress bar visible,
-                // because the finally block below has not been entered yet.
+                // The finally block below has not been entered yet, so the state is restored here.
+                Cursor.Current = Cursors.Default;
+                progressBarLLM.Visible = false;
                 return;
             }
             
@@ -663,6 +659,7 @@ namespace DevDiaryControls
                     catch (Exception ex)
                     {
                         Console.WriteLine("Error processing document: "+ex.Message);
+                        DevDiaryManager.lastError = ex.Message;
                         skippedCount++;
                     }
                 }
@@ -686,8 +683,8 @@ namespace DevDiaryControls
             }
             else if (skippedCount > 0)
             {
-                // With exactly one skip, DevDiaryManager.lastError is shown. An exception caught
-                // above does not set it, so the message may be stale or empty.
+                // With exactly one skip, DevDiaryManager.lastError is shown: the failure's own
+                // message, or the exception caught above.
                 if(skippedCount>1)
                     MessageBox.Show($"Skipped {skippedCount} document(s) due to errors or lack of matches.");
                 else

@@ -82,9 +82,10 @@ namespace DevDiaryControls
         {
             try
             {
-                // Stop first so the 500 ms timer cannot raise the prompt again while the modal box
-                // is open.
-                setupForm.Stop();
+                // Stop the timer that ticked first, so it cannot raise the prompt again while the
+                // modal box is open.
+                ((Timer)sender).Stop();
+                ((Timer)sender).Dispose();
                 DialogResult mbResult = MessageBox.Show("Doc folder not set. Go to Settings and select folder for saving documents", "Setup", MessageBoxButtons.OKCancel);
 
                 if(mbResult == DialogResult.OK)
@@ -137,7 +138,7 @@ namespace DevDiaryControls
 
                 // A null value, an empty string or a one-character path all count as "not set".
                 // Every call to this method while that holds starts another timer. Each timer
-                // shows its own prompt.
+                // shows its own prompt once.
                 if(Properties.Settings.Default.DocFolder == null || Properties.Settings.Default.DocFolder.Length < 2)
                 {
                     setupForm = new Timer();
@@ -528,8 +529,7 @@ namespace DevDiaryControls
             {
                 Title.Text = "Notes";
                 panelControlHolder.Controls.Clear();
-                // Restores the last notes view, which may be an editor or Settings as set in
-                // SwitchControl.
+                // Restores the last notes view, the list or an editor as set in SwitchControl.
                 if (activeNoteControl != null)
                 {
                     panelControlHolder.Controls.Add(activeNoteControl);

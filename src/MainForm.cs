@@ -144,6 +144,7 @@ namespace DevDiaryControls
             // A closed form cannot be shown again, so this flag makes the next open build a new
             // MainForm instead of reusing this one.
             CommonDataArea.mainFormClosed = true;
+            base.OnClosed(e);
         }
 
         private void mainControl1_Load(object sender, EventArgs e)

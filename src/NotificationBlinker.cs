@@ -155,6 +155,9 @@ namespace DevDiaryControls
             }
             catch(Exception ex)
             {
+                // A stage whose icon can't be loaded is passed, so the next ticks (they go on
+                // while the box is open) don't fail on it again.
+                CommonDataArea.timeCounter++;
                 LogWrite.WriteLog("loading Blinker failed->"+ex.Message);
                 MessageBox.Show(ex.Message);
             }
@@ -163,6 +166,7 @@ namespace DevDiaryControls
         private void NotificationBlinker_MouseDown(object sender, MouseEventArgs e)
         {
             this.mouseDown = true;
+            lastLocation = e.Location;
         }
 
         private void NotificationBlinker_MouseMove(object sender, MouseEventArgs e)
@@ -170,8 +174,8 @@ namespace DevDiaryControls
             if (this.mouseDown)
             {
                 // e.X and e.Y are relative to the form, so the form moves by the cursor's offset
-                // from its own corner on each move event.
-                this.SetDesktopLocation(this.Location.X + e.X, this.Location.Y + e.Y );
+                // from the point it was grabbed at.
+                this.SetDesktopLocation(this.Location.X - lastLocation.X + e.X, this.Location.Y - lastLocation.Y + e.Y );
                 LogWrite.WriteLog("X"+Location.X.ToString()+":"+lastLocation.X.ToString()+":"+e.X.ToString()+"Calc X=" + (Location.X - lastLocation.X + e.X).ToString()+
                     "Y"+Location.Y.ToString()+":"+lastLocation.Y.ToString()+":"+e.Y.ToString());
             }

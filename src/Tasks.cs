@@ -730,7 +730,7 @@ namespace DevDiaryControls
                 }
                 refreshList();
             }
-
+            dateSelectionForm.Dispose();
         }
     }
 }

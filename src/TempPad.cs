@@ -166,8 +166,8 @@ namespace DevDiaryControls
                     selectedDocId = oItem.Cells["DocumentID"].Value.ToString();
                     selectedFolder = (string)oItem.Cells["ProjectName"].Value;
                     selectedDocName = (string)oItem.Cells["DocumentName"].Value;
-                    selectedCategory = (string)oItem.Cells["Category"].Value;
-                    selectedDesc = (string)oItem.Cells["Desc"].Value;
+                    selectedCategory = oItem.Cells["Category"].Value.ToString();
+                    selectedDesc = oItem.Cells["Desc"].Value.ToString();
                     selectedDocURI = (string)oItem.Cells["DocumentURI"].Value;
                     int.TryParse(oItem.Cells["Type"].Value.ToString(), out selectedType);
                     dtype = (DataManager.DocumentTypes)selectedType;
@@ -196,8 +196,8 @@ namespace DevDiaryControls
                 string selectedDocId = dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["DocumentID"].Value.ToString();
                 string selectedFolder = (string)dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["ProjectName"].Value;
                 string selectedDocName = (string)dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["DocumentName"].Value;
-                string selectedCategory = (string)dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["Category"].Value;
-                string selectedDesc = (string)dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["Desc"].Value;
+                string selectedCategory = dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["Category"].Value.ToString();
+                string selectedDesc = dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["Desc"].Value.ToString();
                 string selectedDocURI = (string)dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["DocumentURI"].Value;
                 string selectedType = dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["Type"].Value.ToString();
                 int typeAsInt = 0;
@@ -219,9 +219,8 @@ namespace DevDiaryControls
 
         private void dataGridViewProjects_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
-            // The current-cell position is saved here so the context-menu handlers can find the
-            // row they act on. It stays null until a cell has been entered, and the handlers that
-            // read it then throw.
+            // The current-cell position is saved here so MoveToDocs can find the row it acts on.
+            // Copy Path and Copy Out read the grid's current row instead.
             mouseLocation = e;
         }
 
@@ -257,10 +256,16 @@ namespace DevDiaryControls
 
         private void copyPathToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string fileName = dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["DocumentURI"].Value.ToString();
-            // The DocFolder prefix is always added here, with no Link or URL check, so for a link
-            // entry the copied text is not a usable path.
-            fileName = Settings.Default.DocFolder + fileName;
+            if (dataGridViewProjects.CurrentRow == null)
+            {
+                MessageBox.Show("Select a row");
+                return;
+            }
+            string fileName = dataGridViewProjects.CurrentRow.Cells["DocumentURI"].Value.ToString();
+            string type = dataGridViewProjects.CurrentRow.Cells["Type"].Value.ToString();
+            // As on a double-click, a link entry or a URL is copied as stored.
+            if (type != ((int)DataManager.DocumentTypes.URL).ToString() && !DataManager.isURL(fileName))
+                fileName = Settings.Default.DocFolder + fileName;
             Clipboard.SetText(fileName);
         }
 
@@ -300,9 +305,8 @@ namespace DevDiaryControls
             // Check if the data being dragged is in a format that can be handled.
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
-                // Choosing Move here only changes the cursor. The drop handler has the dialog add
-                // the files and never deletes the sources itself.
-                e.Effect = DragDropEffects.Move; // Move is recommended, can also use Copy
+                // Copy: the dialog copies the files in, and a cancelled add keeps the sources.
+                e.Effect = DragDropEffects.Copy;
             }
             else
             {
@@ -353,11 +357,11 @@ namespace DevDiaryControls
             try
             {
 
-                string fileName = dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["DocumentURI"].Value.ToString();
+                string fileName = dataGridViewProjects.CurrentRow.Cells["DocumentURI"].Value.ToString();
                 // The copied file is named from the Notes column, not the stored URI. An empty
                 // Notes value makes the target the chosen folder itself, which the catch below
                 // reports as a failure.
-                string fileTitle = dataGridViewProjects.Rows[mouseLocation.RowIndex].Cells["Notes"].Value.ToString();
+                string fileTitle = dataGridViewProjects.CurrentRow.Cells["Notes"].Value.ToString();
                 fileName = Settings.Default.DocFolder + fileName;
 
                 FolderBrowserDialog oF = new FolderBrowserDialog();
@@ -724,6 +728,7 @@ namespace DevDiaryControls
                     {
                         // Log any unexpected errors but continue processing
                         Console.WriteLine($"Error processing document: {ex.Message}");
+                        DevDiaryManager.lastError = ex.Message;
                         // A thrown exception counts as a skip, just like a false return, so one
                         // bad row never stops the rows after it.
                         skippedCount++;
@@ -755,9 +760,8 @@ namespace DevDiaryControls
                 else
                 {
                     // With exactly one skip and no successes, the message from
-                    // DevDiaryManager.lastError is shown instead of a count. That text comes from
-                    // the last call that set it, which may not be this row when the skip came from
-                    // an exception.
+                    // DevDiaryManager.lastError is shown instead of a count: the failure's own
+                    // message, or the exception caught above.
                     MessageBox.Show(DevDiaryManager.lastError);
                 }
 

@@ -81,6 +81,28 @@ namespace DevDiaryControls.Tests
         }
 
         [Fact]
+        public void BlinkerStageWithAMissingIconWarnsOnce()
+        {
+            string folder = Environment.CurrentDirectory;
+            using (var blinker = new NotificationBlinker())
+            {
+                blinker.Show();
+                // Half an hour of warning, and the late icon can't be found.
+                Environment.CurrentDirectory = TestSupport.NewFolder();
+                try
+                {
+                    CommonDataArea.timeCounter = 3600;
+                    Assert.Single(TestSupport.Dialogs(() => TestSupport.WaitUntil(() => false, 3)));
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = folder;
+                    CommonDataArea.timeCounter = 0;
+                }
+            }
+        }
+
+        [Fact]
         public void WeeklyReminderFiresOnItsDayOnly()
         {
             DateTime now = DateTime.Today.AddHours(10);

@@ -128,6 +128,10 @@ namespace DevDiaryControls.Tests
                     prompt.DialogResult = DialogResult.OK;
                     return false;
                 });
+                ComboBox projects = Find<ComboBox>(dialog, "comboProjects");
+                projects.SelectedIndex = -1;
+                Assert.Contains(Dialogs(() => Click(dialog, "btnSaveSecret")), t => t.Contains("Select a project"));
+                projects.SelectedIndex = 0;
                 Dialogs(() => Click(dialog, "btnSaveSecret"));
                 return true;
             });
@@ -250,6 +254,38 @@ namespace DevDiaryControls.Tests
         }
 
         [Fact]
+        public void TaskDialogAsksForAProjectAndSavesTheReminderOnlyOnSave()
+        {
+            dm.AddTask(true, "1", "General", "Call Bob", "", DateTime.Now.ToString("yyyy-MM-dd"), TaskType.Reminder, ReminderType.Daily, "", "9:00 AM", 0, "", null, false, false, 2);
+            Click(main, "buttonTasks");
+            SelectRow(Grid(Screen), "TaskName", "Call Bob");
+            // The reminder switched off, then Cancel: the stored reminder stays.
+            Dialogs(() => MenuClick("editToolStripMenuItem_Click"), dialog =>
+            {
+                if (!(dialog is AddTask))
+                    return false;
+                Find<CheckBox>(dialog, "checkEnableReminder").Checked = false;
+                Click(dialog, "button2");
+                return true;
+            });
+            Assert.Equal("Daily", Rows(dm.getTasksByID(Rows(dm.getTasksList(null, "Bob", FilterBy.All)).Single()["TaskID"].ToString())).Single()["RemType"]);
+
+            // A new task whose project text matches no project.
+            var shown = new System.Collections.Generic.List<string>();
+            Dialogs(() => Click(Screen, "buttonNewTask"), dialog =>
+            {
+                if (!(dialog is AddTask))
+                    return false;
+                Find<TextBox>(dialog, "textBoxTaskName").Text = "Write report";
+                Find<ComboBox>(dialog, "comboProjects").Text = "nomatch";
+                shown = Dialogs(() => Click(dialog, "button1"));
+                return false;
+            });
+            Assert.Contains(shown, t => t.Contains("Select a project"));
+            Assert.Empty(Rows(dm.getTasksList(null, "report", FilterBy.All)));
+        }
+
+        [Fact]
         public void FileManagerButtonsAndSetDueTimeDoWhatTheirMenusDo()
         {
             string folder = NewFolder();
@@ -277,6 +313,32 @@ namespace DevDiaryControls.Tests
             Assert.Empty(Rows(dm.getTempList(null, null)));
             Assert.Equal("Design", Rows(dm.getDocumentsList(null, null)).Single()["Category"]);
 
+            // A file dropped from the file manager is copied in (the source is kept), with no
+            // project picked in the dialog.
+            string dropped = Path.Combine(folder, "c.txt");
+            File.WriteAllText(dropped, "c");
+            var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { dropped }), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+            Handler(Screen, "dataGridViewProjects_DragEnter", files, drop);
+            Assert.Equal(DragDropEffects.Copy, drop.Effect);
+            var added = new System.Collections.Generic.List<string>();
+            Dialogs(() => Handler(Screen, "dataGridViewProjects_DragDrop", files, drop), dialog =>
+            {
+                if (!(dialog is AddDocumentFrm))
+                    return false;
+                Find<ComboBox>(dialog, "comboProjects").Text = "nomatch";
+                added = Dialogs(() => Click(dialog, "btnAddDocument"));
+                return false;
+            });
+            Assert.Contains(added, t => t.Contains("File added"));
+            // A Drive file has no description stored.
+            dm.AddTempFile(0, "General", "drive.txt", "", "https://drive.google.com/uc?id=7", null, "", "", "TempFiles", DocumentTypes.TempFiles, "7");
+            Click(main, "Documents");
+            Click(main, "tempPad");
+            files = Grid(Screen);
+            Assert.Equal(2, Rows(dm.getTempList(null, null)).Length);
+            SelectRow(files, "DocumentName", "drive.txt");
+            Assert.Contains(Dialogs(() => MenuClick("editToolStripMenuItem_Click")), t => t.StartsWith("Add"));
+
             dm.AddTask(true, "1", "General", "Call Carol", "", DateTime.Now.ToString("yyyy-MM-dd"), TaskType.Task, ReminderType.No, "", "", 0, "", null, true, false, 2);
             Click(main, "buttonTasks");
             foreach (string time in new[] { "16:45", "25:99" })
@@ -294,6 +356,17 @@ namespace DevDiaryControls.Tests
                 Assert.Equal("16:45", Rows(dm.getTasksList(null, "Carol", FilterBy.Todays)).Single()["TodayDue"]);
                 Assert.Equal("16:45", Grid(Screen).Rows[0].Cells["TodayDue"].Value);
             }
+        }
+
+        [Fact]
+        public void DocumentsCopyOutWithTheFolderPickerCancelledCopiesNothing()
+        {
+            string folder = NewFolder();
+            File.WriteAllText(Path.Combine(folder, "alpha.txt"), "alpha");
+            DevDiaryManager.AddDocument(1, "General", "alpha", "alpha.txt", Path.Combine(folder, "alpha.txt"), "d", "1", "", "Design", false);
+            Click(main, "Documents");
+            SelectRow(Grid(Screen), "DocumentName", "alpha");
+            Assert.DoesNotContain(Dialogs(() => MenuClick("copyOutMenuItem_Click")), t => t.Contains("File Cop"));
         }
 
         [Fact]
