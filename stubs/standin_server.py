@@ -2,9 +2,10 @@
 """Stand-in server for the outside services Digital Brain calls (see README: stand-ins).
 
 Loopback only. Usage: standin_server.py PORT DATA_DIR
-Answers the Google Drive v3, Sheets v4, Docs v1, Calendar v3 and Gmail v1 requests the program
-sends, keeping Drive files and spreadsheets in memory; calendar events are read from
-DATA_DIR/calendar.json ([{"summary": ..., "start": "2026-01-01T10:00:00Z"}]) on each request.
+Answers the Google Drive v3, Sheets v4, Docs v1 and Calendar v3 requests the program sends,
+keeping Drive files and spreadsheets in memory; calendar events are read from
+DATA_DIR/calendar.json ([{"summary": ..., "start": "2026-01-01T10:00:00Z"}], or "date":
+"2026-01-01" for an all-day event) on each request.
 It also answers the OpenAI (v1/models, embeddings, chat/completions, audio/transcriptions) and
 Gemini (v1beta models, embedContent, generateContent, Files API upload) requests. No model runs
 here: embeddings are word-hash vectors, answers are the context sentences sharing most words with
@@ -15,7 +16,7 @@ Each request is logged to DATA_DIR/requests.log.
 """
 import base64, gzip, hashlib, io, json, math, re, struct, sys, threading, uuid, wave
 from email.parser import BytesParser
-from datetime import datetime, timezone
+from datetime import datetime, timedelta, timezone
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from pathlib import Path
 from urllib.parse import urlparse, parse_qs, unquote
@@ -188,6 +189,8 @@ def g_files_get(h, raw, fid):
     if f is None:
         return h.error(404, "File not found: " + fid)
     if h.query.get("alt") == "media":
+        if f["mimeType"].startswith("application/vnd.google-apps."):
+            return h.error(403, "Only files with binary content can be downloaded. Use Export with Docs Editors files.")
         return h.send(200, f["_content"], f["mimeType"])
     h.send(200, public(f))
 
@@ -280,7 +283,7 @@ def g_values_update(h, raw, sid, rng):
     h.send(200, {"spreadsheetId": sid, "updatedRange": rng, "updatedRows": len(values)})
 
 
-# ---- Docs v1, Gmail v1, Calendar v3 ----
+# ---- Docs v1, Drive account, Calendar v3 ----
 def g_document(h, raw, did):
     f = files.get(did)
     if f is None or f["mimeType"] != "application/vnd.google-apps.document":
@@ -290,8 +293,8 @@ def g_document(h, raw, did):
     h.send(200, {"documentId": did, "title": f["name"], "body": {"content": [{"sectionBreak": {}}] + content}})
 
 
-def g_profile(h, raw, user):
-    h.send(200, {"emailAddress": "user@standin.test", "messagesTotal": 0})
+def g_about(h, raw):
+    h.send(200, {"user": {"emailAddress": "user@standin.test", "displayName": "Stand-in user"}})
 
 
 def parse_time(text):
@@ -302,9 +305,15 @@ def g_events(h, raw, calendar):
     path = DATA_DIR / "calendar.json"
     events = json.loads(path.read_text()) if path.exists() else []
     low, high = parse_time(h.query["timeMin"]), parse_time(h.query["timeMax"])
-    items = sorted((e for e in events if low <= parse_time(e["start"]) <= high), key=lambda e: parse_time(e["start"]))
-    h.send(200, {"items": [{"summary": e["summary"], "start": {"dateTime": e["start"]},
-                            "htmlLink": "https://calendar.google.com/event?eid=" + uuid.uuid5(uuid.NAMESPACE_URL, e["summary"] + e["start"]).hex}
+    # An all-day event is listed when its day (UTC here) overlaps the window.
+    def span(e):
+        if "date" in e:
+            day = datetime.fromisoformat(e["date"]).replace(tzinfo=timezone.utc)
+            return day, day + timedelta(days=1)
+        return parse_time(e["start"]), parse_time(e["start"])
+    items = sorted((e for e in events if span(e)[0] <= high and span(e)[1] >= low), key=lambda e: span(e)[0])
+    h.send(200, {"items": [{"summary": e["summary"], "start": {"date": e["date"]} if "date" in e else {"dateTime": e["start"]},
+                            "htmlLink": "https://calendar.google.com/event?eid=" + uuid.uuid5(uuid.NAMESPACE_URL, e["summary"] + e.get("start", e.get("date"))).hex}
                            for e in items]})
 
 
@@ -469,7 +478,7 @@ def oa_transcribe(h, raw):
 ROUTES = {
     "GET": [(r"/drive/v3/files", g_files_list), (r"/drive/v3/files/([^/]+)", g_files_get),
             (r"/v4/spreadsheets/([^/]+)", g_sheet_get), (r"/v4/spreadsheets/([^/]+)/values/([^/]+)", g_values_get),
-            (r"/v1/documents/([^/]+)", g_document), (r"/gmail/v1/users/([^/]+)/profile", g_profile),
+            (r"/v1/documents/([^/]+)", g_document), (r"/drive/v3/about", g_about),
             (r"/calendar/v3/calendars/([^/]+)/events", g_events),
             (r"/v1beta/models", gm_models), (r"/v1/models", oa_models)],
     "POST": [(r"/drive/v3/files", g_files_create), (r"/upload/drive/v3/files", g_upload_start),

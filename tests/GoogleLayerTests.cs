@@ -108,6 +108,12 @@ namespace DevDiaryControls.Tests
             // Nothing newer than the watermarks: a second pass changes nothing.
             Assert.Equal(0, GDocumentsSync.SyncProjects());
             Assert.Equal(0, GDocumentsSync.SyncDocuments());
+
+            // A download that fails leaves no file, which a later pass would take as present.
+            string nativeDoc = UploadToDrive("Plan", "application/vnd.google-apps.document", "Goal: ship");
+            string local = Path.Combine(Settings.Default.DocFolder, "Plan");
+            Assert.False(GDocumentsSync.DownloadFile(nativeDoc, local));
+            Assert.False(File.Exists(local));
         }
 
         [Fact]
@@ -153,6 +159,8 @@ namespace DevDiaryControls.Tests
             string docId = UploadToDrive("Plan", "application/vnd.google-apps.document", "Goal: ship\nOwner: Ann\n");
             Assert.Equal("Goal: ship\nOwner: Ann\n", GDocumentManagement.GetGoogleDocTextFromUrl($"https://docs.google.com/document/d/{docId}/edit"));
             Assert.Equal("Plan", GDocumentManagement.lastProcessedFileName);
+            // Read through Drive, a Docs editor file can't be downloaded: no path is returned.
+            Assert.Null(GDocumentManagement.DownloadFromGoogleDrive($"https://drive.google.com/file/d/{docId}/view"));
 
             var sheets = GoogAppAuth.GetSheetsService();
             var created = sheets.Spreadsheets.Create(new Spreadsheet
@@ -198,7 +206,8 @@ namespace DevDiaryControls.Tests
             Settings.Default.CalendarReminderBefore = 2;
             string Start(int minutes) => DateTime.UtcNow.AddMinutes(minutes).ToString("yyyy-MM-dd'T'HH:mm:ss'Z'");
             File.WriteAllText(Path.Combine(standIn.DataFolder, "calendar.json"),
-                $"[{{\"summary\":\"Standup\",\"start\":\"{Start(1)}\"}},{{\"summary\":\"Review\",\"start\":\"{Start(30)}\"}},{{\"summary\":\"Past\",\"start\":\"{Start(-5)}\"}}]");
+                $"[{{\"summary\":\"Standup\",\"start\":\"{Start(1)}\"}},{{\"summary\":\"Review\",\"start\":\"{Start(30)}\"}},{{\"summary\":\"Past\",\"start\":\"{Start(-5)}\"}}," +
+                $"{{\"summary\":\"Holiday\",\"date\":\"{DateTime.UtcNow:yyyy-MM-dd}\"}}]");
             var events = GoogAppAuth.GetNext2MinuteEventNames();
             Assert.Equal("Standup", Assert.Single(events)[0]);
         }

@@ -128,17 +128,19 @@ namespace DevDiaryControls.Common
                             new FileDataStore(credPath, fullPath: true)).Result;
 
                         Console.WriteLine("Credential file saved to: " + credPath);
-                        var service = new GmailService(new BaseClientService.Initializer()
+                        var service = new DriveService(new BaseClientService.Initializer()
                         {
-                            BaseUri = ApiBaseUri(""),
+                            BaseUri = ApiBaseUri("drive/v3/"),
                             HttpClientInitializer = Credential,
                             ApplicationName = "App name"
                         });
 
-                        // This profile call makes a live request with the loaded token, so a
-                        // revoked or unusable token throws here and the method returns false.
-                        var profile = service.Users.GetProfile("me").Execute();
-                        string emailAddress = profile.EmailAddress;
+                        // This account call makes a live request with the loaded token (Drive is in
+                        // the scope set), so a revoked or unusable token throws here and the method
+                        // returns false.
+                        var about = service.About.Get();
+                        about.Fields = "user";
+                        string emailAddress = about.Execute().User.EmailAddress;
                         if (Credential != null)
                             return true;
                         else
@@ -519,14 +521,14 @@ namespace DevDiaryControls.Common
                     bool isAuthenticated = AuthenticateRecentFilesCollect(false); // Set createNew to false for normal authentication
                     // AuthenticateRecentFilesCollect may leave CredentialRecentFiles null while
                     // returning true when it falls back to the backup sign-in, which makes the
-                    // Flow access below throw.
+                    // access below throw.
                     if (!isAuthenticated)
                     {
                         throw new Exception("Authentication failed. Unable to retrieve credentials.");
                     }
                 }
 
-                if (!(CredentialRecentFiles.Flow is ITokenAccess tokenAccess))
+                if (!(CredentialRecentFiles is ITokenAccess tokenAccess))
                 {
                     throw new Exception("The current credential does not support ID token generation.");
                 }
@@ -793,9 +795,9 @@ namespace DevDiaryControls.Common
             foreach (var eventItem in events)
             {
                 LogWrite.WriteLogGCE("Filtering events");
-                // All-day events have no Start.DateTime, so Value throws here and the whole call
-                // fails instead of skipping them.
-                if (eventItem.Start.DateTime.Value.ToLocalTime() >= now &&
+                // All-day events have no Start.DateTime and are skipped.
+                if (eventItem.Start.DateTime.HasValue &&
+                    eventItem.Start.DateTime.Value.ToLocalTime() >= now &&
                     eventItem.Start.DateTime.Value.ToLocalTime() <= TimeMax)
                 {
                     object[] value = new object[3];

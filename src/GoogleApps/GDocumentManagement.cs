@@ -85,9 +85,9 @@ namespace DevDiaryControls.GoogleApps
                                     break;
                             }
                         };
-                    // A failed download is only reported through the progress handler, so the path
-                    // is still returned and the file may be partial or empty.
-                    downloadRequest.Download(fileStream);
+                    // A failed download returns no path.
+                    if (downloadRequest.DownloadWithStatus(fileStream).Status != DownloadStatus.Completed)
+                        return null;
                 }
 
                 return filePath; // This is your local file path
@@ -143,10 +143,9 @@ namespace DevDiaryControls.GoogleApps
         {
             var uri = new Uri(googleDocUrl);
             var segments = uri.Segments;
-            // Takes the second-to-last path segment, so a link whose path ends in an action
-            // segment (such as ".../d/<id>/edit") yields the id. A link with fewer than two
-            // segments makes the index negative and throws.
-            return segments[segments.Length - 2].TrimEnd('/');
+            // Takes the path segment after "d/", so a link with or without an action segment
+            // after the id (".../d/<id>/edit" or ".../d/<id>") yields the id.
+            return segments[Array.IndexOf(segments, "d/") + 1].TrimEnd('/');
         }
 
     }

@@ -11,6 +11,7 @@ using Google;
 using Google.Apis.Auth.OAuth2;
 using Google.Apis.Drive.v3;
 using Google.Apis.Upload;
+using Google.Apis.Download;
 using Google.Apis.Requests;
 
 
@@ -243,8 +244,16 @@ namespace DevDiaryControls.GoogleApps
                 var file = request.Execute();
 
                 // FileMode.Create overwrites any existing file at this path.
-                using var stream = new FileStream(localPath, FileMode.Create);
-                driveService.Files.Get(fileId).Download(stream);
+                IDownloadProgress progress;
+                using (var stream = new FileStream(localPath, FileMode.Create))
+                    progress = driveService.Files.Get(fileId).DownloadWithStatus(stream);
+                // A failed download leaves no file behind, so a later run tries it again.
+                if (progress.Status != DownloadStatus.Completed)
+                {
+                    File.Delete(localPath);
+                    LogWrite.WriteLogGCE("DownloadFile -> " + progress.Exception?.Message);
+                    return false;
+                }
                 return true;
             }
             catch (Exception e)
@@ -1179,9 +1188,6 @@ namespace DevDiaryControls.GoogleApps
                                 dataManager.IncrementTaskUploadRetry(taskID);
                             }
                             uploadCounter++;
-                            // This clears the update flag whether or not the sheet update
-                            // succeeded, so this row is not sent again until it changes locally.
-                            dataManager.SetTaskUpdateFlag(taskID, 0);
                             continue;
                         }
                         // The new GUID is created before the sheet insert. If the insert fails,
@@ -1766,10 +1772,10 @@ namespace DevDiaryControls.GoogleApps
                 var fileList = new List<Google.Apis.Drive.v3.Data.File>();
                 DateTime currentTime = DateTime.UtcNow;
                 TimeSpan diff = currentTime - lastCollected;
-                // The look-back window is counted in whole days from now and capped at 120. For
-                // example, 3 days and 5 hours since the last collection gives diff.Days = 3, so
-                // the start is now minus 3 days. A gap of 200 days is cut to 120.
-                int totalDays = (diff.Days < 120) ? diff.Days : 120;
+                // The look-back window is counted in days from now, rounded up, and capped at 120.
+                // For example, 3 days and 5 hours since the last collection gives 4 days, so the
+                // start is now minus 4 days. A gap of 200 days is cut to 120.
+                int totalDays = (diff.TotalDays < 120) ? (int)Math.Ceiling(diff.TotalDays) : 120;
                 // Calculate the start and end times
                 string startTime = (diff.Days == 0)
                     ? currentTime.AddDays(-1).ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'") // 24 hours back
