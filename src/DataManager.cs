@@ -530,10 +530,8 @@ namespace DevDiaryControls
                         }
                     }
                 }
-                // The fail reason is also copied into the document's Notes column. This runs on a
-                // second connection after the tracking connection has been disposed.
-                UpdateDocument(documentID, "Notes", failReason);
-
+                // Notes keeps the original file name that Copy Out and DeleteTempFile go by; the
+                // fail reason stays in TrackTempFileToDocConv.
                 return true;
             }
             catch (Exception ex)
@@ -629,6 +627,10 @@ namespace DevDiaryControls
             m_dbConnection.Open();
             SQLiteCommand command = new SQLiteCommand("SELECT * FROM documents", m_dbConnection);
             SQLiteDataReader reader = command.ExecuteReader();
+            // A failure (the folder search, or Invoke once the dialog is gone) ends the scan here,
+            // not the process; the reader and connection are closed either way.
+            try
+            {
             while (reader.Read())
             {
                 string fileName = reader["DocumentURI"].ToString();
@@ -681,15 +683,16 @@ namespace DevDiaryControls
                                  destinationPath = Path.Combine(destinationFolder, Path.GetFileName(fileName));
                                 File.Copy(filesFound[0], destinationPath, true);
                                 recoveredFiles++;
+                                // Reported only once the copy has worked.
+                                mesg = "Copied and Recovered  -> " + fileName;
+                                parentControl.Invoke(new MethodInvoker(() => UpdateProgressDialog(mesg)));
+                                LogWrite.WriteLog("Successfully copied " + filesFound[0] + " to " + destinationFolder);
                             }
                             catch (Exception e)
                             {
                                 LogWrite.WriteLog("Failed to copy" + filesFound[0] + " to " + destinationPath);
                                 LogWrite.WriteLog("Exception details ->" + e.Message);
                             }
-                        mesg = "Copied and Recovered  -> " + fileName;
-                        parentControl.Invoke(new MethodInvoker(() => UpdateProgressDialog(mesg)));
-                        LogWrite.WriteLog("Successfully copied " + filesFound[0] + " to " + destinationFolder);
                     }
                     else
                     {
@@ -704,18 +707,26 @@ namespace DevDiaryControls
 
             // Close the dialog after the copying is complete
             parentControl.Invoke(new MethodInvoker(() => UpdateProgressDialog("Completed")));
-            reader.Close();
-            m_dbConnection.Close();
+            }
+            catch (Exception e)
+            {
+                LogWrite.WriteLog("CheckAndCopyFiles->" + e.Message);
+            }
+            finally
+            {
+                reader.Close();
+                m_dbConnection.Close();
+            }
         }
 
         private void UpdateProgressDialog(string mesg)
         {
+            // Every message moves the progress bar. If the documents table is empty, totalFiles is
+            // 0 and the bar stays where it is.
+            if (totalFiles > 0)
+                progressBar.Value = (int)((float)processedFiles / totalFiles * 100);
             if (mesg == null)
             {
-                // A null message updates the progress bar; any other message only updates the
-                // label. If the documents table is empty, totalFiles is 0 and the float division
-                // gives NaN.
-                progressBar.Value = (int)((float)processedFiles / totalFiles * 100);
                 label.Text = "Processed " + processedFiles + " of " + totalFiles + " files - Missing Files->" + missingFiles + " Recovered->" + recoveredFiles;
             }
             else
@@ -2131,7 +2142,7 @@ namespace DevDiaryControls
                 command.Parameters.AddWithValue("@documentID", documentID);
                 command.ExecuteNonQuery();
 
-                conn.Close();
+                m_dbConnection.Close();
 
                 return true;
             }
@@ -3895,6 +3906,7 @@ namespace DevDiaryControls
                     LogWrite.WriteLog("Updated");
                 }
             }
+            m_dbConnection.Close();
         }
 
         public static bool isURL(string path)

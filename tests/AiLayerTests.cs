@@ -222,6 +222,8 @@ namespace DevDiaryControls.Tests
             Assert.False(TestSupport.Await(DevDiaryManager.ProcessSingleFile(gif, true)));
             Assert.StartsWith("Unsupported file type", DevDiaryManager.lastError);
             Assert.True(dm.IsTempfileMarkedFailed(gif["DocumentID"].ToString()));
+            // The original name stays in Notes, where Copy Out takes the file name from.
+            Assert.Equal("pic.gif", Rows(dm.getTempList(null, "pic")).Single()["Notes"]);
             DataRow big = temps.Single(r => (string)r["DocumentName"] == "pic.gif");
             File.WriteAllBytes(Path.Combine(docFolder, "0", "pic.gif"), new byte[10485761]);
             Assert.False(TestSupport.Await(DevDiaryManager.ProcessSingleFile(big, true)));
@@ -236,6 +238,18 @@ namespace DevDiaryControls.Tests
         {
             CommonDataArea.TempFileProcessingComplted.Reset();
             DevDiaryManager.StartTempFileProcessingThread();
+            Assert.True(CommonDataArea.TempFileProcessingComplted.WaitOne(TimeSpan.FromSeconds(20)));
+
+            // A pass whose progress report fails (the collecting dialog was closed) doesn't stop
+            // the passes after it.
+            var reported = new System.Threading.ManualResetEvent(false);
+            CommonDataArea.progressCallback = (percent, message) => { reported.Set(); throw new ObjectDisposedException("GDriveFileCollect"); };
+            CommonDataArea.TempFileProcessingTrigger.Set();
+            Assert.True(reported.WaitOne(TimeSpan.FromSeconds(20)));
+            System.Threading.Thread.Sleep(1000);
+            CommonDataArea.progressCallback = null;
+            CommonDataArea.TempFileProcessingComplted.Reset();
+            CommonDataArea.TempFileProcessingTrigger.Set();
             Assert.True(CommonDataArea.TempFileProcessingComplted.WaitOne(TimeSpan.FromSeconds(20)));
         }
 

@@ -676,9 +676,9 @@ namespace DevDiaryControls.Controllers
                 if (documentPath != null)
                 {
 
-                    // Minutes with audio store an RTF path. The matching .wav is deleted alongside
-                    // it. File.Delete does nothing when the file is absent.
-                    string audioPath = documentPath.Replace(".rtf", ".wav");
+                    // Minutes with audio store an RTF path. The matching .wav, kept in the Minutes
+                    // folder, is deleted alongside it. File.Delete does nothing when the file is absent.
+                    string audioPath = documentPath.EndsWith(".rtf") ? Settings.Default.DocFolder + "\\Minutes\\" + documentPath.Substring(documentPath.LastIndexOf('\\') + 1).Replace(".rtf", ".wav") : documentPath;
                     System.IO.File.Delete(documentPath);
                     System.IO.File.Delete(audioPath);
                 }
@@ -828,21 +828,20 @@ namespace DevDiaryControls.Controllers
                     {
                         continue; // Skip this round if another instance is running
                     }
-                    bool apiKeyValid = await DBXCloudAccess.EnsureValidAPIKey(); // Ensure API Key validation
-
-                    if (!apiKeyValid)
-                    {
-                        LogWrite.WriteLog("TempFileProcessingThread->No valid AI key");
-                        // Released by hand here because this path leaves before the try/finally
-                        // that normally releases it.
-                        semaphore.Release();
-                        CommonDataArea.TempFileProcessingComplted.Set();
-                        continue;
-                    }
-                    CommonDataArea.progressCallback?.Invoke(0, "Step 3: Start processing files to attach to projects");
-
+                    // Everything after the semaphore is taken is inside the try, so the finally
+                    // releases it on every path, a failed key check or progress report included.
                     try
                     {
+                        bool apiKeyValid = await DBXCloudAccess.EnsureValidAPIKey(); // Ensure API Key validation
+
+                        if (!apiKeyValid)
+                        {
+                            LogWrite.WriteLog("TempFileProcessingThread->No valid AI key");
+                            CommonDataArea.TempFileProcessingComplted.Set();
+                            continue;
+                        }
+                        CommonDataArea.progressCallback?.Invoke(0, "Step 3: Start processing files to attach to projects");
+
                         Console.WriteLine("Starting Temp File Processing...");
 
                         DataManager dataManager = new DataManager();
