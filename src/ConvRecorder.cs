@@ -43,6 +43,9 @@ namespace DevDiaryControls
 
         private int bitsPerSample;
         private int bytesPerSample;
+        // Taken by the capture callbacks around their file writes and by CloseRecording around
+        // closing the files, so a callback can't write a file that was just closed.
+        private readonly object writerLock = new object();
 
         public bool Init()
         {
@@ -209,7 +212,9 @@ namespace DevDiaryControls
                     }
                     // The null check covers the window before StartRecording creates the writer
                     // and after RecordingStopped disposes it.
-                    recordedAudioWriter?.Write(a.Buffer, 0, a.BytesRecorded);
+                    lock (writerLock)
+                        if (startSaving)
+                            recordedAudioWriter?.Write(a.Buffer, 0, a.BytesRecorded);
 
                 }
             }
@@ -308,8 +313,14 @@ namespace DevDiaryControls
                 {
                     // While saving, mic data goes only to the file and the ring buffer is not
                     // updated. The speaker handler keeps filling its ring in both states.
-                    waveFileMic.Write(e.Buffer, 0, e.BytesRecorded);
-                    waveFileMic.Flush();
+                    lock (writerLock)
+                    {
+                        if (startSaving)
+                        {
+                            waveFileMic.Write(e.Buffer, 0, e.BytesRecorded);
+                            waveFileMic.Flush();
+                        }
+                    }
                 }
             }
             catch (Exception ex)
@@ -401,11 +412,8 @@ namespace DevDiaryControls
         {
             try
             {
-                startSaving = true;
-                // PlayBeep blocks the calling thread until the beep finishes, polling every half
-                // second. It runs after saving restarts, so the beep is captured by the loopback.
-                PlayBeep();
-                StartSilenceDetectionTimer();// Start silence detection when resumed
+                // The look-back is written first, while the capture handlers still write only to
+                // the rings, so the older bytes come before the live audio in the files.
                 // write spkout content to stream
                 if (includeElapsedSecs == 15)
                 {
@@ -418,6 +426,11 @@ namespace DevDiaryControls
                     waveFileMic.Write(micOutBuf, micOutWritePtr, (micOutBuf.Length - micOutWritePtr));
                     waveFileMic.Write(micOutBuf, 0, (micOutWritePtr));
                 }
+                startSaving = true;
+                // PlayBeep blocks the calling thread until the beep finishes, polling every half
+                // second. It runs after saving restarts, so the beep is captured by the loopback.
+                PlayBeep();
+                StartSilenceDetectionTimer();// Start silence detection when resumed
 
                 recStartMills = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
                 long prevDur = durationMills;
@@ -432,7 +445,10 @@ namespace DevDiaryControls
                 return -1;
             }
         }
-        public void CloseRecording()
+        /// <summary>
+        /// Closes the recording and mixes it into fileTosave; false when that failed.
+        /// </summary>
+        public bool CloseRecording()
         {
             try
             {
@@ -440,10 +456,13 @@ namespace DevDiaryControls
 
                 if (startRecording)
                 {
-                    startSaving = false;
+                    lock (writerLock)
+                    {
+                        startSaving = false;
+                        recordedAudioWriter.Close();
+                        waveFileMic.Close();
+                    }
                     endTime = System.DateTime.Now;
-                    recordedAudioWriter.Close();
-                    waveFileMic.Close();
 
                     // Wall-clock time since StartRecordingForSR, including paused periods. It is
                     // 0-based only when StartRecordingForSR set startTime.
@@ -458,6 +477,9 @@ namespace DevDiaryControls
                         var mixedStream = new MixingSampleProvider(new[] { audioSpkReader, audioMicReader });
                         WaveFileWriter.CreateWaveFile16(fileTosave, mixedStream); //this converts into 16 bit PCM
                     }
+                    // The two unmixed temp files are no longer needed.
+                    File.Delete(outputFilePath_spk);
+                    File.Delete(outputFilePath_mic);
 
                     // Fresh buffers are allocated so look-back audio from this recording does not
                     // carry into the next one.
@@ -470,10 +492,12 @@ namespace DevDiaryControls
                     micOutWritePtr = 0;
                     startRecording = false;
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 LogWrite.WriteLog("Exception Close Recording" + ex.Message);
+                return false;
             }
         }
 

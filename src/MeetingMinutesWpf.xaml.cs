@@ -316,13 +316,14 @@ namespace DevDiaryControls
                 }
                 else
                 {
+                    // The user stays in the editor, and the recording goes on.
                     System.Windows.MessageBox.Show("Please select a project");
+                    return;
                 }
-                // Recording is closed and listening is stopped even when no project was chosen, so
-                // the user cannot continue recording after seeing the prompt.
                 if (audioRecorded)
                 {
-                    CommonDataArea.convRecorder.CloseRecording();
+                    if (!CommonDataArea.convRecorder.CloseRecording())
+                        System.Windows.MessageBox.Show("Failed to save the recording");
                     minutesAudioFile = null;
                 }
                 CommonDataArea.convRecorder.StopListening();
@@ -336,6 +337,9 @@ namespace DevDiaryControls
         }
         private void buttonCancel_Click(object sender, RoutedEventArgs e)
         {
+            // A recording under way is closed first, so its files are not left open.
+            if (audioRecorded)
+                CommonDataArea.convRecorder.CloseRecording();
             CommonDataArea.convRecorder.StopListening();
             CommonController.SwitchControl(CommonController.DevDiaryControlTypes.MinutesList, false);
         }
@@ -383,7 +387,8 @@ namespace DevDiaryControls
 
         private void Close_Click(object sender, RoutedEventArgs e)
         {
-            CommonDataArea.convRecorder.CloseRecording();
+            if (!CommonDataArea.convRecorder.CloseRecording())
+                System.Windows.MessageBox.Show("Failed to save the recording");
             minutesAudioFile = null;
         }
 
@@ -416,11 +421,11 @@ namespace DevDiaryControls
             {
                 audioRecorded = true;
 
-                // Apply has already set this to a full path, so this fallback name, which has no
-                // folder, is used only after the path has been cleared to null.
+                // Apply has already set this to a full path, so this fallback name, in the same
+                // Minutes folder, is used only after the path has been cleared to null.
                 if (minutesAudioFile == null)
                 {
-                    minutesAudioFile = DateTime.Now.Year.ToString() + "-" + DateTime.Now.Month.ToString() + "-" + DateTime.Now.Day.ToString()
+                    minutesAudioFile = Properties.Settings.Default.DocFolder + @"\Minutes\" + DateTime.Now.Year.ToString() + "-" + DateTime.Now.Month.ToString() + "-" + DateTime.Now.Day.ToString()
                         + "-" + DateTime.Now.Ticks.ToString() + ".wav";
                 }
 
@@ -476,7 +481,7 @@ namespace DevDiaryControls
             {
                 if (minutesAudioFile == null)
                 {
-                    minutesAudioFile = DateTime.Now.Year.ToString() + "-" + DateTime.Now.Month.ToString() + "-" + DateTime.Now.Day.ToString()
+                    minutesAudioFile = Properties.Settings.Default.DocFolder + @"\Minutes\" + DateTime.Now.Year.ToString() + "-" + DateTime.Now.Month.ToString() + "-" + DateTime.Now.Day.ToString()
                         + "-" + DateTime.Now.Ticks.ToString() + ".wav";
                 }
                 CommonDataArea.convRecorder.StartRecording(minutesAudioFile, 15);

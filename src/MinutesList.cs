@@ -453,7 +453,7 @@ namespace DevDiaryControls
         /// The backslashes are escaped first. Doing it after the braces would double the
         /// backslashes just added, so "{" would become "\\{" instead of "\{".
         /// </summary>
-        private string FormatTextForRTF(string inputText)
+        private static string FormatTextForRTF(string inputText)
         {
             // Escape special characters
             string formattedText = inputText.Replace("\\", "\\\\").Replace("{", "\\{").Replace("}", "\\}");
@@ -481,10 +481,10 @@ namespace DevDiaryControls
             }
 
             // Insert the transcription result before the last "}"
-            string insertText = "\\par " + "Transcribed Text: " + transcriptionResult + "";
+            string insertText = "\\par " + "Transcribed Text: " + FormatTextForRTF(transcriptionResult) + "";
             // The example "{\rtf1 ...}" with result "hi" becomes "{\rtf1 ...\par Transcribed Text:
-            // hi}". The transcription is inserted raw, so any backslash or brace in it changes the
-            // RTF structure.
+            // hi}". Backslashes and braces in the transcription are escaped, so they can't change
+            // the RTF structure.
             string updatedRtfContent = rtfContent.Insert(closingBraceIndex, insertText);
 
             // Save the updated RTF file

@@ -262,16 +262,28 @@ namespace DevDiaryControls
             return string.IsNullOrWhiteSpace(subject) ? "No Subject Detected" : subject;
         }
 
+        /// <summary>
+        /// Stops the progress display and lets Start be pressed again. The transcription runs off
+        /// the UI thread, so the controls are changed through Invoke; a closed form is left alone.
+        /// </summary>
+        private void StopProgress()
+        {
+            if (!IsDisposed)
+                Invoke(new Action(() => { progressBarUpdateTimer.Stop(); progressBar1.Value = 0; buttonStart.Enabled = true; }));
+        }
+
         private async void GeminiTranscribe(DataTable filesToTranscribe)
         {
 
 
-
+            // Kept outside the try, so the catch can mark the row it was working on.
+            string fileId = "";
             try
             {
                 // No row is marked INPROGRESS until the API key check has passed.
                 if (!await DBXCloudAccess.EnsureValidAPIKey())
                 {
+                    StopProgress();
                     MessageBox.Show("No valid API key found . Go to Settings->GenAI and fix t");
                     return;  // or handle the error
                 }
@@ -279,9 +291,11 @@ namespace DevDiaryControls
 
                 LogWrite.WriteLogTranscribe("Transcribe thread started");
 
-                string fileId = "";
                 foreach (DataRow fileRow in filesToTranscribe.Rows)
                 {
+                    // A form closed with Cancel stops the batch before its next row.
+                    if (IsDisposed)
+                        return;
                     fileId = fileRow["DocumentID"].ToString();
 
 
@@ -312,14 +326,12 @@ namespace DevDiaryControls
                     CommonDataArea.fileTransProcessInProgress = "Transcribing";
 
                     string transcriptionResult = "";
-                    // This checkbox and the transcript path are read for every row, but the path
-                    // comes from the first row in the Load handler. With several rows, each one
-                    // would reuse that same transcript file.
+                    // Each row reuses its own raw transcript, the "<uri>.txt" written beside its RTF.
                     if (checkBoxUseExistingTranscript.Checked)
                     {
-                        LogWrite.WriteLogTranscribe("Alread trascibed reading file" + transcript);
+                        LogWrite.WriteLogTranscribe("Alread trascibed reading file" + rtfFilePath + ".txt");
 
-                        transcriptionResult = System.IO.File.ReadAllText(transcript);
+                        transcriptionResult = System.IO.File.ReadAllText(rtfFilePath + ".txt");
                     }
                     else
                     {
@@ -337,9 +349,9 @@ namespace DevDiaryControls
                             // would pass on to the content request.
                             if (fileUri == null)
                             {
+                                dataMan.UpdateDocument(fileId, "AudioStatus", ((int)DatabaseConstants.AudioProcessing.FAILED).ToString());
                                 CommonDataArea.fileTransProcessInProgress = "Failed to upload file ";
-                                progressBarUpdateTimer.Stop();
-                                progressBar1.Value = 0;
+                                StopProgress();
                                 MessageBox.Show("Failed to upload file Error -->" + GoogleGeminiHelper.error);
                                 return;
                             }
@@ -351,9 +363,9 @@ namespace DevDiaryControls
                         else
                         {
                             Console.WriteLine("Failed to start resumable upload.");
+                            dataMan.UpdateDocument(fileId, "AudioStatus", ((int)DatabaseConstants.AudioProcessing.FAILED).ToString());
                             CommonDataArea.fileTransProcessInProgress = "Failed due to API related error ";
-                            progressBarUpdateTimer.Stop();
-                            progressBar1.Value = 0;
+                            StopProgress();
                             MessageBox.Show("Error -->" + GoogleGeminiHelper.error);
                             return;
                         }
@@ -385,8 +397,7 @@ namespace DevDiaryControls
                         CommonDataArea.fileTransProcessInProgress = "Failed to transcribe-->" + GoogleGeminiHelper.error;
                         // Gives the timer one more tick to show the failure text before it stops.
                         Thread.Sleep(1000);
-                        progressBarUpdateTimer.Stop();
-                        progressBar1.Value = 0;
+                        StopProgress();
                         return;
                     }
 
@@ -415,8 +426,7 @@ namespace DevDiaryControls
                     LogWrite.WriteLogTranscribe("RTF Saved");
                     CommonDataArea.fileTransProcessInProgress = "Saving file" + CommonDataArea.fileTranscribing;
                     // The raw result is written before the RTF is saved. If the save throws, the
-                    // .txt file exists while AudioStatus stays INPROGRESS and the catch below
-                    // leaves it that way.
+                    // .txt file exists and the catch below marks the row FAILED.
                     System.IO.File.WriteAllText(rtfFilePath + ".txt", transcriptionResult);
                     rtfHandler.SaveRTFFile(rtfFilePath);
 
@@ -433,8 +443,7 @@ namespace DevDiaryControls
                 // Waits so the next tick can show "Completed" and reset the bar before the timer
                 // is stopped.
                 Thread.Sleep(1000);
-                progressBarUpdateTimer.Stop();
-                progressBar1.Value = 0;
+                StopProgress();
               
 
             }
@@ -443,10 +452,13 @@ namespace DevDiaryControls
                
 
                 LogWrite.WriteLogTranscribe("Exception -->" + ex.Message);
+                // The row being worked on is recorded as failed rather than left INPROGRESS.
+                if (fileId != "")
+                    new DataManager().UpdateDocument(fileId, "AudioStatus", ((int)DatabaseConstants.AudioProcessing.FAILED).ToString());
                 // Thread.Abort from the buttons also lands here, so this text covers both errors
                 // and user cancellation.
                 CommonDataArea.fileTransProcessInProgress = "Error or user stopped";
-                progressBarUpdateTimer.Stop();
+                StopProgress();
             }
                
         }
