@@ -27,7 +27,8 @@ namespace DevDiaryControls
         //-------------- OPEN AI -------------------------
         private async void OpenAIAskMe()
         {
-
+            // Declared outside the try, so the catch can stop it.
+            Timer progressTimer = null;
             try
             {
                 LogWrite.WriteLogTranscribe("Ask Me Question started");
@@ -61,7 +62,7 @@ namespace DevDiaryControls
 
                 string question = textBoxQuestion.Text;
 
-                Timer progressTimer = new Timer();
+                progressTimer = new Timer();
                 progressTimer.Interval = 100;
                 int progress = 0;
                 // The value counts from 1 to 100 and then wraps to 0, which stays inside the bar's
@@ -123,6 +124,8 @@ namespace DevDiaryControls
             }
             catch (Exception ex)
             {
+                progressTimer?.Stop();
+                progressBar1.Value = 0;
                 MessageBox.Show("An error occurred: " + ex.Message);
             }
 
@@ -131,7 +134,8 @@ namespace DevDiaryControls
         //-------------- GOOGLE AI -------------------------
         private async void GeminiAIAskMe()
         {
-
+            // Declared outside the try, so the catch can stop it.
+            Timer progressTimer = null;
             try
             {
 
@@ -174,7 +178,7 @@ namespace DevDiaryControls
                 LogWrite.WriteLogTranscribe("Ask Me Embedding found" + rows.Count);
                 string question = textBoxQuestion.Text;
 
-                Timer progressTimer = new Timer();
+                progressTimer = new Timer();
                 progressTimer.Interval = 100;
                 int progress = 0;
                 progressTimer.Tick += (s, ev) =>
@@ -267,6 +271,8 @@ namespace DevDiaryControls
             }
             catch (Exception ex)
             {
+                progressTimer?.Stop();
+                progressBar1.Value = 0;
                 MessageBox.Show("An error occurred: " + ex.Message);
             }
 
@@ -336,11 +342,13 @@ namespace DevDiaryControls
                     // Similarity is shown with two decimals, so 0.8734 appears as "0.87".
                     string topMatchText = string.Format("File: {0}, Similarity: {1:F2}", match.fileName, match.similarity);
                     string link = match.fileName;
-                    // Append topMatchText to the LinkLabel
+                    // Append topMatchText to the LinkLabel; its link starts where it was appended,
+                    // even when an earlier line reads the same.
+                    int start = linkLabelFileName.Text.Length;
                     linkLabelFileName.Text += topMatchText + "\n";
 
                     // Add link for each match
-                    linkLabelFileName.Links.Add(linkLabelFileName.Text.IndexOf(topMatchText), topMatchText.Length, link);
+                    linkLabelFileName.Links.Add(start, topMatchText.Length, link);
                 }
             }
             catch (Exception ex)

@@ -549,8 +549,8 @@ namespace DevDiaryControls
         }
 
         /// <summary>
-        /// XWPFDocument reads the OOXML package format, so a binary .doc file throws here;
-        /// ReadDocument turns that into null.
+        /// A Word 97-2003 .doc (an OLE2 compound file) is read through its piece table; a .doc
+        /// holding the OOXML package format is read by XWPFDocument.
         /// </summary>
         public static string ReadDoc(string filePath)
         {
@@ -558,6 +558,11 @@ namespace DevDiaryControls
 
             using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
+                byte[] signature = new byte[8];
+                fs.Read(signature, 0, 8);
+                fs.Position = 0;
+                if (BitConverter.ToUInt64(signature, 0) == 0xE11AB1A1E011CFD0)
+                    return ReadWord97Text(new NPOI.POIFS.FileSystem.POIFSFileSystem(fs));
                 XWPFDocument xdoc = new XWPFDocument(fs);
                 foreach (XWPFParagraph para in xdoc.Paragraphs)
                 {
@@ -565,6 +570,32 @@ namespace DevDiaryControls
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// The FIB at the start of the WordDocument stream gives the place of the piece table
+        /// (CLX) in the 0Table or 1Table stream; each piece is a run of text in WordDocument, in
+        /// cp1252 when compressed and UTF-16 otherwise. Paragraph marks become line breaks.
+        /// </summary>
+        private static string ReadWord97Text(NPOI.POIFS.FileSystem.POIFSFileSystem ole)
+        {
+            byte[] word = NPOI.Util.IOUtils.ToByteArray(ole.CreateDocumentInputStream("WordDocument"));
+            byte[] table = NPOI.Util.IOUtils.ToByteArray(ole.CreateDocumentInputStream((BitConverter.ToUInt16(word, 0x0A) & 0x0200) != 0 ? "1Table" : "0Table"));
+            int pos = BitConverter.ToInt32(word, 0x01A2);
+            // Property entries (Prc) come first; the piece table (Pcdt) follows them.
+            while (table[pos] == 0x01)
+                pos += 3 + BitConverter.ToInt16(table, pos + 1);
+            int pieces = (BitConverter.ToInt32(table, pos + 1) - 4) / 12;
+            pos += 5;
+            StringBuilder text = new StringBuilder();
+            for (int i = 0; i < pieces; i++)
+            {
+                int count = BitConverter.ToInt32(table, pos + 4 * (i + 1)) - BitConverter.ToInt32(table, pos + 4 * i);
+                uint fc = BitConverter.ToUInt32(table, pos + 4 * (pieces + 1) + 8 * i + 2);
+                int offset = (int)(fc & 0x3FFFFFFF);
+                text.Append((fc & 0x40000000) != 0 ? Encoding.GetEncoding(1252).GetString(word, offset / 2, count) : Encoding.Unicode.GetString(word, offset, count * 2));
+            }
+            return text.ToString().Replace("\r", Environment.NewLine);
         }
 
         public static string ReadRtf(string filePath)
@@ -780,10 +811,9 @@ namespace DevDiaryControls
             try
             {
                 vectorString = vectorString.Trim('[', ']');
-                // The file holds one JSON array on a single line, as written by JsonConvert;
-                // double.Parse uses the current culture, so a locale with a comma decimal
-                // separator fails here and the file is skipped as null.
-                return Array.ConvertAll(vectorString.Split(','), double.Parse);
+                // The file holds one JSON array on a single line, as written by JsonConvert, so
+                // the numbers are read in the invariant culture whatever the locale.
+                return Array.ConvertAll(vectorString.Split(','), value => double.Parse(value, System.Globalization.CultureInfo.InvariantCulture));
             }
             catch (Exception)
             {
@@ -817,9 +847,12 @@ namespace DevDiaryControls
         public static async Task<string> SearchEmbeddings(string embeddingsFolderPath, string questionStr)
         {
             var vectorToCompare = await ConvertQuestionToEmbedding(questionStr);
-            // This overload does not check for a null embedding or an empty match, so ReadAllText
-            // receives null or "" and throws.
+            // As in the other overload: null for a failed question embedding, "" for no match.
+            if (vectorToCompare == null)
+                return null;
             string mostSimilarFile = PerformVectorComparison(embeddingsFolderPath, vectorToCompare);
+            if (string.IsNullOrEmpty(mostSimilarFile))
+                return "";
             string fileContent = System.IO.File.ReadAllText(mostSimilarFile);
             return fileContent;
         }
@@ -1011,7 +1044,9 @@ namespace DevDiaryControls
                 int splitLength = (int)Math.Ceiling((double)transcript.Length / splits);
                 int start = 0;
                 int adjustedSplit = splitLength;
-                for (int i = 0; i < splits; i++)
+                // The loop also ends at the end of the text, which the extra iterations added for
+                // shortened chunks may reach early.
+                for (int i = 0; i < splits && start < transcript.Length; i++)
                 {
                     // start moves by adjustedSplit rather than i * splitLength, so a chunk that
                     // was shortened is picked up again from where it actually ended.

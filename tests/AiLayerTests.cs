@@ -138,18 +138,37 @@ namespace DevDiaryControls.Tests
             string rtf = Source("minutes.rtf", "{\\rtf1\\ansi{\\fonttbl{\\f0 Arial;}}\\f0 Launch {\\b moved} to Friday\\par Crew ready}");
             string txt = Source("notes.txt", "Budget approved");
             string broken = Source("broken.pdf", "not a pdf");
-            string[] ids = { AddMarkedDocument("design", docx), AddMarkedDocument("manual", pdf), AddMarkedDocument("minutes", rtf), AddMarkedDocument("notes", txt), AddMarkedDocument("broken", broken) };
+            // A Word 97-2003 file, as a word processor saves it.
+            string word97 = Path.Combine(Path.GetDirectoryName(StandIn.StubsFolder), "tests", "pump.doc");
+            // Vectors whose numbers have different lengths: 0.5 and 0.25 in one, 0.447214 in the other.
+            string drills = Source("drills.txt", "alpha alpha bravo charlie delta echo foxtrot golf hotel india juliet kilo lima mike");
+            string radio = Source("radio.txt", "alpha november oscar papa quebec");
+            string[] ids = { AddMarkedDocument("design", docx), AddMarkedDocument("manual", pdf), AddMarkedDocument("minutes", rtf), AddMarkedDocument("notes", txt), AddMarkedDocument("pump", word97),
+                AddMarkedDocument("drills", drills), AddMarkedDocument("radio", radio), AddMarkedDocument("broken", broken) };
 
             OpenAIHelper.StartEmbeddingThread(progressBar);
-            Assert.True(TestSupport.WaitUntil(() => AddToLLM(ids[4]) != 1));
+            Assert.True(TestSupport.WaitUntil(() => AddToLLM(ids[7]) != 1));
 
-            foreach (string id in ids.Take(4))
+            foreach (string id in ids.Take(7))
                 Assert.Equal(10L, AddToLLM(id));
-            Assert.Equal(2L, AddToLLM(ids[4]));
+            Assert.Equal(2L, AddToLLM(ids[7]));
+            Assert.Contains("The fuel pump runs at 40 bar." + Environment.NewLine + "Valve café test.", File.ReadAllText(Path.Combine(docFolder, "1", "pump_1.txt")));
             Assert.Equal("Design of the rocket engine", File.ReadAllText(Path.Combine(docFolder, "1", "design_1.txt")));
             Assert.Contains("Fuel pump manual", File.ReadAllText(Path.Combine(docFolder, "1", "manual_1.txt")));
             Assert.Equal("Launch moved to Friday" + Environment.NewLine + "Crew ready", File.ReadAllText(Path.Combine(docFolder, "1", "minutes_1.txt")));
             Assert.StartsWith("[", File.ReadAllText(Path.Combine(docFolder, "1", "notes_1.vect")));
+
+            // The stored vectors read the same where the decimal separator is a comma.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.StartsWith("alpha alpha", TestSupport.Await(OpenAIHelper.SearchEmbeddings(dm.GetEmbeddingsList("1"), "alpha")));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
