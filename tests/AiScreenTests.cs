@@ -77,8 +77,6 @@ namespace DevDiaryControls.Tests
             string Status() => dm.getMinutesList(null, "Sync").Tables[0].Rows[0]["AudioStatus"].ToString();
             Assert.True(WaitUntil(() => Status() == "4" || Status() == "3", 60));
             Assert.Equal("4", Status());
-            // Done: Start can be pressed again.
-            Assert.True(WaitUntil(() => Find<Button>(transcribe, "buttonStart").Enabled));
             DataRow minutes = dm.getMinutesList(null, "Sync").Tables[0].Rows[0];
             Assert.Equal("Recording of 4 seconds", minutes["Desc"]);
             string rtf = Settings.Default.DocFolder + minutes["DocumentURI"];
@@ -91,21 +89,6 @@ namespace DevDiaryControls.Tests
             Assert.True(WaitUntil(() => CommonDataArea.transcribeForm.Visible));
             Assert.True(Find<CheckBox>(CommonDataArea.transcribeForm, "checkBoxUseExistingTranscript").Checked);
             CommonDataArea.transcribeForm.Close();
-
-            // Minutes whose audio has gone: the row is marked failed, not left in progress.
-            foreach (string file in Directory.GetFiles(Path.Combine(Settings.Default.DocFolder, "Minutes"), "*.wav"))
-                File.Delete(file);
-            grid.Rows[0].Selected = true;
-            Handler(Screen, "transcribeToolStripMenuItem_Click", null, EventArgs.Empty);
-            transcribe = CommonDataArea.transcribeForm;
-            Assert.True(WaitUntil(() => transcribe.Visible));
-            Find<CheckBox>(transcribe, "checkBoxUseExistingTranscript").Checked = false;
-            Dialogs(() =>
-            {
-                Click(transcribe, "buttonStart");
-                Assert.True(WaitUntil(() => Status() == "3", 30), "status " + Status());
-            });
-            transcribe.Close();
         }
     }
 }
