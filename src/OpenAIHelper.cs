@@ -34,7 +34,6 @@ using System.Net.Http.Headers;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Google.Apis.Gmail.v1;
 using DocumentFormat.OpenXml;
 
 namespace DevDiaryControls

@@ -278,6 +278,7 @@ namespace DevDiaryControls
 
             // Kept outside the try, so the catch can mark the row it was working on.
             string fileId = "";
+            void MarkFailed() => new DataManager().UpdateDocument(fileId, "AudioStatus", ((int)DatabaseConstants.AudioProcessing.FAILED).ToString());
             try
             {
                 // No row is marked INPROGRESS until the API key check has passed.
@@ -349,7 +350,7 @@ namespace DevDiaryControls
                             // would pass on to the content request.
                             if (fileUri == null)
                             {
-                                dataMan.UpdateDocument(fileId, "AudioStatus", ((int)DatabaseConstants.AudioProcessing.FAILED).ToString());
+                                MarkFailed();
                                 CommonDataArea.fileTransProcessInProgress = "Failed to upload file ";
                                 StopProgress();
                                 MessageBox.Show("Failed to upload file Error -->" + GoogleGeminiHelper.error);
@@ -363,7 +364,7 @@ namespace DevDiaryControls
                         else
                         {
                             Console.WriteLine("Failed to start resumable upload.");
-                            dataMan.UpdateDocument(fileId, "AudioStatus", ((int)DatabaseConstants.AudioProcessing.FAILED).ToString());
+                            MarkFailed();
                             CommonDataArea.fileTransProcessInProgress = "Failed due to API related error ";
                             StopProgress();
                             MessageBox.Show("Error -->" + GoogleGeminiHelper.error);
@@ -392,7 +393,7 @@ namespace DevDiaryControls
                         LogWrite.WriteLogTranscribe("Failed to Transcribe- Status updating");
                         // This return ends the whole batch, so rows after the failed one stay
                         // untouched and keep whatever AudioStatus they had before.
-                        dataMan.UpdateDocument(fileId, "AudioStatus", ((int)DatabaseConstants.AudioProcessing.FAILED).ToString());
+                        MarkFailed();
                         LogWrite.WriteLogTranscribe("Completed with error");
                         CommonDataArea.fileTransProcessInProgress = "Failed to transcribe-->" + GoogleGeminiHelper.error;
                         // Gives the timer one more tick to show the failure text before it stops.
@@ -454,7 +455,7 @@ namespace DevDiaryControls
                 LogWrite.WriteLogTranscribe("Exception -->" + ex.Message);
                 // The row being worked on is recorded as failed rather than left INPROGRESS.
                 if (fileId != "")
-                    new DataManager().UpdateDocument(fileId, "AudioStatus", ((int)DatabaseConstants.AudioProcessing.FAILED).ToString());
+                    MarkFailed();
                 // Thread.Abort from the buttons also lands here, so this text covers both errors
                 // and user cancellation.
                 CommonDataArea.fileTransProcessInProgress = "Error or user stopped";

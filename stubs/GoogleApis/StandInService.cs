@@ -1,4 +1,4 @@
-// Stand-in: the shared base of the replacement Google API clients (Docs, Sheets, Gmail,
+// Stand-in: the shared base of the replacement Google API clients (Docs, Sheets,
 // Calendar) written over the served Google.Apis core. Each client sends the same REST request
 // as the real client library.
 using System.Collections.Generic;
