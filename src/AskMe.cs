@@ -167,9 +167,9 @@ namespace DevDiaryControls
 
                 }
 
-                // Rows come from GetEmbeddingsList2. An empty list stops the request before the
+                // Rows come from GetEmbeddingEntries. An empty list stops the request before the
                 // progress timer starts.
-                List<DataRow> rows = dbm.GetEmbeddingsList2(projectId);
+                List<DataRow> rows = dbm.GetEmbeddingEntries(projectId);
                 if (rows.Count == 0)
                 {
                     MessageBox.Show("No embeddings found for the selected project->" + rows.Count);

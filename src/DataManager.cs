@@ -1048,7 +1048,7 @@ namespace DevDiaryControls
                 qry.AddField("Desc", code);
                 qry.AddField("Language", lang);
                 qry.AddField("Type", (int)DocumentTypes.CodeSnippet);
-                qry.UpdateConDition("DocumentID", SQLQueryGenerator.Condition.equals, documentID);
+                qry.UpdateCondition("DocumentID", SQLQueryGenerator.Condition.equals, documentID);
 
                 new SQLiteCommand(qry.GenUpdateQuery(), m_dbConnection).ExecuteNonQuery();
 
@@ -1129,7 +1129,7 @@ namespace DevDiaryControls
                     int taskIDC = 0;
                     // A taskID that does not parse becomes 0, so the update matches no row.
                     int.TryParse(taskID, out taskIDC);
-                    qry.UpdateConDition("TaskID", SQLQueryGenerator.Condition.equals, taskIDC);
+                    qry.UpdateCondition("TaskID", SQLQueryGenerator.Condition.equals, taskIDC);
                     new SQLiteCommand(qry.GenUpdateQuery(), m_dbConnection).ExecuteNonQuery();
                 }
 
@@ -1233,50 +1233,50 @@ namespace DevDiaryControls
                         }
                     }
 
-                    // Continue with rectification, if task with same TaskGUID exists
-                    using (SQLiteCommand rectifyCommand = new SQLiteCommand(
+                    // Continue with the update, if task with same TaskGUID exists
+                    using (SQLiteCommand updateCommand = new SQLiteCommand(
                         "UPDATE tasks SET TaskName=@TaskName, TaskDesc=@TaskDesc, Type=@Type, DueOn=@DueOn, ProjectID=@ProjectID, ProjectName=@ProjectName, " +
                         "Status=@Status, RemType=@RemType, ReminderTimeHHMM=@ReminderTimeHHMM, ReminderWMDay=@ReminderWMDay, RepeatInterval=@RepeatInterval, " +
                         "RepeatMonth=@RepeatMonth, AlertedOn=@AlertedOn, ToDaysTask=@ToDaysTask, UserClosed=@UserClosed, EarlyRem=@EarlyRem, Snooze=@Snooze, " +
                         "SnoozedON=@SnoozedON, Priority=@Priority, TriggeredTimeStamp=@TriggeredTimeStamp, TodayOrder=@TodayOrder, TodayDue=@TodayDue, " +
                         "DirtyFlag=@DirtyFlag, UploadedTime=@UploadedTime WHERE TaskGUID=@TaskGUID", m_dbConnection))
                     {
-                        rectifyCommand.Parameters.AddWithValue("@TaskName", task.TaskName);
-                        rectifyCommand.Parameters.AddWithValue("@TaskDesc", task.TaskDesc);
-                        rectifyCommand.Parameters.AddWithValue("@Type", task.Type);
-                        rectifyCommand.Parameters.AddWithValue("@DueOn", task.DueOn);
-                        rectifyCommand.Parameters.AddWithValue("@ProjectID", task.ProjectID);
-                        rectifyCommand.Parameters.AddWithValue("@ProjectName", task.ProjectName);
-                        rectifyCommand.Parameters.AddWithValue("@Status", task.Status);
-                        rectifyCommand.Parameters.AddWithValue("@RemType", task.RemType);
-                        rectifyCommand.Parameters.AddWithValue("@ReminderTimeHHMM", task.ReminderTimeHHMM);
-                        rectifyCommand.Parameters.AddWithValue("@ReminderWMDay", task.ReminderWMDay);
-                        rectifyCommand.Parameters.AddWithValue("@RepeatInterval", task.RepeatInterval);
-                        rectifyCommand.Parameters.AddWithValue("@RepeatMonth", task.RepeatMonth);
-                        rectifyCommand.Parameters.AddWithValue("@AlertedOn", task.AlertedOn);
-                        rectifyCommand.Parameters.AddWithValue("@ToDaysTask", task.ToDaysTask);
-                        rectifyCommand.Parameters.AddWithValue("@UserClosed", task.UserClosed);
-                        rectifyCommand.Parameters.AddWithValue("@EarlyRem", task.EarlyRem);
-                        rectifyCommand.Parameters.AddWithValue("@Snooze", task.Snooze);
-                        rectifyCommand.Parameters.AddWithValue("@SnoozedON", task.SnoozedON);
-                        rectifyCommand.Parameters.AddWithValue("@Priority", task.Priority);
-                        rectifyCommand.Parameters.AddWithValue("@TriggeredTimeStamp", task.TriggeredTimeStamp);
-                        rectifyCommand.Parameters.AddWithValue("@TodayOrder", task.TodayOrder);
-                        rectifyCommand.Parameters.AddWithValue("@TodayDue", task.TodayDue);
-                        rectifyCommand.Parameters.AddWithValue("@DirtyFlag", dirtyFlag);
-                        rectifyCommand.Parameters.AddWithValue("@UploadedTime", task.UploadedTime);
-                        rectifyCommand.Parameters.AddWithValue("@TaskGUID", task.TaskGUID);
-                        rectifyCommand.ExecuteNonQuery();
+                        updateCommand.Parameters.AddWithValue("@TaskName", task.TaskName);
+                        updateCommand.Parameters.AddWithValue("@TaskDesc", task.TaskDesc);
+                        updateCommand.Parameters.AddWithValue("@Type", task.Type);
+                        updateCommand.Parameters.AddWithValue("@DueOn", task.DueOn);
+                        updateCommand.Parameters.AddWithValue("@ProjectID", task.ProjectID);
+                        updateCommand.Parameters.AddWithValue("@ProjectName", task.ProjectName);
+                        updateCommand.Parameters.AddWithValue("@Status", task.Status);
+                        updateCommand.Parameters.AddWithValue("@RemType", task.RemType);
+                        updateCommand.Parameters.AddWithValue("@ReminderTimeHHMM", task.ReminderTimeHHMM);
+                        updateCommand.Parameters.AddWithValue("@ReminderWMDay", task.ReminderWMDay);
+                        updateCommand.Parameters.AddWithValue("@RepeatInterval", task.RepeatInterval);
+                        updateCommand.Parameters.AddWithValue("@RepeatMonth", task.RepeatMonth);
+                        updateCommand.Parameters.AddWithValue("@AlertedOn", task.AlertedOn);
+                        updateCommand.Parameters.AddWithValue("@ToDaysTask", task.ToDaysTask);
+                        updateCommand.Parameters.AddWithValue("@UserClosed", task.UserClosed);
+                        updateCommand.Parameters.AddWithValue("@EarlyRem", task.EarlyRem);
+                        updateCommand.Parameters.AddWithValue("@Snooze", task.Snooze);
+                        updateCommand.Parameters.AddWithValue("@SnoozedON", task.SnoozedON);
+                        updateCommand.Parameters.AddWithValue("@Priority", task.Priority);
+                        updateCommand.Parameters.AddWithValue("@TriggeredTimeStamp", task.TriggeredTimeStamp);
+                        updateCommand.Parameters.AddWithValue("@TodayOrder", task.TodayOrder);
+                        updateCommand.Parameters.AddWithValue("@TodayDue", task.TodayDue);
+                        updateCommand.Parameters.AddWithValue("@DirtyFlag", dirtyFlag);
+                        updateCommand.Parameters.AddWithValue("@UploadedTime", task.UploadedTime);
+                        updateCommand.Parameters.AddWithValue("@TaskGUID", task.TaskGUID);
+                        updateCommand.ExecuteNonQuery();
                     }
 
                     m_dbConnection.Close();
-                    return true; // Task rectified successfully
+                    return true; // Task updated successfully
                 }
             }
             catch (Exception ex)
             {
                 LogWrite.WriteLogGCE("Error updating task: " + ex.Message);
-                return false; // Exception occurred during task rectification
+                return false; // Exception occurred during task update
             }
         }
 
@@ -1444,7 +1444,7 @@ namespace DevDiaryControls
                 {
                     int secretIDConv = 0;
                     int.TryParse(secretID, out secretIDConv);
-                    qry.UpdateConDition("SecretID", SQLQueryGenerator.Condition.equals, secretIDConv);
+                    qry.UpdateCondition("SecretID", SQLQueryGenerator.Condition.equals, secretIDConv);
                     new SQLiteCommand(qry.GenUpdateQuery(), m_dbConnection).ExecuteNonQuery();
                 }
 
@@ -1548,38 +1548,38 @@ namespace DevDiaryControls
                         }
                     }
 
-                    // Continue with rectification, if secret with same SecGUID exists
-                    using (SQLiteCommand rectifyCommand = new SQLiteCommand(
+                    // Continue with the update, if secret with same SecGUID exists
+                    using (SQLiteCommand updateCommand = new SQLiteCommand(
                         "UPDATE secrets SET SecretName=@SecretName, ApplicationURL=@ApplicationURL, Identity=@Identity, Password=@Password, Desc=@Desc, " +
                         "Status=@Status, UpdatedON=@UpdatedON, ProjectID=@ProjectID, ProjectName=@ProjectName, FPPass=@FPPass, FPIden=@FPIden, " +
                         "FPKey=@FPKey, DirtyFlag=@DirtyFlag, UploadedTime=@UploadedTime WHERE SecGUID=@SecGUID", m_dbConnection))
                     {
-                        rectifyCommand.Parameters.AddWithValue("@SecretName", secret.SecretName);
-                        rectifyCommand.Parameters.AddWithValue("@ApplicationURL", secret.ApplicationURL);
-                        rectifyCommand.Parameters.AddWithValue("@Identity", secret.Identity);
-                        rectifyCommand.Parameters.AddWithValue("@Password", secret.Password);
-                        rectifyCommand.Parameters.AddWithValue("@Desc", secret.Desc);
-                        rectifyCommand.Parameters.AddWithValue("@Status", secret.Status);
-                        rectifyCommand.Parameters.AddWithValue("@UpdatedON", secret.UpdatedON);
-                        rectifyCommand.Parameters.AddWithValue("@ProjectID", secret.ProjectID);
-                        rectifyCommand.Parameters.AddWithValue("@ProjectName", secret.ProjectName);
-                        rectifyCommand.Parameters.AddWithValue("@FPPass", secret.FPPass);
-                        rectifyCommand.Parameters.AddWithValue("@FPIden", secret.FPIden);
-                        rectifyCommand.Parameters.AddWithValue("@FPKey", secret.FPKey);
-                        rectifyCommand.Parameters.AddWithValue("@DirtyFlag", dirtyFlag);
-                        rectifyCommand.Parameters.AddWithValue("@UploadedTime", secret.UploadedTime);
-                        rectifyCommand.Parameters.AddWithValue("@SecGUID", secret.SecGUID);
-                        rectifyCommand.ExecuteNonQuery();
+                        updateCommand.Parameters.AddWithValue("@SecretName", secret.SecretName);
+                        updateCommand.Parameters.AddWithValue("@ApplicationURL", secret.ApplicationURL);
+                        updateCommand.Parameters.AddWithValue("@Identity", secret.Identity);
+                        updateCommand.Parameters.AddWithValue("@Password", secret.Password);
+                        updateCommand.Parameters.AddWithValue("@Desc", secret.Desc);
+                        updateCommand.Parameters.AddWithValue("@Status", secret.Status);
+                        updateCommand.Parameters.AddWithValue("@UpdatedON", secret.UpdatedON);
+                        updateCommand.Parameters.AddWithValue("@ProjectID", secret.ProjectID);
+                        updateCommand.Parameters.AddWithValue("@ProjectName", secret.ProjectName);
+                        updateCommand.Parameters.AddWithValue("@FPPass", secret.FPPass);
+                        updateCommand.Parameters.AddWithValue("@FPIden", secret.FPIden);
+                        updateCommand.Parameters.AddWithValue("@FPKey", secret.FPKey);
+                        updateCommand.Parameters.AddWithValue("@DirtyFlag", dirtyFlag);
+                        updateCommand.Parameters.AddWithValue("@UploadedTime", secret.UploadedTime);
+                        updateCommand.Parameters.AddWithValue("@SecGUID", secret.SecGUID);
+                        updateCommand.ExecuteNonQuery();
                     }
 
                     m_dbConnection.Close();
-                    return true; // Secret rectified successfully
+                    return true; // Secret updated successfully
                 }
             }
             catch (Exception ex)
             {
                 LogWrite.WriteLogGCE("Error updating secret: " + ex.Message);
-                return false; // Exception occurred during secret rectification
+                return false; // Exception occurred during secret update
             }
         }
 
@@ -1653,11 +1653,10 @@ namespace DevDiaryControls
                         object result = selectCommand.ExecuteScalar();
 
                         // An existing GUID is kept only if its text is at least 10 characters
-                        // long, because the length check borrows LLMStatus_EmbeddingCreated (10).
-                        // A blank or very short value is replaced with a fresh GUID, which is 36
-                        // characters, so once a GUID has been written it is returned unchanged on
-                        // later calls.
-                        if (result == null || result == DBNull.Value || result.ToString().Length < LLMStatus_EmbeddingCreated)
+                        // long. A blank or very short value is replaced with a fresh GUID, which
+                        // is 36 characters, so once a GUID has been written it is returned
+                        // unchanged on later calls.
+                        if (result == null || result == DBNull.Value || result.ToString().Length < 10)
                         {
                             // If SecretGUID does not exist, create and update a new one
                             string updateQuery = string.Format("UPDATE secrets SET SecGUID = '{0}' WHERE SecretID = {1}", SecretGUID, secretId);
@@ -1729,14 +1728,11 @@ namespace DevDiaryControls
 
         public static bool isReminderOn()
         {
-            bool turn_reminder_on = Properties.Settings.Default.TaskReminder;
-    
-            return turn_reminder_on; // Return the determined value
+            return Settings.Default.TaskReminder;
         }
         public static bool isBlinkerOn()
         {
-            bool ShowBlinker = Settings.Default.ShowBlinker;
-            return ShowBlinker; // Return the determined value
+            return Settings.Default.ShowBlinker;
         }
 
         /*
@@ -1772,7 +1768,7 @@ namespace DevDiaryControls
                 {
                     int trackIDConv = 0;
                     int.TryParse(trackID, out trackIDConv);
-                    qry.UpdateConDition("TrackID", SQLQueryGenerator.Condition.equals, trackIDConv);
+                    qry.UpdateCondition("TrackID", SQLQueryGenerator.Condition.equals, trackIDConv);
                      new SQLiteCommand(qry.GenUpdateQuery(), m_dbConnection).ExecuteNonQuery();
                 }
 
@@ -1805,7 +1801,7 @@ namespace DevDiaryControls
                 qry.AddField(field, value);
                 int taskIDC = 0;
                 int.TryParse(taskID, out taskIDC);
-                qry.UpdateConDition("TaskID", SQLQueryGenerator.Condition.equals, taskIDC);
+                qry.UpdateCondition("TaskID", SQLQueryGenerator.Condition.equals, taskIDC);
               
                 new SQLiteCommand(qry.GenUpdateQuery(), m_dbConnection).ExecuteNonQuery();
               
@@ -1841,10 +1837,8 @@ namespace DevDiaryControls
                         object result = selectCommand.ExecuteScalar();
 
                         // This uses the same length test as the secret GUID: a stored TaskGUID
-                        // shorter than 10 characters is treated as absent and overwritten. The
-                        // limit comes from LLMStatus_EmbeddingCreated, so changing that status
-                        // value also changes this threshold.
-                        if (result == null || result == DBNull.Value || result.ToString().Length < LLMStatus_EmbeddingCreated)
+                        // shorter than 10 characters is treated as absent and overwritten.
+                        if (result == null || result == DBNull.Value || result.ToString().Length < 10)
                         {
                             // If TaskGUID does not exist, create and update a new one
                             string updateQuery = "UPDATE tasks SET TaskGUID = '" + TaskGUID + "' WHERE TaskID = @taskId";
@@ -1980,7 +1974,7 @@ namespace DevDiaryControls
                 qry.AddField(field, value);
                 int documentIDC = 0;
                 int.TryParse(documentID, out documentIDC);
-                qry.UpdateConDition("DocumentID", SQLQueryGenerator.Condition.equals, documentIDC);
+                qry.UpdateCondition("DocumentID", SQLQueryGenerator.Condition.equals, documentIDC);
 
                 new SQLiteCommand(qry.GenUpdateQuery(), m_dbConnection).ExecuteNonQuery();
                
@@ -2015,40 +2009,40 @@ namespace DevDiaryControls
                         }
                     }
 
-                    // Continue with rectification, if document with same DocGUID exists
-                    using (SQLiteCommand rectifyCommand = new SQLiteCommand(
+                    // Continue with the update, if document with same DocGUID exists
+                    using (SQLiteCommand updateCommand = new SQLiteCommand(
                         "UPDATE documents SET PojectID=@PojectID, ProjectName=@ProjectName, DocumentName=@DocumentName, " +
                         "DocumentURI=@DocumentURI, Desc=@Desc, Notes=@Notes, Version=@Version, Category=@Category, " +
                         "AddedOn=@AddedOn, AddedOnInt=@AddedOnInt, ModifiedDate=@ModifiedDate, Type=@Type, Language=@Language, " +
                         "DirtyFlag=@DirtyFlag, UploadedTime=@UploadedTime WHERE DocGUID=@DocGUID", m_dbConnection))
                     {
-                        rectifyCommand.Parameters.AddWithValue("@PojectID", document.ProjectID);
-                        rectifyCommand.Parameters.AddWithValue("@ProjectName", document.ProjectName);
-                        rectifyCommand.Parameters.AddWithValue("@DocumentName", document.DocumentName);
-                        rectifyCommand.Parameters.AddWithValue("@DocumentURI", document.DocumentURI);
-                        rectifyCommand.Parameters.AddWithValue("@Desc", document.Desc);
-                        rectifyCommand.Parameters.AddWithValue("@Notes", document.Notes);
-                        rectifyCommand.Parameters.AddWithValue("@Version", document.Version);
-                        rectifyCommand.Parameters.AddWithValue("@Category", document.Category);
-                        rectifyCommand.Parameters.AddWithValue("@AddedOn", document.AddedOn);
-                        rectifyCommand.Parameters.AddWithValue("@AddedOnInt", document.AddedOnInt);
-                        rectifyCommand.Parameters.AddWithValue("@ModifiedDate", document.ModifiedDate);
-                        rectifyCommand.Parameters.AddWithValue("@Type", document.Type);
-                        rectifyCommand.Parameters.AddWithValue("@Language", document.Language);
-                        rectifyCommand.Parameters.AddWithValue("@DirtyFlag", dirtyFlag);
-                        rectifyCommand.Parameters.AddWithValue("@UploadedTime", document.UploadedTime);
-                        rectifyCommand.Parameters.AddWithValue("@DocGUID", document.DocGUID);
-                        rectifyCommand.ExecuteNonQuery();
+                        updateCommand.Parameters.AddWithValue("@PojectID", document.ProjectID);
+                        updateCommand.Parameters.AddWithValue("@ProjectName", document.ProjectName);
+                        updateCommand.Parameters.AddWithValue("@DocumentName", document.DocumentName);
+                        updateCommand.Parameters.AddWithValue("@DocumentURI", document.DocumentURI);
+                        updateCommand.Parameters.AddWithValue("@Desc", document.Desc);
+                        updateCommand.Parameters.AddWithValue("@Notes", document.Notes);
+                        updateCommand.Parameters.AddWithValue("@Version", document.Version);
+                        updateCommand.Parameters.AddWithValue("@Category", document.Category);
+                        updateCommand.Parameters.AddWithValue("@AddedOn", document.AddedOn);
+                        updateCommand.Parameters.AddWithValue("@AddedOnInt", document.AddedOnInt);
+                        updateCommand.Parameters.AddWithValue("@ModifiedDate", document.ModifiedDate);
+                        updateCommand.Parameters.AddWithValue("@Type", document.Type);
+                        updateCommand.Parameters.AddWithValue("@Language", document.Language);
+                        updateCommand.Parameters.AddWithValue("@DirtyFlag", dirtyFlag);
+                        updateCommand.Parameters.AddWithValue("@UploadedTime", document.UploadedTime);
+                        updateCommand.Parameters.AddWithValue("@DocGUID", document.DocGUID);
+                        updateCommand.ExecuteNonQuery();
                     }
 
                     m_dbConnection.Close();
-                    return true; // Document rectified successfully
+                    return true; // Document updated successfully
                 }
             }
             catch (Exception ex)
             {
                 LogWrite.WriteLogGCE("Error updating document: " + ex.Message);
-                return false; // Exception occurred during document rectification
+                return false; // Exception occurred during document update
             }
         }
 
@@ -2413,31 +2407,31 @@ namespace DevDiaryControls
                         }
                     }
 
-                    // Continue with rectification, if project with same PojectID exists
-                    using (SQLiteCommand rectifyCommand = new SQLiteCommand(
+                    // Continue with the update, if project with same PojectID exists
+                    using (SQLiteCommand updateCommand = new SQLiteCommand(
                         "UPDATE projects SET ProjectName=@ProjectName, Desc=@Desc, Notes=@Notes, CreationDateInt=@CreationDateInt, CreationDate=@CreationDate, StartDate=@StartDate, StartDateInt=@StartDateInt, Status=@Status, ProjGUID=@ProjGUID, DirtyFlag=@DirtyFlag, UploadedTime=@UploadedTime WHERE PojectID=@PojectID", m_dbConnection))
                     {
-                        rectifyCommand.Parameters.AddWithValue("@ProjectName", project.ProjectName);
-                        rectifyCommand.Parameters.AddWithValue("@Desc", project.Desc);
-                        rectifyCommand.Parameters.AddWithValue("@Notes", project.Notes);
-                        rectifyCommand.Parameters.AddWithValue("@CreationDateInt", project.CreationDateInt);
-                        rectifyCommand.Parameters.AddWithValue("@CreationDate", project.CreationDate);
-                        rectifyCommand.Parameters.AddWithValue("@StartDate", project.StartDate);
-                        rectifyCommand.Parameters.AddWithValue("@StartDateInt", project.StartDateInt);
-                        rectifyCommand.Parameters.AddWithValue("@Status", project.Status);
-                        rectifyCommand.Parameters.AddWithValue("@ProjGUID", project.ProjGUID);
-                        rectifyCommand.Parameters.AddWithValue("@DirtyFlag", dirtyFlag);
-                        rectifyCommand.Parameters.AddWithValue("@UploadedTime", project.UploadedTime);
-                        rectifyCommand.Parameters.AddWithValue("@PojectID", project.PojectID);
-                        rectifyCommand.ExecuteNonQuery();
+                        updateCommand.Parameters.AddWithValue("@ProjectName", project.ProjectName);
+                        updateCommand.Parameters.AddWithValue("@Desc", project.Desc);
+                        updateCommand.Parameters.AddWithValue("@Notes", project.Notes);
+                        updateCommand.Parameters.AddWithValue("@CreationDateInt", project.CreationDateInt);
+                        updateCommand.Parameters.AddWithValue("@CreationDate", project.CreationDate);
+                        updateCommand.Parameters.AddWithValue("@StartDate", project.StartDate);
+                        updateCommand.Parameters.AddWithValue("@StartDateInt", project.StartDateInt);
+                        updateCommand.Parameters.AddWithValue("@Status", project.Status);
+                        updateCommand.Parameters.AddWithValue("@ProjGUID", project.ProjGUID);
+                        updateCommand.Parameters.AddWithValue("@DirtyFlag", dirtyFlag);
+                        updateCommand.Parameters.AddWithValue("@UploadedTime", project.UploadedTime);
+                        updateCommand.Parameters.AddWithValue("@PojectID", project.PojectID);
+                        updateCommand.ExecuteNonQuery();
                     }
                 }
-                return true; // Project rectified successfully
+                return true; // Project updated successfully
             }
             catch (Exception ex)
             {
                 LogWrite.WriteLogGCE("Error updating project: " + ex.Message);
-                return false; // Exception occurred during project rectification
+                return false; // Exception occurred during project update
             }
         }
 
@@ -2580,7 +2574,7 @@ namespace DevDiaryControls
                         // This uses the same length test as the secret GUID: a stored ProjGUID
                         // shorter than 10 characters is replaced, and a ProjGUID of 10 or more
                         // characters is returned unchanged.
-                        if (result == null || result == DBNull.Value || result.ToString().Length < LLMStatus_EmbeddingCreated)
+                        if (result == null || result == DBNull.Value || result.ToString().Length < 10)
                         {
                             // If ProjGUID does not exist, create and update a new one
                             string updateQuery = string.Format("UPDATE projects SET ProjGUID = '{0}' WHERE PojectID = {1}", projGUID, projectId);
@@ -2922,7 +2916,7 @@ namespace DevDiaryControls
             return dataRows;
         }
 
-        public System.Collections.Generic.List<DataRow> GetEmbeddingsList2(string projectId)
+        public System.Collections.Generic.List<DataRow> GetEmbeddingEntries(string projectId)
         {
             System.Collections.Generic.List<DataRow> dataRows = new System.Collections.Generic.List<DataRow>();
             string whereQueryPart = "SELECT FileName, FileFullPath, ProjectName, ProjectID, TextFilePath, Embedding, TextPointer, Date FROM Embeddings";
@@ -3230,7 +3224,7 @@ namespace DevDiaryControls
                         // This uses the same length test as the secret GUID: a stored DocGUID
                         // shorter than 10 characters is replaced. GetDocGUID below does not
                         // generate anything and returns null for a blank value.
-                        if (result == null || result == DBNull.Value || result.ToString().Length < LLMStatus_EmbeddingCreated)
+                        if (result == null || result == DBNull.Value || result.ToString().Length < 10)
                         {
                             // If DocGUID does not exist, create and update a new one
                             string updateQuery = "UPDATE documents SET DocGUID = '" + docGUID + "' WHERE DocumentID = @documentId";

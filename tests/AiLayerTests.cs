@@ -188,9 +188,9 @@ namespace DevDiaryControls.Tests
             Assert.True(TestSupport.WaitUntil(() => AddToLLM(empty) != 1 && AddToLLM(launch) != 1 && AddToLLM(budget) != 1));
             Assert.Equal(10L, AddToLLM(launch));
             Assert.Equal(LLMStatus_EmbeddingsFailed, AddToLLM(empty));
-            Assert.Equal(2, dm.GetEmbeddingsList2(null).Count);
+            Assert.Equal(2, dm.GetEmbeddingEntries(null).Count);
 
-            string context = TestSupport.Await(GoogleGeminiHelper.SearchEmbeddings(dm.GetEmbeddingsList2("1"), "When does the launch window open?"));
+            string context = TestSupport.Await(GoogleGeminiHelper.SearchEmbeddings(dm.GetEmbeddingEntries("1"), "When does the launch window open?"));
             Assert.EndsWith("launch.txt", GoogleGeminiHelper.topMatches[0].fileName);
             Assert.True(GoogleGeminiHelper.topMatches[0].similarity > GoogleGeminiHelper.topMatches[1].similarity);
             Assert.StartsWith("The launch window", context);
@@ -213,7 +213,7 @@ namespace DevDiaryControls.Tests
             dm.UpdateDocument(id, "AddToLLM", "0");
             GoogleGeminiHelper.AllDocEmbeddingThreadFunctionWithProgressUpdate(progressBar);
             Assert.True(TestSupport.WaitUntil(() => AddToLLM(id) == 10));
-            Assert.Single(dm.GetEmbeddingsList2(null));
+            Assert.Single(dm.GetEmbeddingEntries(null));
 
             GoogleGeminiHelper.Init();
             dm.UpdateDocument(id, "AddToLLM", "0");

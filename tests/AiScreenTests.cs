@@ -50,7 +50,7 @@ namespace DevDiaryControls.Tests
             DevDiaryManager.AddDocument(1, "General", "launch", "launch.txt", source, "plan", "1", "", "General", false);
             dm.UpdateDocument(dm.getLastDocumentId(), "AddToLLM", "1");
             GoogleGeminiHelper.StartEmbeddingThreadFromUI(null);
-            Assert.True(WaitUntil(() => dm.GetEmbeddingsList2(null).Count == 1));
+            Assert.True(WaitUntil(() => dm.GetEmbeddingEntries(null).Count == 1));
 
             Click(main, "buttonAskMe");
             Find<TextBox>(Screen, "textBoxQuestion").Text = "When does the launch window open?";

@@ -40,7 +40,7 @@ namespace DevDiaryControls.Tests
             Assert.Empty(Rows(dm.getTaskReminders()));
             Assert.Empty(Rows(dm.getDocumentsToEmbed()));
             Assert.Empty(Rows(dm.getDocumentsEligibleForEmbedding()));
-            Assert.Empty(dm.GetEmbeddingsList2(null));
+            Assert.Empty(dm.GetEmbeddingEntries(null));
             Assert.Empty(Rows(dm.GetDocumentsToUpload()));
             Assert.Empty(Rows(dm.GetTasksToUpload()));
             Assert.Empty(Rows(dm.GetSecretsToUpload()));
@@ -189,7 +189,7 @@ namespace DevDiaryControls.Tests
             qry.AddField("TaskDesc", null);
             qry.UpdateField("Priority", 1);
             Assert.Equal("INSERT INTO Tasks (TaskName, Priority, TaskDesc) VALUES ('Bob''s task', 1, NULL)", qry.GenInsertQuery());
-            qry.UpdateConDition("TaskID", SQLQueryGenerator.Condition.equals, "7");
+            qry.UpdateCondition("TaskID", SQLQueryGenerator.Condition.equals, "7");
             Assert.Equal("UPDATE Tasks SET TaskName = 'Bob''s task', Priority = 1, TaskDesc = NULL WHERE TaskID = '7'", qry.GenUpdateQuery());
         }
 

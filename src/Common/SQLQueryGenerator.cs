@@ -37,7 +37,7 @@ namespace DevDiaryControls.Common
                 fields[index] = new KeyValuePair<string, object>(field, value);
         }
 
-        public void UpdateConDition(string field, Condition condition, object value)
+        public void UpdateCondition(string field, Condition condition, object value)
         {
             conditionText = field + " = " + Literal(value);
         }

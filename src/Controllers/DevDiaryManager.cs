@@ -125,9 +125,7 @@ namespace DevDiaryControls.Controllers
             }
             else
             {
-                int missingCharacters = 8 - input.Length; // Calculate the number of asterisks to add
-                string result = input + new string('*', missingCharacters); // Create a new string with asterisks appended
-                return result;
+                return input + new string('*', 8 - input.Length); // Append asterisks up to 8 characters
             }
         }
 
