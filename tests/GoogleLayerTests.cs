@@ -186,7 +186,7 @@ namespace DevDiaryControls.Tests
         {
             UploadToDrive("report.pdf", "application/pdf", "%PDF-1.4");
             UploadToDrive("photo.png", "image/png", "png");
-            Assert.Equal("report.pdf", GDocumentsSync.GetGDriveFilesByTimeStamp5(DateTime.UtcNow.AddDays(-2), null).Single().Name);
+            Assert.Equal("report.pdf", GDocumentsSync.GetGDriveFilesByTimeStamp(DateTime.UtcNow.AddDays(-2), null).Single().Name);
 
             // Added files wait for the program's temp-file pass.
             DevDiaryControls.Controllers.DevDiaryManager.StartTempFileProcessingThread();

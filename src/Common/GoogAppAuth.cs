@@ -533,8 +533,7 @@ namespace DevDiaryControls.Common
                 }
 
                 // Generate an ID token for the target audience
-                string idToken = await tokenAccess.GetAccessTokenForRequestAsync(targetAudience);
-                return idToken;
+                return await tokenAccess.GetAccessTokenForRequestAsync(targetAudience);
             }
             catch (Exception ex)
             {
@@ -773,7 +772,6 @@ namespace DevDiaryControls.Common
         {
 
             DateTime now = DateTime.Now;
-            TimeZoneInfo istTimeZone = TimeZoneInfo.Local;
             DateTime TimeMin = now;
             DateTime TimeMax = now.AddMinutes(Settings.Default.CalendarReminderBefore);
             CalendarService calendarService = GoogAppAuth.GetCalendarService();

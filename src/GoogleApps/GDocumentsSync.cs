@@ -130,7 +130,7 @@ namespace DevDiaryControls.GoogleApps
                 var driveService = GetDriveService();
                 var request = driveService.Files.Get(fileId);
                 request.Fields = "id"; // Fetch only the ID field to minimize data usage
-                var file = request.Execute();
+                request.Execute();
                 // If we get a response without an exception, the file exists in My Drive
                 return true;
             }
@@ -601,7 +601,7 @@ namespace DevDiaryControls.GoogleApps
                             if (gUid != null && IsFileExistsInGdriveByID(gUid))
                             {
                                 uploadCounter++;
-                                if (!sheet.IsDocGUIDPresentInSheet(sheetID, gUid!))
+                                if (!sheet.IsDocGUIDPresentInSheet(sheetID, gUid))
                                 {
                                     GSheetDocumentManagement.DocumentData documentData = CreateDocumentDataFromDataRow(row, gUid);
                                     bool inserted = sheet.InsertRowIntoDocumentsTab(sheetID, documentData);
@@ -630,7 +630,7 @@ namespace DevDiaryControls.GoogleApps
                                 if (IsFileExistsInGdrive(documentURI))
                                 {
                                     uploadCounter++;
-                                    if (!sheet.IsDocGUIDPresentInSheet(sheetID, gUid!))
+                                    if (!sheet.IsDocGUIDPresentInSheet(sheetID, gUid))
                                     {
                                         GSheetDocumentManagement.DocumentData documentData = CreateDocumentDataFromDataRow(row, gUid);
                                         bool inserted = sheet.InsertRowIntoDocumentsTab(sheetID, documentData);
@@ -668,8 +668,8 @@ namespace DevDiaryControls.GoogleApps
                         GSheetDocumentManagement.DocumentData docData = CreateDocumentDataFromDataRow(row, gUid);
 
                         // Insert or update the row
-                        bool inserted1 = sheet.InsertRowIntoDocumentsTab(sheetID, docData);
-                        if (!inserted1)
+                        bool rowInserted = sheet.InsertRowIntoDocumentsTab(sheetID, docData);
+                        if (!rowInserted)
                         {
                             // If upload fails, it will be retried
                             dataManager.IncrementDocumentUploadRetry(documentID);
@@ -1174,7 +1174,7 @@ namespace DevDiaryControls.GoogleApps
                         //----------------------------------------------------
                         // Check if the record exists in the Google Sheets
                         //----------------------------------------------------
-                        if (!string.IsNullOrEmpty(gUid) && sheet.IsTaskGUIDPresentInSheet(sheetID, gUid!))
+                        if (!string.IsNullOrEmpty(gUid) && sheet.IsTaskGUIDPresentInSheet(sheetID, gUid))
                         {
                             if (CreateTaskDataFromDataRow(row, gUid, out GSheetDocumentManagement.TaskData taskData))
                             {
@@ -1193,10 +1193,10 @@ namespace DevDiaryControls.GoogleApps
                         // The new GUID is created before the sheet insert. If the insert fails,
                         // the flag stays set and the row is tried again next call.
                         gUid = dataManager.UpdateTaskGUID(taskID.ToString());
-                        if (CreateTaskDataFromDataRow(row, gUid, out GSheetDocumentManagement.TaskData taskData1))
+                        if (CreateTaskDataFromDataRow(row, gUid, out GSheetDocumentManagement.TaskData newTaskData))
                         {
-                            bool inserted1 = sheet.InsertRowIntoTasksTab(sheetID, taskData1);
-                            if (inserted1)
+                            bool inserted = sheet.InsertRowIntoTasksTab(sheetID, newTaskData);
+                            if (inserted)
                             {
                                 dataManager.SetTaskUpdateFlag(taskID, 0, gUid);
                             }
@@ -1264,7 +1264,7 @@ namespace DevDiaryControls.GoogleApps
                         //----------------------------------------------------
                         // Check if the record exists in the Google Sheets
                         //----------------------------------------------------
-                        if (!string.IsNullOrEmpty(gUid) && sheet.IsSecretIDPresentInSheet(sheetID, gUid!))
+                        if (!string.IsNullOrEmpty(gUid) && sheet.IsSecretIDPresentInSheet(sheetID, gUid))
                         {
                             if (CreateSecretDataFromDataRow(row, gUid, out GSheetDocumentManagement.SecretData secretData))
                             {
@@ -1286,10 +1286,10 @@ namespace DevDiaryControls.GoogleApps
                         // A new GUID is assigned before the insert. It is stored together with the
                         // cleared flag only if the insert succeeds.
                         gUid = dataManager.UpdateSecretGUID(secretID);
-                        if (CreateSecretDataFromDataRow(row, gUid, out GSheetDocumentManagement.SecretData secretData1))
+                        if (CreateSecretDataFromDataRow(row, gUid, out GSheetDocumentManagement.SecretData newSecretData))
                         {
-                            bool inserted1 = sheet.InsertRowIntoSecretsTab(sheetID, secretData1);
-                            if (inserted1)
+                            bool inserted = sheet.InsertRowIntoSecretsTab(sheetID, newSecretData);
+                            if (inserted)
                             {
                                 dataManager.SetSecretUpdateFlag(secretID, 0, gUid);
                             }
@@ -1358,7 +1358,7 @@ namespace DevDiaryControls.GoogleApps
                         //----------------------------------------------------
                         // Check if the record exists in the Google Sheets
                         //----------------------------------------------------
-                        if (!string.IsNullOrEmpty(gUid) && sheet.IsProjectGUIDPresentInSheet(sheetID, gUid!))
+                        if (!string.IsNullOrEmpty(gUid) && sheet.IsProjectGUIDPresentInSheet(sheetID, gUid))
                         {
                             if (CreateProjectDataFromDataRow(row, gUid, out GSheetDocumentManagement.ProjectData ProjectData))
                             {
@@ -1379,10 +1379,10 @@ namespace DevDiaryControls.GoogleApps
                         // is cleared only on a successful insert.
                         gUid = dataManager.UpdateProjectGUID(ProjectID);
 
-                        if (CreateProjectDataFromDataRow(row, gUid, out GSheetDocumentManagement.ProjectData ProjectData1))
+                        if (CreateProjectDataFromDataRow(row, gUid, out GSheetDocumentManagement.ProjectData newProjectData))
                         {
-                            bool inserted1 = sheet.InsertRowIntoProjectsTab(sheetID, ProjectData1);
-                            if (inserted1)
+                            bool inserted = sheet.InsertRowIntoProjectsTab(sheetID, newProjectData);
+                            if (inserted)
                             {
                                 dataManager.SetProjectUpdateFlag(ProjectID, 0, gUid);
                             }
@@ -1428,12 +1428,11 @@ namespace DevDiaryControls.GoogleApps
                 string StartDate = projectRow["StartDate"] == DBNull.Value ? "" : projectRow["StartDate"].ToString();
                 int StartDateInt = projectRow["StartDateInt"] == DBNull.Value ? 0 : Convert.ToInt32(projectRow["StartDateInt"]);
                 string Status = projectRow["Status"] == DBNull.Value ? "" : projectRow["Status"].ToString();
-                String ProjGUID = projectGUID;
                 int DirtyFlag = projectRow["DirtyFlag"] == DBNull.Value ? 0 : Convert.ToInt32(projectRow["DirtyFlag"]);
                 string UploadedTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
 
                 // Create and return the ProjectData object
-                GSheetDocumentManagement.ProjectData project1 = new GSheetDocumentManagement.ProjectData
+                projectData = new GSheetDocumentManagement.ProjectData
                 {
                     PojectID = ProjectID,
                     ProjectName = ProjectName,
@@ -1444,11 +1443,10 @@ namespace DevDiaryControls.GoogleApps
                     StartDate = StartDate,
                     StartDateInt = StartDateInt,
                     Status = Status,
-                    ProjGUID = ProjGUID,
+                    ProjGUID = projectGUID,
                     DirtyFlag = DirtyFlag,
-                    UploadedTime = UploadedTime.ToString()
+                    UploadedTime = UploadedTime
                 };
-                projectData = project1;
                 return true;
             }
             catch (Exception ex)
@@ -1483,12 +1481,11 @@ namespace DevDiaryControls.GoogleApps
                 string FPPass = secretRow["FPPass"] == DBNull.Value ? "" : secretRow["FPPass"].ToString();
                 string FPIden = secretRow["FPIden"] == DBNull.Value ? "" : secretRow["FPIden"].ToString();
                 string FPKey = secretRow["FPKey"] == DBNull.Value ? "" : secretRow["FPKey"].ToString();
-                String SecGUID = secGUID;
                 int DirtyFlag = secretRow["DirtyFlag"] == DBNull.Value ? 0 : Convert.ToInt32(secretRow["DirtyFlag"]);
                 string UploadedTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
 
                 // Create and return the SecretData object
-                GSheetDocumentManagement.SecretData secretData1 = new GSheetDocumentManagement.SecretData
+                secretData = new GSheetDocumentManagement.SecretData
                 {
                     SecretID = SecretID,
                     SecretName = SecretName,
@@ -1503,12 +1500,11 @@ namespace DevDiaryControls.GoogleApps
                     FPPass = FPPass,
                     FPIden = FPIden,
                     FPKey = FPKey,
-                    SecGUID = SecGUID,
+                    SecGUID = secGUID,
                     DirtyFlag = DirtyFlag,
-                    UploadedTime = UploadedTime.ToString()
+                    UploadedTime = UploadedTime
                 };
                 LogWrite.WriteLogGCE("SecretData object created successfully.");
-                secretData = secretData1;
                 return true;
             }
             catch (Exception ex)
@@ -1584,7 +1580,7 @@ namespace DevDiaryControls.GoogleApps
                 string UploadedTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
 
                 // Create and return the TaskData object
-                GSheetDocumentManagement.TaskData task = new GSheetDocumentManagement.TaskData
+                taskData = new GSheetDocumentManagement.TaskData
                 {
                     TaskID = TaskID,
                     TaskName = TaskName,
@@ -1611,10 +1607,9 @@ namespace DevDiaryControls.GoogleApps
                     TodayDue = TodayDue,
                     TaskGUID = taskGUID,
                     DirtyFlag = DirtyFlag,
-                    UploadedTime = UploadedTime.ToString()
+                    UploadedTime = UploadedTime
                 };
                 LogWrite.WriteLogGCE("TaskData object created successfully.");
-                taskData = task;
                 return true;
             }
             catch (Exception ex)
@@ -1633,7 +1628,7 @@ namespace DevDiaryControls.GoogleApps
         {
             try
             {
-                var fileList = GetGDriveFilesByTimeStamp5(startCollectTime, progressCallback);
+                var fileList = GetGDriveFilesByTimeStamp(startCollectTime, progressCallback);
                 if (fileList == null)
                     return;
                 if (fileList.Count == 0) {
@@ -1759,7 +1754,7 @@ namespace DevDiaryControls.GoogleApps
         /// skipping anything under the Documents folder. Returns null on any failure, which callers
         /// treat as "nothing to do" without updating the last-collected time.
         /// </summary>
-        public static List<Google.Apis.Drive.v3.Data.File> GetGDriveFilesByTimeStamp5(DateTime lastCollected, Action<int, string> progressCallback)
+        public static List<Google.Apis.Drive.v3.Data.File> GetGDriveFilesByTimeStamp(DateTime lastCollected, Action<int, string> progressCallback)
         {
             try
             {
