@@ -362,7 +362,7 @@ namespace DevDiaryControls
         private void DisplayConversation(string userMessage, string botMessage)
         {
             AddMessage("User: " + userMessage, Color.Red);
-            AddMessage2("DBX: " + botMessage, Color.Blue);
+            AddFormattedMessage("DBX: " + botMessage, Color.Blue);
         }
         private void AddMessage(string message, Color color)
         {
@@ -392,7 +392,7 @@ namespace DevDiaryControls
         /// removed. For example, "a **b** c" appends "a " in regular font, "b" in bold and " c" in
         /// regular font.
         /// </summary>
-        private void AddMessage2(string message, Color color)
+        private void AddFormattedMessage(string message, Color color)
         {
             try
             {

@@ -189,10 +189,10 @@ namespace DevDiaryControls
         {
             error = "";
             topMatches = new List<TopMatch>();
-            float[] question32 = await EmbedText(question);
-            if (question32 == null)
+            float[] questionEmbedding = await EmbedText(question);
+            if (questionEmbedding == null)
                 return null;
-            double[] questionVector = question32.Select(v => (double)v).ToArray();
+            double[] questionVector = questionEmbedding.Select(v => (double)v).ToArray();
             var ranked = rows.Select(r =>
             {
                 byte[] bytes = (byte[])r["Embedding"];

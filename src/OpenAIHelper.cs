@@ -118,11 +118,11 @@ namespace DevDiaryControls
                             int addToLLM = Convert.ToInt32(row["AddToLLM"]);
                             // AddToLLM becomes 10 on success; on failure it counts up and becomes
                             // -1 from 5, so a document is given up after repeated failures.
-                            if (result) addToLLM = 10;
+                            if (result) addToLLM = DataManager.LLMStatus_EmbeddingCreated;
                             else
                             {
                                 addToLLM++;
-                                if (addToLLM >= 5) addToLLM = -1;
+                                if (addToLLM >= 5) addToLLM = DataManager.LLMStatus_EmbeddingsFailed;
                             }
                             dataManager.UpdateDocument(row["DocumentID"].ToString(), "AddToLLM", addToLLM.ToString());
                         }
@@ -131,11 +131,11 @@ namespace DevDiaryControls
                     {
                         bool result = await AddDocumentToEmbeddings(dbXpath + documentURI);
                         int addToLLM = Convert.ToInt32(row["AddToLLM"]);
-                        if (result) addToLLM = 10;
+                        if (result) addToLLM = DataManager.LLMStatus_EmbeddingCreated;
                         else
                         {
                             addToLLM++;
-                            if (addToLLM >= 5) addToLLM = -1;
+                            if (addToLLM >= 5) addToLLM = DataManager.LLMStatus_EmbeddingsFailed;
                         }
                         dataManager.UpdateDocument(row["DocumentID"].ToString(), "AddToLLM", addToLLM.ToString());
                     }
@@ -226,14 +226,14 @@ namespace DevDiaryControls
         {
             int addToLLM = Convert.ToInt32(row["AddToLLM"]);
             if (success)
-                addToLLM = 10;
+                addToLLM = DataManager.LLMStatus_EmbeddingCreated;
             else
             {
                 addToLLM++;
                 // The counter reaches -1 on the fifth consecutive failure when it started from 0;
                 // 10 marks success.
                 if (addToLLM >= 5)
-                    addToLLM = -1;
+                    addToLLM = DataManager.LLMStatus_EmbeddingsFailed;
             }
             dataManager.UpdateDocument(row["DocumentID"].ToString(), "AddToLLM", addToLLM.ToString());
         }
@@ -500,8 +500,7 @@ namespace DevDiaryControls
         public static string GoogleSheetToText(string url)
         {
             GSheetDocumentManagement sheetManagement = new GSheetDocumentManagement();
-            string sheetText = sheetManagement.GetAllSheetsTextFromUrl(url);
-            return sheetText;
+            return sheetManagement.GetAllSheetsTextFromUrl(url);
         }
         /// <summary>
         /// Read a Google Document to text
@@ -751,11 +750,11 @@ namespace DevDiaryControls
 
             foreach (var vectorFilePath in vectorFiles)
             {
-                var vectorToCompare2 = LoadVectorsFromFile(vectorFilePath);
+                var fileVector = LoadVectorsFromFile(vectorFilePath);
 
-                if (vectorToCompare2 != null)
+                if (fileVector != null)
                 {
-                    var cosineSimilarity = CalculateCosineSimilarity(vectorToCompare, vectorToCompare2);
+                    var cosineSimilarity = CalculateCosineSimilarity(vectorToCompare, fileVector);
                     var distance = 1 - cosineSimilarity;
 
                     if (distance < minDistance)
@@ -852,8 +851,7 @@ namespace DevDiaryControls
             string mostSimilarFile = PerformVectorComparison(embeddingsFolderPath, vectorToCompare);
             if (string.IsNullOrEmpty(mostSimilarFile))
                 return "";
-            string fileContent = System.IO.File.ReadAllText(mostSimilarFile);
-            return fileContent;
+            return System.IO.File.ReadAllText(mostSimilarFile);
         }
         #endregion
 
@@ -1233,11 +1231,9 @@ namespace DevDiaryControls
                                 FileName = Path.GetFileName(audioFilePath)
                             };
                             content.Add(audioContent);
-                            // Set a timeout for the HTTP client
-                            TimeSpan HttpClientTimeout = TimeSpan.FromMinutes(2);
                             // The timeout is set before the first request is sent, which
                             // HttpClient requires; changing it after sending throws.
-                            client.Timeout = HttpClientTimeout;
+                            client.Timeout = TimeSpan.FromMinutes(2);
                             LogWrite.WriteLogTranscribe("sending to whisper");
                             var response = client.PostAsync(OpenAIUrl("v1/audio/transcriptions"), content).Result;// Wait for the upload and response
                             if (response.IsSuccessStatusCode)
