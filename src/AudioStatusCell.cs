@@ -14,13 +14,11 @@ namespace DevDiaryControls
         {
             // Only a boxed long is mapped to a status name; int or other numeric types fall
             // through to the base formatting, so the bound column must hold long values.
-            if (value is long)
+            if (value is long status)
             {
-                long intValue = (long)value;
                 // The cast does not check range, so an undefined number becomes an AudioStatus
                 // without a named member and is handled by the default branch.
-                AudioStatus audioStatus = (AudioStatus)intValue;
-                return GetAudioStatusText(audioStatus);
+                return GetAudioStatusText((AudioStatus)status);
             }
             return base.GetFormattedValue(value, rowIndex, ref cellStyle,
                                           valueTypeConverter, formattedValueTypeConverter, context);

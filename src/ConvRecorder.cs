@@ -87,11 +87,11 @@ namespace DevDiaryControls
 
         private void PlayBeep()
         {
-            var sig1 = new SignalGenerator() { Frequency = 1000, Gain = 0.8 }.Take(TimeSpan.FromSeconds(0.25));
-            var sil = new SilenceProvider(sig1.WaveFormat).ToSampleProvider().Take(TimeSpan.FromSeconds(0.1));
-            var sig2 = new SignalGenerator() { Frequency = 1500, Gain = 0.8 }.Take(TimeSpan.FromSeconds(0.25));
+            var lowTone = new SignalGenerator() { Frequency = 1000, Gain = 0.8 }.Take(TimeSpan.FromSeconds(0.25));
+            var pause = new SilenceProvider(lowTone.WaveFormat).ToSampleProvider().Take(TimeSpan.FromSeconds(0.1));
+            var highTone = new SignalGenerator() { Frequency = 1500, Gain = 0.8 }.Take(TimeSpan.FromSeconds(0.25));
 
-            var toneSequence = sig1.FollowedBy(sil).FollowedBy(sig2);
+            var toneSequence = lowTone.FollowedBy(pause).FollowedBy(highTone);
 
             using (var wo = new WaveOutEvent())
             {
@@ -401,7 +401,7 @@ namespace DevDiaryControls
             startSaving = false;
             spkOutWritePtr = 0;
             micOutWritePtr = 0;
-            long recEndMills = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond; ;
+            long recEndMills = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
             // Accumulates the active span of this segment. ResumeRecording adds any included
             // look-back seconds on top.
             durationMills += recEndMills - recStartMills;

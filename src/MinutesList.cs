@@ -79,25 +79,23 @@ namespace DevDiaryControls
                             // Type is unboxed as long, so this works only if the data source
                             // delivers Int64. Any other numeric type throws, and the catch below
                             // logs it.
-                            if ((long)dataGridViewProjects.Rows[i].Cells["Type"].Value == 0)
+                            if ((long)dataGridViewProjects.Rows[i].Cells["Type"].Value == (long)DataManager.DocumentTypes.Documents)
                             {
                                 var imageCell = new DataGridViewImageCell();
                                 var bitmapList = new DataGridViewCellStyle();
                                 bitmapList.Alignment = DataGridViewContentAlignment.MiddleCenter;
                                 imageCell.Style = bitmapList;
-                                Image p = DevDiaryControls.Properties.Resources.notes_small;
-                                imageCell.Value = p;
+                                imageCell.Value = DevDiaryControls.Properties.Resources.notes_small;
                                 dataGridViewProjects.Rows[i].Cells["AV"] = imageCell;
 
                             }
-                            else if ((long)dataGridViewProjects.Rows[i].Cells["Type"].Value == 9)
+                            else if ((long)dataGridViewProjects.Rows[i].Cells["Type"].Value == (long)DataManager.DocumentTypes.MinutesWithAudio)
                             {
                                 var imageCell = new DataGridViewImageCell();
                                 var bitmapList = new DataGridViewCellStyle();
                                 bitmapList.Alignment = DataGridViewContentAlignment.MiddleCenter;
                                 imageCell.Style = bitmapList;
-                                Image p = DevDiaryControls.Properties.Resources.speaker_small;
-                                imageCell.Value = p;
+                                imageCell.Value = DevDiaryControls.Properties.Resources.speaker_small;
                                 dataGridViewProjects.Rows[i].Cells["AV"] = imageCell;
                             }
                             else
@@ -106,8 +104,7 @@ namespace DevDiaryControls
                                 var bitmapList = new DataGridViewCellStyle();
                                 bitmapList.Alignment = DataGridViewContentAlignment.MiddleCenter;
                                 imageCell.Style = bitmapList;
-                                Image p = DevDiaryControls.Properties.Resources.notes_small;
-                                imageCell.Value = p;
+                                imageCell.Value = DevDiaryControls.Properties.Resources.notes_small;
                                 dataGridViewProjects.Rows[i].Cells["AV"] = imageCell;
 
                             }
@@ -128,14 +125,13 @@ namespace DevDiaryControls
         {
             try
             {
-                DataManager um = new DataManager();
+                DataManager dataManager = new DataManager();
                 string currprojectID = null;
                 if (CommonDataArea.selectedProject != null)
                 {
                     currprojectID = CommonDataArea.selectedProject.Value.ToString();
                 }
-                DataTable dd = um.getMinutesList(currprojectID, query).Tables[0];
-                dataGridViewProjects.DataSource = dd;
+                dataGridViewProjects.DataSource = dataManager.getMinutesList(currprojectID, query).Tables[0];
                 dataGridViewProjects.Refresh();
             }
             catch (Exception ex)
@@ -173,29 +169,28 @@ namespace DevDiaryControls
             try
             {
                 string url = dataGridViewProjects.Rows[e.RowIndex].Cells["DocumentURI"].Value.ToString();
-                string aa = "";
+                string filePath = "";
                 if (!DataManager.isURL(url))
                 {
-                    url = dataGridViewProjects.Rows[e.RowIndex].Cells["DocumentURI"].Value.ToString();
-                    aa = Settings.Default.DocFolder + url;
-                    if (System.IO.File.Exists(aa))
+                    filePath = Settings.Default.DocFolder + url;
+                    if (System.IO.File.Exists(filePath))
                     {
-                        Process.Start(aa);
+                        Process.Start(filePath);
                     }
                     else
                     {
-                        aa = url.Substring(url.LastIndexOf('\\') + 1);
-                        aa = Settings.Default.DocFolder + "\\Minutes\\" + aa;
-                        if (System.IO.File.Exists(aa))
+                        filePath = url.Substring(url.LastIndexOf('\\') + 1);
+                        filePath = Settings.Default.DocFolder + "\\Minutes\\" + filePath;
+                        if (System.IO.File.Exists(filePath))
                         {
-                            Process.Start(aa);
+                            Process.Start(filePath);
                         }
                         else
                         {
-                            aa = Settings.Default.DocFolder + "\\syncdocuments\\" + url;
-                            if (System.IO.File.Exists(aa))
+                            filePath = Settings.Default.DocFolder + "\\syncdocuments\\" + url;
+                            if (System.IO.File.Exists(filePath))
                             {
-                                Process.Start(aa);
+                                Process.Start(filePath);
                             }
                         }
                     }
@@ -208,14 +203,6 @@ namespace DevDiaryControls
 
         private void buttonGo_Click(object sender, EventArgs e)
         {
-            String projectID = null;
-            if (CommonDataArea.selectedProject != null)
-            {
-                projectID = CommonDataArea.selectedProject.Value.ToString();
-
-            }
-            String q = textBoxQuery.Text;
-
             refreshList();
         }
 
@@ -303,31 +290,25 @@ namespace DevDiaryControls
 
             string strDocID;
             int nRow = dataGridViewProjects.SelectedRows[0].Index;
-            String docType;
+            String docPath;
 
             strDocID = dataGridViewProjects.Rows[nRow].Cells["DocumentID"].Value.ToString();
-            docType = dataGridViewProjects.Rows[nRow].Cells["DocumentURI"].Value.ToString();
+            docPath = dataGridViewProjects.Rows[nRow].Cells["DocumentURI"].Value.ToString();
             // For local files, only the file name is kept and it is rebased to \Minutes\, the
             // path relative to DocFolder that DeleteDocument expects. URLs are passed through
             // unchanged.
-            if (DataManager.isURL(docType) == false)
+            if (DataManager.isURL(docPath) == false)
             {
-                docType = docType.Substring(docType.LastIndexOf('\\') + 1);
+                docPath = docPath.Substring(docPath.LastIndexOf('\\') + 1);
 
-                docType = "\\Minutes\\" + docType;
+                docPath = "\\Minutes\\" + docPath;
             }
-            DevDiaryManager.DeleteDocument(strDocID, docType);
+            DevDiaryManager.DeleteDocument(strDocID, docPath);
             refreshList();
         }
 
         private void textBoxQuery_TextChanged(object sender, EventArgs e)
         {
-            String projectID = null;
-            if (CommonDataArea.selectedProject != null)
-            {
-                projectID = CommonDataArea.selectedProject.Value.ToString();
-
-            }
             query = textBoxQuery.Text;
 
             refreshList();
@@ -338,16 +319,15 @@ namespace DevDiaryControls
             // Timer1_Tick stops this timer on its first tick, so the editor refresh runs about one
             // second after the switch, one time only. A new timer is created on every click.
             CommonController.SwitchControl(CommonController.DevDiaryControlTypes.MinutesEditor, true);
-            Timer t1 = new Timer();
-            t1.Interval = 1000;
-            t1.Start();
-            t1.Tick += Timer1_Tick;
+            Timer refreshTimer = new Timer();
+            refreshTimer.Interval = 1000;
+            refreshTimer.Start();
+            refreshTimer.Tick += Timer1_Tick;
         }
         private void Timer1_Tick(object sender, EventArgs e)
         {
-            Timer t1 = (Timer)sender;
             CommonController.MinutesRefesh();
-            t1.Stop();
+            ((Timer)sender).Stop();
         }
 
         private void copyPathToolStripMenuItem_Click(object sender, EventArgs e)
@@ -393,16 +373,16 @@ namespace DevDiaryControls
                 }
 
                 int nRow = dataGridViewProjects.SelectedRows[0].Index;
-                String docType;
+                String docPath;
 
                 // Only Type "9" rows are played. The .wav path is derived from the .rtf name the
                 // same way as in TranscribeFiles.
                 if (dataGridViewProjects.Rows[nRow].Cells["Type"].Value.ToString().Equals("9"))
                 {
-                    docType = dataGridViewProjects.Rows[nRow].Cells["DocumentURI"].Value.ToString();
-                    docType = docType.Substring(docType.LastIndexOf('\\') + 1);
-                    docType = Settings.Default.DocFolder + "\\Minutes\\" + docType;
-                    Process.Start(docType.Replace(".rtf", ".wav"));
+                    docPath = dataGridViewProjects.Rows[nRow].Cells["DocumentURI"].Value.ToString();
+                    docPath = docPath.Substring(docPath.LastIndexOf('\\') + 1);
+                    docPath = Settings.Default.DocFolder + "\\Minutes\\" + docPath;
+                    Process.Start(docPath.Replace(".rtf", ".wav"));
                 }
             }
             catch (Exception ex)
@@ -420,9 +400,9 @@ namespace DevDiaryControls
             string strDocID;
             int nRow = dataGridViewProjects.SelectedRows[0].Index;
             strDocID = dataGridViewProjects.Rows[nRow].Cells["DocumentID"].Value.ToString();
-            DataManager d2 = new DataManager();
+            DataManager dataManager = new DataManager();
             // Status 1 marks the document as queued before the transcribe window takes it.
-            d2.UpdateDocument(strDocID, "AudioStatus", 1.ToString());
+            dataManager.UpdateDocument(strDocID, "AudioStatus", ((int)DataManager.AudioStatus.ToTranscribe).ToString());
             // Only one TranscribeForm is kept in CommonDataArea. If it is still open, it is reused
             // with the new document ID instead of opening a second one.
             if (CommonDataArea.transcribeForm == null
@@ -502,23 +482,23 @@ namespace DevDiaryControls
                 foreach (DataRow row in filesToTranscribe.Rows)
                 {
                     string strDocID = row["DocumentID"].ToString();
-                    DataManager d2 = new DataManager();
+                    DataManager dataManager = new DataManager();
                     // The AudioStatus values written here are 1 when a file is queued, 2 while it
                     // is transcribing, 3 when transcription returns null, and 4 when a transcript
                     // exists. Each row is marked 2 before the long call, so the list shows it as
                     // in progress.
-                    d2.UpdateDocument(strDocID, "AudioStatus", 2.ToString());
+                    dataManager.UpdateDocument(strDocID, "AudioStatus", ((int)DataManager.AudioStatus.Transcribing).ToString());
                     string fileName = row["DocumentURI"].ToString();
                     fileName = fileName.Substring(fileName.LastIndexOf('\\') + 1);
                     // The audio lives beside the minutes file under DocFolder\Minutes, with the
                     // same base name and a .wav extension. For example, "x\\a.rtf" maps to
                     // DocFolder + "\\Minutes\\a.wav".
                     string audioFile = Path.ChangeExtension(Settings.Default.DocFolder + "\\Minutes\\" + fileName, ".wav");
-                    string docType = row["DocumentURI"].ToString();
+                    string docPath = row["DocumentURI"].ToString();
                     // The RTF path is DocFolder joined directly to the stored URI, with no
                     // separator added. It differs from the audio path, which keeps only the file
                     // name.
-                    string rtfFile = Settings.Default.DocFolder + docType;
+                    string rtfFile = Settings.Default.DocFolder + docPath;
 
                     CommonDataArea.fileTranscribing = Path.GetFileName(audioFile);
                     CommonDataArea.fileTransProcessInProgress = "Transcribing";
@@ -527,10 +507,10 @@ namespace DevDiaryControls
                     // next row. It does not abort the batch.
                     if (result == null)
                     {
-                        d2.UpdateDocument(strDocID, "AudioStatus", 3.ToString());
+                        dataManager.UpdateDocument(strDocID, "AudioStatus", ((int)DataManager.AudioStatus.Failed).ToString());
                         continue;
                     }
-                    d2.UpdateDocument(strDocID, "AudioStatus", 4.ToString());
+                    dataManager.UpdateDocument(strDocID, "AudioStatus", ((int)DataManager.AudioStatus.Transcribed).ToString());
                     CommonDataArea.fileTransProcessInProgress = "Processing transcript of ->" + CommonDataArea.fileTranscribing;
                     // All three generators work from the raw transcript, not from each other's
                     // output. Their order in the file is fixed below as summary, main points, then
@@ -538,29 +518,29 @@ namespace DevDiaryControls
                     var processedResult = OpenAIHelper.ProcessLongTranscript(result, OpenAIHelper.TransciptMode.Regular);
                     var toDo = OpenAIHelper.GenerateToDo(result);
                     var bulletPoints = OpenAIHelper.GenerateBulletPoints(result);
-                    RTFFileHandler rtffWrite = new RTFFileHandler();
-                    rtffWrite.LoadRTFFile(rtfFile);
-                    rtffWrite.MoveCursorToEnd();
-                    rtffWrite.InsertLineBreak();
-                    rtffWrite.InsertLineBreak();
-                    rtffWrite.InsertSubheading("Discussion Summary");
-                    rtffWrite.InsertLineBreak();
-                    rtffWrite.InsertLineBreak();
-                    rtffWrite.InsertText(processedResult);
-                    rtffWrite.InsertLineBreak();
-                    rtffWrite.InsertLineBreak();
-                    rtffWrite.InsertSubheading("Main Points");
-                    rtffWrite.InsertLineBreak();
-                    rtffWrite.InsertLineBreak();
-                    rtffWrite.InsertText(bulletPoints);
-                    rtffWrite.InsertLineBreak();
-                    rtffWrite.InsertLineBreak();
-                    rtffWrite.InsertSubheading("ToDo List");
-                    rtffWrite.InsertLineBreak();
-                    rtffWrite.InsertLineBreak();
-                    rtffWrite.InsertText(toDo);
+                    RTFFileHandler rtfWriter = new RTFFileHandler();
+                    rtfWriter.LoadRTFFile(rtfFile);
+                    rtfWriter.MoveCursorToEnd();
+                    rtfWriter.InsertLineBreak();
+                    rtfWriter.InsertLineBreak();
+                    rtfWriter.InsertSubheading("Discussion Summary");
+                    rtfWriter.InsertLineBreak();
+                    rtfWriter.InsertLineBreak();
+                    rtfWriter.InsertText(processedResult);
+                    rtfWriter.InsertLineBreak();
+                    rtfWriter.InsertLineBreak();
+                    rtfWriter.InsertSubheading("Main Points");
+                    rtfWriter.InsertLineBreak();
+                    rtfWriter.InsertLineBreak();
+                    rtfWriter.InsertText(bulletPoints);
+                    rtfWriter.InsertLineBreak();
+                    rtfWriter.InsertLineBreak();
+                    rtfWriter.InsertSubheading("ToDo List");
+                    rtfWriter.InsertLineBreak();
+                    rtfWriter.InsertLineBreak();
+                    rtfWriter.InsertText(toDo);
                     CommonDataArea.fileTransProcessInProgress = "Saving file" + CommonDataArea.fileTranscribing;
-                    rtffWrite.SaveRTFFile(rtfFile);
+                    rtfWriter.SaveRTFFile(rtfFile);
                 }
                 // This method can run off the UI thread, so the button text is marshalled through
                 // Invoke. The progress bar and timer updates after it are not marshalled.
@@ -607,21 +587,21 @@ namespace DevDiaryControls
             int canAdd = 0;
             foreach (DataGridViewRow row in dataGridViewProjects.SelectedRows)
             {
-                int is_url_only = 0;
-                // A failed parse leaves is_url_only at 0, so such a link is still treated as
+                int addedToLLM = 0;
+                // A failed parse leaves addedToLLM at 0, so such a link is still treated as
                 // addable.
-                Int32.TryParse(row.Cells["AddToLLM"].Value.ToString(), out is_url_only);
+                Int32.TryParse(row.Cells["AddToLLM"].Value.ToString(), out addedToLLM);
                 string strDocID = row.Cells["DocumentID"].Value.ToString();
-                string docType = row.Cells["DocumentURI"].Value.ToString();
-                string fileExtension = Path.GetExtension(docType).ToLower();
+                string docPath = row.Cells["DocumentURI"].Value.ToString();
+                string fileExtension = Path.GetExtension(docPath).ToLower();
                 string[] allowedExtensions = { ".rtf", ".pdf", ".docx", ".txt",".text",".doc"};
                 if (allowedExtensions.Contains(fileExtension))
                 {
-                    DataManager d2 = new DataManager();
-                    d2.UpdateDocument(strDocID, "AddToLLM", 1.ToString());
+                    DataManager dataManager = new DataManager();
+                    dataManager.UpdateDocument(strDocID, "AddToLLM", DataManager.LLMStatus_AddToEmbeddings.ToString());
                     canAdd++;
                 }
-                else if (is_url_only != 10 && (docType.StartsWith("https://docs.google.com/document") || docType.StartsWith("https://docs.google.com/spreadsheets") || docType.StartsWith("https://drive.google.com/file")))
+                else if (addedToLLM != DataManager.LLMStatus_EmbeddingCreated && (docPath.StartsWith("https://docs.google.com/document") || docPath.StartsWith("https://docs.google.com/spreadsheets") || docPath.StartsWith("https://drive.google.com/file")))
                 {
                     if (!GoogAppAuth.AuthenticateRecentFilesCollect(false))
                     {
@@ -630,8 +610,8 @@ namespace DevDiaryControls
                         // though earlier rows in this loop may already be flagged.
                         return;
                     }
-                    DataManager d2V = new DataManager();
-                    d2V.UpdateDocument(strDocID, "AddToLLM", 1.ToString());
+                    DataManager dataManager = new DataManager();
+                    dataManager.UpdateDocument(strDocID, "AddToLLM", DataManager.LLMStatus_AddToEmbeddings.ToString());
                     canAdd++;
                 }
                 else

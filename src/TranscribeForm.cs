@@ -305,23 +305,20 @@ namespace DevDiaryControls
                     // exception stays in that state.
                     dataMan.UpdateDocument(fileId, "AudioStatus", ((int)DatabaseConstants.AudioProcessing.INPROGRESS).ToString());
 
-                    string s = fileRow["DocumentURI"].ToString();
+                    string documentURI = fileRow["DocumentURI"].ToString();
                     // Only the file name after the last backslash is kept, so the audio and
                     // transcript are looked up in the Minutes folder under DocFolder and not at
                     // the stored path. For example "\\Mtg\\a.rtf" becomes "a.rtf" and then
                     // "<DocFolder>\\Minutes\\a.wav".
-                    s = s.Substring(s.LastIndexOf('\\') + 1);
-
-                    string audioFile = DevDiaryControls.Properties.Settings.Default.DocFolder + "\\Minutes\\" + s;
+                    string audioFile = DevDiaryControls.Properties.Settings.Default.DocFolder + "\\Minutes\\" + documentURI.Substring(documentURI.LastIndexOf('\\') + 1);
                     audioFile = Path.ChangeExtension(audioFile, ".wav");
 
                     LogWrite.WriteLogTranscribe("Transcribing file ->" + audioFile);
 
-                    s = fileRow["DocumentURI"].ToString();
                     // The stored URI is appended to DocFolder as is, so it is expected to start
                     // with a backslash; the RTF is read and written here, and the raw result goes
                     // next to it as "<uri>.txt".
-                    string rtfFilePath = DevDiaryControls.Properties.Settings.Default.DocFolder + s;
+                    string rtfFilePath = DevDiaryControls.Properties.Settings.Default.DocFolder + documentURI;
 
                     CommonDataArea.fileTranscribing = Path.GetFileName(audioFile);
                     CommonDataArea.fileTransProcessInProgress = "Transcribing";
@@ -377,10 +374,8 @@ namespace DevDiaryControls
                         // highlights and tasks are shared flags and are set just before the
                         // content request, so they have to be in place before
                         // GenerateContentFromAudioFileAsync runs.
-                        if (checkBoxHighlights.Checked) highlights = true;
-                        else highlights = false;
-                        if (checkBoxTodoList.Checked) tasks = true;
-                        else tasks = false;
+                        highlights = checkBoxHighlights.Checked;
+                        tasks = checkBoxTodoList.Checked;
 
                         CommonDataArea.fileTransProcessInProgress = "Preparing minutes.. ";
                         transcriptionResult = await GoogleGeminiHelper.GenerateContentFromAudioFileAsync(fileUri, mode);
@@ -504,10 +499,10 @@ namespace DevDiaryControls
              filesToTranscribe = dataMan.getFilesToTranscribe(docID);
             if (filesToTranscribe != null && filesToTranscribe.Rows.Count > 0)
             {
-                string s = filesToTranscribe.Rows[0]["DocumentURI"].ToString();
+                string documentURI = filesToTranscribe.Rows[0]["DocumentURI"].ToString();
 
                 // The raw transcript is written beside the minutes RTF as "<uri>.txt".
-                transcript = DevDiaryControls.Properties.Settings.Default.DocFolder + s + ".txt";
+                transcript = DevDiaryControls.Properties.Settings.Default.DocFolder + documentURI + ".txt";
 
                 // The option to reuse a transcript is shown and pre-checked only when that .txt
                 // of the first row is already there.
