@@ -139,8 +139,8 @@ namespace DevDiaryControls
         {
             try
             {
-                DataManager dm1 = new DataManager();
-                DataSet ds = dm1.getProjectsList(null, true);
+                DataManager dataManager = new DataManager();
+                DataSet ds = dataManager.getProjectsList(null, true);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     allItems.Clear();
@@ -170,8 +170,8 @@ namespace DevDiaryControls
         {
             try
             {
-                DataManager dm1 = new DataManager();
-                DataSet ds = dm1.getProjectsList(null, true);
+                DataManager dataManager = new DataManager();
+                DataSet ds = dataManager.getProjectsList(null, true);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     allItems.Clear(); // Clear the item list
@@ -387,8 +387,8 @@ namespace DevDiaryControls
                     {
                         for (int i = 0; i < documentPaths.Count; i++)
                         {
-                            string fileNmae = string.IsNullOrEmpty(docName) ? Path.GetFileNameWithoutExtension(documentPaths[i]) : docName;
-                            UpdateTempFile(documentIDs[i], projItem, documentPaths[i], fileNmae, docDesc, docCatogory);
+                            string newName = string.IsNullOrEmpty(docName) ? Path.GetFileNameWithoutExtension(documentPaths[i]) : docName;
+                            UpdateTempFile(documentIDs[i], projItem, documentPaths[i], newName, docDesc, docCatogory);
                         }
                     }
                     else
@@ -454,11 +454,10 @@ namespace DevDiaryControls
         {
             if (destFileName == null)
             {
-                string fileNmaeWithoutExt = Path.GetFileNameWithoutExtension(docSourcePath);
-                fileNmaeWithoutExt = fileNmaeWithoutExt + "-" + DateTime.Now.Year.ToString() + "-" + DateTime.Now.Month.ToString() + "-" + DateTime.Now.Day.ToString() + "-" + DateTime.Now.Hour.ToString() + "-" + DateTime.Now.Minute.ToString() + "-" + DateTime.Now.Second.ToString();
-                fileNmaeWithoutExt = fileNmaeWithoutExt + Path.GetExtension(docSourcePath);
-                string fileNmaeWithExt = Path.GetFileName(docSourcePath);
-                destFileName = fileNmaeWithoutExt;
+                string stampedFileName = Path.GetFileNameWithoutExtension(docSourcePath);
+                stampedFileName = stampedFileName + "-" + DateTime.Now.Year.ToString() + "-" + DateTime.Now.Month.ToString() + "-" + DateTime.Now.Day.ToString() + "-" + DateTime.Now.Hour.ToString() + "-" + DateTime.Now.Minute.ToString() + "-" + DateTime.Now.Second.ToString();
+                stampedFileName = stampedFileName + Path.GetExtension(docSourcePath);
+                destFileName = stampedFileName;
 
             }
             if (proj != null)

@@ -50,7 +50,7 @@ namespace DevDiaryControls
             if (!Properties.Settings.Default.AutoAddToLLM)
                 buttonAddToLLM.Enabled = false;
  
-            // The Gdrive collect button is disabled here only; RefreshGrisd never re-enables it,
+            // The Gdrive collect button is disabled here only; RefreshGrid never re-enables it,
             // unlike the AI button.
             if (!Properties.Settings.Default.EnableGDRecentFiles)
                 button1.Enabled = false;
@@ -92,7 +92,7 @@ namespace DevDiaryControls
         /// every keystroke, on enter, on visibility and validation changes, and after every dialog,
         /// so each call performs a full database read.
         /// </summary>
-        private void RefreshGrisd()
+        private void RefreshGrid()
         {
             DataManager dataMgr = new DataManager();
             string projId = null;
@@ -163,13 +163,13 @@ namespace DevDiaryControls
             // Focus is restored before the refresh so that the grid reloads after the modal dialog
             // closes.
             this.Focus();
-            RefreshGrisd();
+            RefreshGrid();
             
         }
 
         private void Documents_Enter(object sender, EventArgs e)
         {
-            RefreshGrisd();
+            RefreshGrid();
         }
 
         private void dataGridViewProjects_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -220,13 +220,13 @@ namespace DevDiaryControls
 
         private void buttonGo_Click(object sender, EventArgs e)
         {
-            RefreshGrisd();
+            RefreshGrid();
         }
 
         private void buttonClear_Click(object sender, EventArgs e)
         {
             textBoxQuery.Text = "";
-            RefreshGrisd();
+            RefreshGrid();
         }
 
         private void buttonDeleteDocument_Click(object sender, EventArgs e)
@@ -250,19 +250,18 @@ namespace DevDiaryControls
                 return;
             }
             string DocumentID = dataGridViewProjects.CurrentRow.Cells["DocumentID"].Value.ToString();
-            string projectID = (string)dataGridViewProjects.CurrentRow.Cells["ProjectName"].Value;
+            string projectName = (string)dataGridViewProjects.CurrentRow.Cells["ProjectName"].Value;
             string documentName = (string)dataGridViewProjects.CurrentRow.Cells["DocumentName"].Value;
 
             string category = (string)dataGridViewProjects.CurrentRow.Cells["Category"].Value;
             string desc = (string)dataGridViewProjects.CurrentRow.Cells["Desc"].Value;
 
             AddDocumentFrm addDoc = new AddDocumentFrm();
-            // The ProjectName cell is passed in the project-id argument position.
-            addDoc.FillDocumentDetails(documentName, "", DocumentID, projectID, "", DataManager.DocumentTypes.Documents, category,desc);
+            addDoc.FillDocumentDetails(documentName, "", DocumentID, projectName, "", DataManager.DocumentTypes.Documents, category,desc);
             // Switches the shared add form into update mode for the existing DocumentID.
             addDoc.addDocument = false;
             addDoc.ShowDialog();
-            RefreshGrisd();
+            RefreshGrid();
         }
 
         private void dataGridViewProjects_CellEnter(object sender, DataGridViewCellEventArgs e)
@@ -286,16 +285,16 @@ namespace DevDiaryControls
 
             if (MessageBox.Show("Are you sure ??", "Deleting Document", System.Windows.Forms.MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
             {
-                string documnetId = dataGridViewProjects.Rows[selectedRowIndex].Cells["DocumentID"].Value.ToString();
-                string docuemnetUri = dataGridViewProjects.Rows[selectedRowIndex].Cells["DocumentURI"].Value.ToString();
-                DevDiaryManager.DeleteDocument(documnetId,docuemnetUri);
+                string documentId = dataGridViewProjects.Rows[selectedRowIndex].Cells["DocumentID"].Value.ToString();
+                string documentUri = dataGridViewProjects.Rows[selectedRowIndex].Cells["DocumentURI"].Value.ToString();
+                DevDiaryManager.DeleteDocument(documentId,documentUri);
             }
-            RefreshGrisd();
+            RefreshGrid();
         }
 
         private void textBoxQuery_TextChanged(object sender, EventArgs e)
         {
-            RefreshGrisd();
+            RefreshGrid();
         }
 
         /// <summary>
@@ -330,14 +329,14 @@ namespace DevDiaryControls
         }
         private void Documents_Validated(object sender, EventArgs e)
         {
-            RefreshGrisd();
+            RefreshGrid();
         }
 
         // Shown again: under Mono a list put back on the panel gets ParentChanged, not VisibleChanged.
         private void Documents_ParentChanged(object sender, EventArgs e)
         {
             if (Parent != null)
-                RefreshGrisd();
+                RefreshGrid();
         }
 
         /// <summary>
@@ -364,25 +363,25 @@ namespace DevDiaryControls
                 }
                 string version = dataGridViewProjects.CurrentRow.Cells["Version"].Value.ToString();
                 string fileName = System.IO.Path.GetFileName(uri);
-                bool isEncypted = false;
+                bool isEncrypted = false;
                 string enc_password = "";
                 if (version.Contains("Enc"))
                 {
-                   isEncypted = true;
+                   isEncrypted = true;
                    
                 }
                 // Prepended only after the URL check, so fileName above is taken from the stored
                 // relative path.
                 uri = Properties.Settings.Default.DocFolder + uri;
 
-                FolderBrowserDialog path = new FolderBrowserDialog();
+                FolderBrowserDialog folderDialog = new FolderBrowserDialog();
                 // A cancelled dialog ends the copy before anything is written.
-                if (path.ShowDialog() != DialogResult.OK)
+                if (folderDialog.ShowDialog() != DialogResult.OK)
                     return;
-                if (isEncypted)
+                if (isEncrypted)
                 {
-                    Prompt prmt = new Prompt("Enter Password", "Encrypted File", true);
-                    enc_password = prmt.Result;
+                    Prompt prompt = new Prompt("Enter Password", "Encrypted File", true);
+                    enc_password = prompt.Result;
                     // Passwords longer than 8 characters are rejected before PasswordAdjust is
                     // applied at decrypt time.
                     if (enc_password.Length > 8)
@@ -394,7 +393,7 @@ namespace DevDiaryControls
                 }
                 
 
-                string targetPath = path.SelectedPath;
+                string targetPath = folderDialog.SelectedPath;
                 targetPath = targetPath + "\\" + fileName;
                 // An existing target is overwritten only after a Yes answer; on No nothing is
                 // copied and no message is shown.
@@ -402,7 +401,7 @@ namespace DevDiaryControls
                 {
                     if (MessageBox.Show("File Already Exists in the selected folder , Overwrite ?", "Copy Out File", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
-                        if (isEncypted == false)
+                        if (isEncrypted == false)
                         {
                             File.Copy(uri, targetPath, true);
                             MessageBox.Show("File Copied");
@@ -417,7 +416,7 @@ namespace DevDiaryControls
                 }
                 else
                 {
-                    if (isEncypted == false)
+                    if (isEncrypted == false)
                     {
                         File.Copy(uri, targetPath, true);
                         MessageBox.Show("File Copied");
@@ -475,10 +474,10 @@ namespace DevDiaryControls
                 if (validExtensions.Contains(ext))
                 {
                     DataManager dbm = new DataManager();
-                    dbm.UpdateDocument(docID, "AddToLLM", 1.ToString());
+                    dbm.UpdateDocument(docID, "AddToLLM", LLMStatus_AddToEmbeddings.ToString());
                     Processed++;
                 }
-                else if (added != 10 && (uri.StartsWith("https://docs.google.com/document") || uri.StartsWith("https://docs.google.com/spreadsheets") || uri.StartsWith("https://drive.google.com/file")))
+                else if (added != LLMStatus_EmbeddingCreated && (uri.StartsWith("https://docs.google.com/document") || uri.StartsWith("https://docs.google.com/spreadsheets") || uri.StartsWith("https://drive.google.com/file")))
                 {
                     // Returning here drops the summary message and the embedding start for rows
                     // already marked in earlier iterations, although those database updates stay.
@@ -488,7 +487,7 @@ namespace DevDiaryControls
                         return;
                     }
                     DataManager dbm = new DataManager();
-                    dbm.UpdateDocument(docID, "AddToLLM", 1.ToString());
+                    dbm.UpdateDocument(docID, "AddToLLM", LLMStatus_AddToEmbeddings.ToString());
                     Processed++;
                 }
                 else
@@ -590,7 +589,7 @@ namespace DevDiaryControls
             fileCollect.StartPosition = FormStartPosition.CenterParent;
             fileCollect.ShowDialog(this);
 
-            RefreshGrisd();
+            RefreshGrid();
         }
 
         /// <summary>
@@ -691,7 +690,7 @@ namespace DevDiaryControls
                     MessageBox.Show(DevDiaryManager.lastError);
             }                
 
-            RefreshGrisd();
+            RefreshGrid();
         }
     }
 }

@@ -75,14 +75,12 @@ namespace DevDiaryControls
  
         private void dataGridViewProjects_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            string curPosition = e.RowIndex.ToString() + ":" + e.ColumnIndex.ToString();
         }
 
         private void dataGridViewProjects_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             try
             {
-                string curPosition = e.RowIndex.ToString() + ":" + e.ColumnIndex.ToString();
                 string fileName = dataGridViewProjects.Rows[e.RowIndex].Cells["DocumentURI"].Value.ToString();
                 string type = dataGridViewProjects.Rows[e.RowIndex].Cells["Type"].Value.ToString();
 
@@ -114,21 +112,11 @@ namespace DevDiaryControls
 
         private void buttonGo_Click(object sender, EventArgs e)
         {
-            string folder = null;
-
-            if (CommonDataArea.selectedProject != null)
-                folder = CommonDataArea.selectedProject.Value.ToString();
-
-            string searchText = textBoxQuery.Text;
             refreshList();
         }
 
         private void buttonClear_Click(object sender, EventArgs e)
         {
-            string folder = null;
-            if (CommonDataArea.selectedProject != null)
-                folder = CommonDataArea.selectedProject.Value.ToString();
-
             textBoxQuery.Text = "";
             refreshList();
         }
@@ -245,9 +233,6 @@ namespace DevDiaryControls
 
         private void textBoxQuery_TextChanged(object sender, EventArgs e)
         {
-            string folder = null;
-            if (CommonDataArea.selectedProject != null)
-                folder = CommonDataArea.selectedProject.Value.ToString();
             // The filter is saved in a field so every later refreshList call uses it, including
             // the ones triggered by focus and visibility changes.
             query = textBoxQuery.Text;
@@ -364,12 +349,12 @@ namespace DevDiaryControls
                 string fileTitle = dataGridViewProjects.CurrentRow.Cells["Notes"].Value.ToString();
                 fileName = Settings.Default.DocFolder + fileName;
 
-                FolderBrowserDialog oF = new FolderBrowserDialog();
+                FolderBrowserDialog folderDialog = new FolderBrowserDialog();
                 // Both a cancelled dialog and an empty path end the copy before anything is
                 // written.
-                if (oF.ShowDialog() != DialogResult.OK || string.IsNullOrEmpty(oF.SelectedPath))
+                if (folderDialog.ShowDialog() != DialogResult.OK || string.IsNullOrEmpty(folderDialog.SelectedPath))
                     return;
-                string destFile = oF.SelectedPath;
+                string destFile = folderDialog.SelectedPath;
                 destFile = destFile + "\\" + fileTitle;
                 // The user is asked before an existing file is overwritten. Answering No does
                 // nothing and shows no message.
