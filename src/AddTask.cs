@@ -42,7 +42,7 @@ namespace DevDiaryControls
                 if (radioButtonOnce.Checked)
                 {
                     reminderType = ReminderType.Once;
-                    // Stored as "h:mm AM" in every culture, the form Tasks.TimmeInMinuteOfDay
+                    // Stored as "h:mm AM" in every culture, the form Tasks.TimeInMinuteOfDay
                     // reads; AddTask_Load parses it back with the invariant culture.
                     reminderTime = dateTimePickerOnce.Value.ToString("h:mm tt", CultureInfo.InvariantCulture);
                 }
@@ -89,10 +89,10 @@ namespace DevDiaryControls
 
             // 1 marks high priority and 0 marks normal. AddTask_Load checks the stored value for
             // "1".
-            int Prioirty = 0;
+            int priority = 0;
             if (checkPriority.Checked)
             {
-                Prioirty = 1;
+                priority = 1;
             }
             // Gather task details
             string taskName = textBoxTaskName.Text;
@@ -126,12 +126,12 @@ namespace DevDiaryControls
                 reminderType,       // Reminder Type
                 reminderWhichday,   // Reminder Which Day
                 reminderTime,       // Reminder Time
-                interValMinutes: 0,        // Task Status
-                month: "",    // Time Given
+                interValMinutes: 0,        // Repeat interval
+                month: "",    // Repeat month
                 taskID: taskID,       // Task ID
                 todays: addToTodays,
                 earlyRem: checkBoxEarlyRem.Checked,
-                priority:Prioirty
+                priority: priority
             );
 
             if (isTaskAdded)
@@ -153,7 +153,7 @@ namespace DevDiaryControls
                 // Each item added to today's list moves the shared counter up by 60. Its due time
                 // is set after the previous item's.
                 CommonDataArea.lastTodayTaskDueTime += 60;
-                    string dueTime = Common.CommonUtlities.ConvertToTimeStrMMHH(CommonDataArea.lastTodayTaskDueTime);
+                    string dueTime = Common.CommonUtlities.ConvertToTimeStrHHMM(CommonDataArea.lastTodayTaskDueTime);
                     dataManager.UpdateTask(lastId, "TodayDue", dueTime);
                 }
 
@@ -263,8 +263,7 @@ namespace DevDiaryControls
             // checkbox's handler enables it.
             groupBoxReminder.Enabled = false;
 
-            string SelectedProject = null;
-            SelectedProject = "General";
+            string SelectedProject = "General";
             if (taskEdit)
             {
                 DataManager dm = new DataManager();
@@ -278,8 +277,8 @@ namespace DevDiaryControls
                 string remType = ds.Tables[0].Rows[0]["RemType"].ToString();
                 string remTime = ds.Tables[0].Rows[0]["ReminderTimeHHMM"].ToString();
                 string remWDay = ds.Tables[0].Rows[0]["ReminderWMDay"].ToString();
-                string ea = ds.Tables[0].Rows[0]["EarlyRem"].ToString();
-                string Prior = ds.Tables[0].Rows[0]["Priority"].ToString();
+                string earlyRem = ds.Tables[0].Rows[0]["EarlyRem"].ToString();
+                string priority = ds.Tables[0].Rows[0]["Priority"].ToString();
                 
 
                 textBoxTaskName.Text = taskName;
@@ -327,7 +326,7 @@ namespace DevDiaryControls
 
                 
                 // EarlyRem is stored as text, and any value containing "YES" counts as on.
-                if(ea.Contains("YES"))
+                if(earlyRem.Contains("YES"))
                 {
                     checkBoxEarlyRem.Checked = true;
                 }
@@ -336,7 +335,7 @@ namespace DevDiaryControls
                     checkBoxEarlyRem.Checked = false;
                 }
 
-                if (Prior.Contains("1"))
+                if (priority.Contains("1"))
                 {
                     checkPriority.Checked = true;
                 }

@@ -53,8 +53,7 @@ namespace DevDiaryControls
         private void NotificationBlinker_Load(object sender, EventArgs e)
         {
                 Icon icon  = new Icon("WarnTaskDue.ico", new Size(48, 48));
-                Bitmap bitmap = Bitmap.FromHicon(icon.Handle);
-                pictureBox1.Image = bitmap;
+                pictureBox1.Image = Bitmap.FromHicon(icon.Handle);
                 // The picture box is resized to the icon so the form width computed below fits it.
                 pictureBox1.Width = pictureBox1.Image.Width;
                 pictureBox1.Height = pictureBox1.Image.Height;
@@ -109,8 +108,7 @@ namespace DevDiaryControls
                     if (bmpWarn == null)
                     {
                         Icon icon  = new Icon("WarnTaskDue.ico", new Size(48, 48));
-                        Bitmap bitmap = Bitmap.FromHicon(icon.Handle);
-                        this.bmpWarn = bitmap;
+                        this.bmpWarn = Bitmap.FromHicon(icon.Handle);
                     }
                     this.pictureBox1.Image = bmpWarn;
                     // This increment happens even when startWarningTimer is false. After that, the
@@ -122,8 +120,7 @@ namespace DevDiaryControls
                     if (bmpLate == null)
                     {
                         Icon icon  = new Icon("WarnTaskLate.ico", new Size(48, 48));
-                        Bitmap bitmap = Bitmap.FromHicon(icon.Handle);
-                        this.bmpLate = bitmap;
+                        this.bmpLate = Bitmap.FromHicon(icon.Handle);
                     }
                     this.pictureBox1.Image = bmpLate;
                     CommonDataArea.timeCounter++;
@@ -133,8 +130,7 @@ namespace DevDiaryControls
                     if (bmpTooLate == null)
                     {
                         Icon icon  = new Icon("WarnTaskTooLate.ico", new Size(48, 48));
-                        Bitmap bitmap = Bitmap.FromHicon(icon.Handle);
-                        this.bmpTooLate = bitmap;
+                        this.bmpTooLate = Bitmap.FromHicon(icon.Handle);
                     }
                     this.pictureBox1.Image = bmpTooLate;
                     CommonDataArea.timeCounter++;

@@ -24,7 +24,7 @@ namespace DevDiaryControls
                 bool dueToday = remType == "Daily"
                     || (remType == "Weekly" && row["ReminderWMDay"].ToString().Contains(now.DayOfWeek.ToString()))
                     || (remType == "Once" && row["DueOn"].ToString() == today);
-                int minute = Tasks.TimmeInMinuteOfDay(row["ReminderTimeHHMM"].ToString());
+                int minute = Tasks.TimeInMinuteOfDay(row["ReminderTimeHHMM"].ToString());
                 if (row["EarlyRem"].ToString() == "YES")
                     minute -= 15;
                 if (!dueToday || minute < 0 || row["AlertedOn"].ToString() == today || now.Hour * 60 + now.Minute < minute)

@@ -193,7 +193,6 @@ namespace DevDiaryControls
 
         private void dataGridViewProjects_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            string location = e.RowIndex.ToString() + ":" + e.ColumnIndex.ToString();
         }
 
         private void dataGridViewProjects_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
@@ -240,23 +239,12 @@ namespace DevDiaryControls
 
         private void buttonGo_Click(object sender, EventArgs e)
         {
-            string Project = null;
-            if (CommonDataArea.selectedProject != null)
-            {
-                Project = CommonDataArea.selectedProject.Value.ToString();
-            }
-            string srchterm = textBoxQuery.Text;
             refreshList();
         }
 
         private void buttonClear_Click(object sender, EventArgs e)
         {
             textBoxQuery.Text = "";
-            string Project = null;
-            if (CommonDataArea.selectedProject != null)
-            {
-                Project = CommonDataArea.selectedProject.Value.ToString();
-            }
             refreshList();
         }
 
@@ -300,11 +288,6 @@ namespace DevDiaryControls
 
         private void textBoxQuery_TextChanged(object sender, EventArgs e)
         {
-            string Project = null;
-            if (CommonDataArea.selectedProject != null)
-            {
-                Project = CommonDataArea.selectedProject.Value.ToString();
-            }
             query = textBoxQuery.Text;
             refreshList();
         }
@@ -401,15 +384,15 @@ namespace DevDiaryControls
                     // TodayOrder is set from the current time in milliseconds, so tasks added
                     // later sort after earlier ones. Rows added in one pass can share the same
                     // value.
-                    long t = (DateTime.Now.Ticks / 10000L);
+                    long todayOrder = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
                     db.UpdateTask(taskId, "ToDaysTask", currentDate);
                     db.UpdateTask(taskId, "UserClosed", "NO");
-                    db.UpdateTask(taskId, "TodayOrder", t.ToString());
+                    db.UpdateTask(taskId, "TodayOrder", todayOrder.ToString());
                     // Each added task is scheduled 60 minutes after the last today-task due time
                     // held in CommonDataArea. For example, with 600, one task gets 660 and the
                     // next gets 720.
                     CommonDataArea.lastTodayTaskDueTime += 60;
-                    string time_str = DevDiaryControls.Common.CommonUtlities.ConvertToTimeStrMMHH(CommonDataArea.lastTodayTaskDueTime);
+                    string time_str = DevDiaryControls.Common.CommonUtlities.ConvertToTimeStrHHMM(CommonDataArea.lastTodayTaskDueTime);
                     db.UpdateTask(taskId, "TodayDue", time_str);
                     lastSelectedRow = dataGridViewProjects.SelectedRows[row].Index;
                 }
@@ -459,7 +442,7 @@ namespace DevDiaryControls
             DataManager db = new DataManager();
             DataSet remSet = db.getTaskReminders();
             // Current time is counted in minutes since midnight. For example, 14:35 gives 14*60+35
-            // = 875, the same scale TimmeInMinuteOfDay returns.
+            // = 875, the same scale TimeInMinuteOfDay returns.
             int CurrentTime = (DateTime.Now.Minute + (DateTime.Now.Hour * 60));
             DevDiaryControls.Common.LogWrite.WriteLog("Find next reminder");
             for (int i = 0; i < remSet.Tables[0].Rows.Count; i++)
@@ -474,7 +457,7 @@ namespace DevDiaryControls
                 // Reminders whose time has already passed today are hidden. An unparsable time
                 // returns -1, which is always less than the current time, so such rows are hidden
                 // too.
-                if (TimmeInMinuteOfDay(timeStr) < CurrentTime)
+                if (TimeInMinuteOfDay(timeStr) < CurrentTime)
                 {
                     ShowEvent(remSet.Tables[0].Rows[i]["TaskID"].ToString(), false);
                     continue;
@@ -513,13 +496,13 @@ namespace DevDiaryControls
         /// Parses "h:mm AM" or "h:mm PM" into minutes since midnight. Any other shape returns -1.
         /// For example, "2:30 PM" gives 720+120+30 = 870, "12:15 PM" gives 735 and "12:15 AM" 15.
         /// </summary>
-        internal static int TimmeInMinuteOfDay(string timeStr)
+        internal static int TimeInMinuteOfDay(string timeStr)
         {
             string[] tsplit = timeStr.Split(new char[]{ ':', ' ' });
             if(tsplit.Length == 3)
             {
-                _ = int.TryParse(tsplit[0], out int hh);
-                _ = int.TryParse(tsplit[1], out int mm);
+                int.TryParse(tsplit[0], out int hh);
+                int.TryParse(tsplit[1], out int mm);
                 // "12:xx AM" is the hour after midnight.
                 if(tsplit[2] == "AM")
                 {
@@ -635,7 +618,7 @@ namespace DevDiaryControls
                 return;
             }
             string taskId;
-            string oldValue = "";
+            string previousTaskId = "";
             string orderStr = "";
             string oldDueTime = "";
             if (dataGridViewProjects.Rows.Count > 0)
@@ -664,7 +647,7 @@ namespace DevDiaryControls
                         // The two tasks swap their due times, so the time slots keep their
                         // positions while the tasks trade places.
                         db.UpdateTask(taskId, "TodayDue", oldDueTime);
-                        db.UpdateTask(oldValue, "TodayDue", todayDue);
+                        db.UpdateTask(previousTaskId, "TodayDue", todayDue);
 
                         // The update, refresh and break happen on the first selected row only.
                         // Only one row may be selected, as checked above.
@@ -676,7 +659,7 @@ namespace DevDiaryControls
                     {
                         // These values remember the row just above the selected one, which is the
                         // swap partner.
-                        oldValue = dataGridViewProjects.Rows[i].Cells["TaskID"].Value.ToString();
+                        previousTaskId = dataGridViewProjects.Rows[i].Cells["TaskID"].Value.ToString();
                         orderStr = dataGridViewProjects.Rows[i].Cells["TodayOrder"].Value.ToString();
                         oldDueTime = dataGridViewProjects.Rows[i].Cells["TodayDue"].Value.ToString();
                     }
@@ -714,14 +697,14 @@ namespace DevDiaryControls
             {
                 // The chosen date is stored as yyyy-MM-dd in ToDaysTask for every selected row,
                 // the same format used for today's date.
-                string _todaysTaskDate = calendar.SelectionStart.ToString("yyyy-MM-dd");
+                string todaysTaskDate = calendar.SelectionStart.ToString("yyyy-MM-dd");
                 if (dataGridViewProjects.SelectedRows.Count > 0)
                 {
                     for (int row = 0; row < dataGridViewProjects.SelectedRows.Count; row++)
                     {
                         DataManager db = new DataManager();
                         string taskId = dataGridViewProjects.SelectedRows[row].Cells["TaskID"].Value.ToString();
-                        db.UpdateTask(taskId, "ToDaysTask", _todaysTaskDate);
+                        db.UpdateTask(taskId, "ToDaysTask", todaysTaskDate);
                     }
                 }
                 else

@@ -244,8 +244,8 @@ namespace DevDiaryControls.Tests
         [Fact]
         public void HhMmTimes()
         {
-            Assert.Equal("11:00", CommonUtlities.ConvertToTimeStrMMHH(660));
-            Assert.Equal("00:05", CommonUtlities.ConvertToTimeStrMMHH(1445));
+            Assert.Equal("11:00", CommonUtlities.ConvertToTimeStrHHMM(660));
+            Assert.Equal("00:05", CommonUtlities.ConvertToTimeStrHHMM(1445));
             Assert.True(CommonUtlities.ValidateHHMMDueTime("9:05"));
             Assert.False(CommonUtlities.ValidateHHMMDueTime("24:00"));
             Assert.False(CommonUtlities.ValidateHHMMDueTime("12:5"));

@@ -7,7 +7,7 @@ namespace DevDiaryControls.Common
         /// <summary>
         /// Minutes of the day (660) to the "HH:MM" text (11:00) stored as TodayDue.
         /// </summary>
-        public static string ConvertToTimeStrMMHH(int minutes)
+        public static string ConvertToTimeStrHHMM(int minutes)
         {
             minutes = ((minutes % 1440) + 1440) % 1440;
             return (minutes / 60).ToString("00") + ":" + (minutes % 60).ToString("00");
