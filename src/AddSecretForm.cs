@@ -128,8 +128,8 @@ namespace DevDiaryControls
             {
                 var key = this.textBoxSecretKey.Text;
                 // Decrypting twice in a row applies the key to plaintext and fails.
-                this.user = this.user = CryptHelper.DecryptString(key, this.user);
-                this.password = this.password = CryptHelper.DecryptString(key, this.password);
+                this.user = CryptHelper.DecryptString(key, this.user);
+                this.password = CryptHelper.DecryptString(key, this.password);
                 this.textBoxUser.Text = user;
                 this.textBoxPass.Text = password;
                 // Once decrypted, saving is refused until the text is encrypted again.
