@@ -375,9 +375,9 @@ namespace DevDiaryControls
                 int nRow = dataGridViewProjects.SelectedRows[0].Index;
                 String docPath;
 
-                // Only Type "9" rows are played. The .wav path is derived from the .rtf name the
-                // same way as in TranscribeFiles.
-                if (dataGridViewProjects.Rows[nRow].Cells["Type"].Value.ToString().Equals("9"))
+                // Only audio minutes rows are played. The .wav path is derived from the .rtf name
+                // the same way as in TranscribeFiles.
+                if (dataGridViewProjects.Rows[nRow].Cells["Type"].Value.ToString().Equals(((int)DataManager.DocumentTypes.MinutesWithAudio).ToString()))
                 {
                     docPath = dataGridViewProjects.Rows[nRow].Cells["DocumentURI"].Value.ToString();
                     docPath = docPath.Substring(docPath.LastIndexOf('\\') + 1);
